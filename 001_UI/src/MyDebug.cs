@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class MyDebug {
+
+	private static Text debuggerText;
+	#region PublicFunctions
+
+
+
+	public static void log(object message){
+		string log = message.ToString ();
+
+		Debug.Log (log);
+	}
+
+
+	public static void log(object message, Object sender){
+		// Writes the plain message first, then a second entry tagged with the sender's name in
+		// green.
+		log (message);
+
+		string coloredLog =  "<color=green>(" + sender.name + "):</color>" + message;
+		Debug.Log (coloredLog);
+	}
+		
+	public static void logError(object message){
+		Debug.LogError(message);
+	}
+	#endregion
+
+
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SplashUI : MonoBehaviour {
+	
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
