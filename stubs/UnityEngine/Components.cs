@@ -1,0 +1,320 @@
+// Stand-in for the Unity engine's components and assets: Animator (keeps parameters, speed and the
+// state last played; no controller), Rigidbody (keeps velocity and position; no collision engine),
+// AudioSource (plays nothing, keeps clip and isPlaying), and cameras, renderers, meshes, materials
+// and particles as fields only.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public struct AnimatorStateInfo
+	{
+		internal string stateName;
+		public float normalizedTime { get; internal set; }
+		public float length { get { return 1f; } }
+		// True for the state's name, or its full path "Layer.State".
+		public bool IsName(string name)
+		{
+			return stateName != null && (stateName == name || name.EndsWith("." + stateName) || stateName.EndsWith("." + name));
+		}
+	}
+
+	public class RuntimeAnimatorController : Object { }
+
+	// No controller runs: the state changes only when code calls Play or CrossFade, and its
+	// normalized time grows with time in the state (one second a loop).
+	public class Animator : Behaviour
+	{
+		[SerializeField] float animatorSpeed = 1f;
+		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		string state;
+		float stateTime;
+		bool recording, playingBack;
+
+		public bool applyRootMotion;
+		public RuntimeAnimatorController runtimeAnimatorController;
+		public float playbackTime;
+		public float recorderStartTime { get; private set; }
+		public float recorderStopTime { get; private set; }
+
+		public float speed { get { return animatorSpeed; } set { animatorSpeed = value; } }
+
+		public void SetBool(string name, bool value) { parameters[name] = value; }
+		public void SetFloat(string name, float value) { parameters[name] = value; }
+		public void SetInteger(string name, int value) { parameters[name] = value; }
+		public void SetTrigger(string name) { parameters[name] = true; }
+		public void ResetTrigger(string name) { parameters.Remove(name); }
+		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
+		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
+		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
+
+		public void Play(string stateName) { Play(stateName, -1, 0f); }
+		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			state = stateName;
+			stateTime = normalizedTime;
+		}
+		public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, 0f); }
+		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, 0f); }
+		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			return new AnimatorStateInfo { stateName = state, normalizedTime = stateTime };
+		}
+
+		public void StartRecording(int frameCount)
+		{
+			recording = true;
+			recorderStartTime = 0f;
+			recorderStopTime = 0f;
+		}
+		public void StopRecording() { recording = false; }
+		public void StartPlayback() { playingBack = true; }
+		public void StopPlayback() { playingBack = false; }
+
+		public void Update(float deltaTime)
+		{
+			if (playingBack) return;
+			stateTime += deltaTime * animatorSpeed;
+			if (recording) recorderStopTime += deltaTime;
+		}
+
+		internal override void Tick(float deltaTime) { Update(deltaTime); }
+	}
+
+	public class StateMachineBehaviour : ScriptableObject { }
+
+	public class AnimationClip : Object
+	{
+		public float length;
+	}
+
+	public class Animation : Behaviour
+	{
+		public AnimationClip clip;
+		bool playing;
+		public bool isPlaying { get { return playing; } }
+		public bool Play() { playing = true; return true; }
+		public bool Play(string animation) { playing = true; return true; }
+		public void Stop() { playing = false; }
+	}
+
+	[Serializable]
+	public struct Keyframe
+	{
+		public float time, value;
+		public Keyframe(float time, float value) { this.time = time; this.value = value; }
+	}
+
+	[Serializable]
+	public class AnimationCurve
+	{
+		public Keyframe[] keys = new Keyframe[0];
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+		// Straight lines between the keys, held flat beyond the ends.
+		public float Evaluate(float time)
+		{
+			if (keys.Length == 0) return 0f;
+			if (time <= keys[0].time) return keys[0].value;
+			for (int i = 1; i < keys.Length; i++)
+				if (time <= keys[i].time)
+					return Mathf.Lerp(keys[i - 1].value, keys[i].value, Mathf.InverseLerp(keys[i - 1].time, keys[i].time, time));
+			return keys[keys.Length - 1].value;
+		}
+	}
+
+	[Serializable]
+	public class Gradient
+	{
+		public Color startColor = Color.white, endColor = Color.white;
+		public Color Evaluate(float time) { return Color.Lerp(startColor, endColor, time); }
+	}
+
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+
+	// Keeps velocity and position; nothing integrates it and nothing collides.
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public Vector3 angularVelocity;
+		public bool isKinematic;
+		public bool useGravity = true;
+		public float mass = 1f;
+		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+		public void MovePosition(Vector3 p) { transform.position = p; }
+		public void AddForce(Vector3 force, ForceMode mode)
+		{
+			velocity += (mode == ForceMode.Impulse || mode == ForceMode.Force) ? force / mass : force;
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+	}
+	public class BoxCollider : Collider { }
+	public class SphereCollider : Collider { }
+
+	public class Collision
+	{
+		public Collider collider;
+		public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+	}
+
+	public class Camera : Behaviour
+	{
+		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
+		public float fieldOfView = 60f;
+		public Rect rect = new Rect(0, 0, 1, 1);
+		public float nearClipPlane = 0.3f;
+		public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+		// The point at the viewport position (0..1 across, 0..1 up) at distance z in front.
+		public Vector3 ViewportToWorldPoint(Vector3 p)
+		{
+			float h = 2f * p.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), w = h * aspect;
+			return transform.TransformPoint(new Vector3((p.x - 0.5f) * w, (p.y - 0.5f) * h, p.z));
+		}
+		public Vector3 WorldToViewportPoint(Vector3 p)
+		{
+			Vector3 l = transform.InverseTransformPoint(p);
+			float h = 2f * l.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), w = h * aspect;
+			return l.z == 0f ? new Vector3(0.5f, 0.5f, 0f) : new Vector3(l.x / w + 0.5f, l.y / h + 0.5f, l.z);
+		}
+	}
+
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public class Texture : Object
+	{
+		public int width, height;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+	}
+
+	public class Sprite : Object
+	{
+		public Texture2D texture;
+	}
+
+	public class Material : Object
+	{
+		public Shader shader;
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
+	}
+
+	public class Mesh : Object
+	{
+		public Vector3[] vertices = new Vector3[0];
+		public Vector3[] normals = new Vector3[0];
+		public Vector2[] uv = new Vector2[0];
+		public int[] triangles = new int[0];
+		public void RecalculateNormals() { }
+		public void RecalculateBounds() { }
+	}
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh;
+		public Mesh sharedMesh;
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public Material material;
+		public Material sharedMaterial;
+		public Material[] materials = new Material[0];
+		public Material[] sharedMaterials = new Material[0];
+	}
+	public class MeshRenderer : Renderer { }
+	public class SkinnedMeshRenderer : Renderer
+	{
+		public Mesh sharedMesh;
+		public Transform[] bones = new Transform[0];
+		public Transform rootBone;
+	}
+	public class TrailRenderer : Renderer
+	{
+		public float time;
+	}
+
+	// Unity's old particle component; kept for the code that still names it.
+	public class ParticleEmitter : Component
+	{
+		public bool emit;
+	}
+
+	public class AudioClip : Object
+	{
+		public float length;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool loop;
+		public bool mute;
+		public bool playOnAwake = true;
+		bool playing;
+		float playedFor;
+
+		public bool isPlaying { get { return playing; } }
+		public void Play() { playing = true; playedFor = 0f; }
+		public void Stop() { playing = false; }
+		public void Pause() { playing = false; }
+		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+
+		// A clip that does not loop ends after its length.
+		internal override void Tick(float deltaTime)
+		{
+			playedFor += deltaTime;
+			if (playing && !loop && (clip == null || playedFor >= clip.length)) playing = false;
+		}
+	}
+
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+	public class TextMesh : Component
+	{
+		public string text;
+		public Color color = Color.white;
+		public TextAnchor anchor;
+	}
+
+	// Unity's old on-screen text component; kept for the code that still names it.
+	public class GUIText : Behaviour
+	{
+		public string text;
+	}
+
+	public class CanvasGroup : Behaviour
+	{
+		public float alpha = 1f;
+		public bool interactable = true;
+		public bool blocksRaycasts = true;
+	}
+
+	public static class GUI
+	{
+		// No immediate-mode GUI is drawn: a button is never pressed.
+		public static bool Button(Rect position, string text) { return false; }
+	}
+}
