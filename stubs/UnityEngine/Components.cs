@@ -91,10 +91,18 @@ namespace UnityEngine
 		public float length;
 	}
 
-	public class Animation : Behaviour
+	public class AnimationState
+	{
+		public string name;
+	}
+
+	public class Animation : Behaviour, System.Collections.IEnumerable
 	{
 		public AnimationClip clip;
+		public List<AnimationState> states = new List<AnimationState>();
 		bool playing;
+		public int GetClipCount() { return states.Count; }
+		public System.Collections.IEnumerator GetEnumerator() { return states.GetEnumerator(); }
 		public bool isPlaying { get { return playing; } }
 		public bool Play() { playing = true; return true; }
 		public bool Play(string animation) { playing = true; return true; }
@@ -151,8 +159,20 @@ namespace UnityEngine
 		}
 	}
 
+	public struct Bounds
+	{
+		public Vector3 center, size;
+		public bool Intersects(Bounds b)
+		{
+			return Mathf.Abs(center.x - b.center.x) * 2f <= size.x + b.size.x && Mathf.Abs(center.y - b.center.y) * 2f <= size.y + b.size.y
+				&& Mathf.Abs(center.z - b.center.z) * 2f <= size.z + b.size.z;
+		}
+	}
+
 	public class Collider : Component
 	{
+		public Vector3 size = Vector3.one;
+		public Bounds bounds { get { return new Bounds { center = transform.position, size = Vector3.Scale(size, transform.lossyScale) }; } }
 		public bool enabled = true;
 		public bool isTrigger;
 	}
@@ -172,7 +192,12 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float nearClipPlane = 0.3f;
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
+		public float aspect { get { return (float)pixelWidth / pixelHeight; } }
+		public int pixelWidth { get { return (int)(Screen.width * rect.width); } }
+		public int pixelHeight { get { return (int)(Screen.height * rect.height); } }
+
+		// The point at a screen position in pixels, at distance z in front.
+		public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(new Vector3(p.x / pixelWidth, p.y / pixelHeight, p.z)); }
 
 		// The point at the viewport position (0..1 across, 0..1 up) at distance z in front.
 		public Vector3 ViewportToWorldPoint(Vector3 p)
@@ -201,11 +226,19 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		// Nothing is drawn, so no atlas is made: each texture keeps the whole area.
+		public Rect[] PackTextures(Texture2D[] textures, int padding)
+		{
+			Rect[] rects = new Rect[textures.Length];
+			for (int i = 0; i < rects.Length; i++) rects[i] = new Rect(0, 0, 1, 1);
+			return rects;
+		}
 	}
 
 	public class Sprite : Object
 	{
 		public Texture2D texture;
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture }; }
 	}
 
 	public class Material : Object
@@ -214,17 +247,41 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Material(Shader shader) { this.shader = shader; }
+		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
+		public void SetColor(string property, Color value) { colors[property] = value; }
+		public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : color; }
 	}
 
+	public enum MeshTopology { Triangles = 0, Quads = 2, Lines = 3 }
+
+	public struct BoneWeight
+	{
+		public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
+	}
+
+	public struct CombineInstance
+	{
+		public Mesh mesh;
+		public Matrix4x4 transform;
+	}
+
+	// Fields only: nothing is drawn, so methods that would rebuild the mesh for the GPU do nothing.
 	public class Mesh : Object
 	{
 		public Vector3[] vertices = new Vector3[0];
 		public Vector3[] normals = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
 		public int[] triangles = new int[0];
+		public BoneWeight[] boneWeights = new BoneWeight[0];
+		public Matrix4x4[] bindposes = new Matrix4x4[0];
+		public int subMeshCount = 1;
+		public int vertexCount { get { return vertices.Length; } }
 		public void RecalculateNormals() { }
 		public void RecalculateBounds() { }
+		public void MarkDynamic() { }
+		public void SetIndices(int[] indices, MeshTopology topology, int submesh) { triangles = indices; }
+		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) { }
 	}
 
 	public class MeshFilter : Component
@@ -236,6 +293,8 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
+		public bool receiveShadows = true;
+		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		public Material material;
 		public Material sharedMaterial;
 		public Material[] materials = new Material[0];
@@ -247,6 +306,8 @@ namespace UnityEngine
 		public Mesh sharedMesh;
 		public Transform[] bones = new Transform[0];
 		public Transform rootBone;
+		readonly Dictionary<int, float> blendShapeWeights = new Dictionary<int, float>();
+		public void SetBlendShapeWeight(int index, float value) { blendShapeWeights[index] = value; }
 	}
 	public class TrailRenderer : Renderer
 	{
@@ -257,6 +318,7 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public bool emit;
+		public void Emit(int count) { }
 	}
 
 	public class AudioClip : Object
@@ -292,8 +354,16 @@ namespace UnityEngine
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+
+	public class Font : Object
+	{
+		public Material material;
+	}
+
 	public class TextMesh : Component
 	{
+		public Font font;
 		public string text;
 		public Color color = Color.white;
 		public TextAnchor anchor;

@@ -307,6 +307,43 @@ namespace UnityEngine
 	}
 
 	[Serializable]
+	public struct Matrix4x4
+	{
+		float[] m;
+
+		float this[int row, int col]
+		{
+			get { return m == null ? (row == col ? 1f : 0f) : m[row * 4 + col]; }
+			set { if (m == null) m = new float[16]; m[row * 4 + col] = value; }
+		}
+
+		// Translation, then rotation, then scale, as one matrix.
+		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
+		{
+			Matrix4x4 r = new Matrix4x4();
+			Vector3 x = q * new Vector3(s.x, 0, 0), y = q * new Vector3(0, s.y, 0), z = q * new Vector3(0, 0, s.z);
+			for (int i = 0; i < 3; i++)
+			{
+				r[i, 0] = x[i];
+				r[i, 1] = y[i];
+				r[i, 2] = z[i];
+				r[i, 3] = pos[i];
+			}
+			r[3, 3] = 1f;
+			return r;
+		}
+
+		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+		{
+			Matrix4x4 r = new Matrix4x4();
+			for (int i = 0; i < 4; i++)
+				for (int j = 0; j < 4; j++)
+					r[i, j] = a[i, 0] * b[0, j] + a[i, 1] * b[1, j] + a[i, 2] * b[2, j] + a[i, 3] * b[3, j];
+			return r;
+		}
+	}
+
+	[Serializable]
 	public struct Color
 	{
 		public float r, g, b, a;

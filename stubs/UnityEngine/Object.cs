@@ -145,6 +145,10 @@ namespace UnityEngine
 				if (!c.destroyed && c is T) list.Add((T)(object)c);
 			return list.ToArray();
 		}
+		public Component[] GetComponents(Type type)
+		{
+			return components.FindAll(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+		}
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{

@@ -110,6 +110,26 @@ namespace UnityEngine
 			Vector3 v = Quaternion.Inverse(localRotation) * (inParent - localPosition);
 			return new Vector3(localScale.x != 0 ? v.x / localScale.x : 0, localScale.y != 0 ? v.y / localScale.y : 0, localScale.z != 0 ? v.z / localScale.z : 0);
 		}
+		public Matrix4x4 localToWorldMatrix
+		{
+			get
+			{
+				Matrix4x4 local = Matrix4x4.TRS(localPosition, localRotation, localScale);
+				return parentT == null ? local : parentT.localToWorldMatrix * local;
+			}
+		}
+		public Matrix4x4 worldToLocalMatrix
+		{
+			get
+			{
+				Vector3 s = localScale;
+				Matrix4x4 inverse = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1f / s.x, 1f / s.y, 1f / s.z))
+					* Matrix4x4.TRS(Vector3.zero, Quaternion.Inverse(localRotation), Vector3.one)
+					* Matrix4x4.TRS(-localPosition, Quaternion.identity, Vector3.one);
+				return parentT == null ? inverse : inverse * parentT.worldToLocalMatrix;
+			}
+		}
+
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
@@ -125,6 +145,7 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
 		}
+		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{

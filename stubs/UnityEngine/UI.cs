@@ -27,6 +27,11 @@ namespace UnityEngine.EventSystems
 	}
 
 	public class BaseEventData { }
+
+	public class PointerEventData : BaseEventData
+	{
+		public Vector2 delta;
+	}
 }
 
 namespace UnityEngine.Serialization
@@ -78,14 +83,13 @@ namespace UnityEngine.UI
 		public int fontSizeUsedForBestFit;
 	}
 
-	public class Font : Object { }
-
 	public class Text : MaskableGraphic
 	{
 		[SerializeField] string value = "";
 		public virtual string text { get { return value; } set { this.value = value; } }
 		public Font font;
 		public int fontSize = 14;
+		public FontStyle fontStyle;
 		public TextAnchor alignment;
 		public bool resizeTextForBestFit;
 		public int resizeTextMaxSize = 40;
