@@ -46,8 +46,8 @@ public class BatsmanInputProcessor : MonoBehaviour {
 	/// </summary>
 	public void BatsmanStrokeSelectionUpdate(){
 
-		if(GameManager.gm.currentState == GameState.MatchRunning1){
-			if(Match.mmd.currentInnings.inningStates == InningState.bowlerRuning_2 || Match.mmd.currentInnings.inningStates == InningState.balldelivered_3){
+		if(GameManager.gm.currentState == GameState.MatchRunning){
+			if(Match.mmd.currentInnings.inningStates == InningStates.bowlerRuning || Match.mmd.currentInnings.inningStates == InningStates.ballDelivered){
 				batsmanAnimator = Match.mmd.currentInnings.battingTeam.currentBatsman.animator;
 
 				if(Match.mmd.currentInnings.isAIBatting){
@@ -55,7 +55,7 @@ public class BatsmanInputProcessor : MonoBehaviour {
 				}else{
 					
 					//To show Line Shapes For Swipe thing
-					if(Match.mmd.currentInnings.inningStates == InningState.balldelivered_3){
+					if(Match.mmd.currentInnings.inningStates == InningStates.ballDelivered){
 						TutorialManager.instance.ballTravellingOnPitch();
 
 					}
@@ -63,7 +63,7 @@ public class BatsmanInputProcessor : MonoBehaviour {
 					// userSwipeAccepted makes each delivery take a single swipe; after it is set,
 					// further swipes on the same ball are ignored.
 					if(Swipe.isSwipeAvailable && !isSpecialShotAvailable
-					   && Match.mmd.currentInnings.inningStates == InningState.balldelivered_3 && !BallInformationHolder.ballInfo.ballchar.userSwipeAccepted){
+					   && Match.mmd.currentInnings.inningStates == InningStates.ballDelivered && !BallInformationHolder.ballInfo.ballchar.userSwipeAccepted){
 						MyDebug.log("Swipe Available",this);
 						BallChar bc = BallInformationHolder.ballInfo.ballchar;
 						bc.userSwipeAccepted = true;
@@ -82,7 +82,7 @@ public class BatsmanInputProcessor : MonoBehaviour {
 
 					// A special shot takes the place of a swipe and uses the same once-per-ball
 					// flag, so it cannot be added on top of one.
-					if(isSpecialShotAvailable && Match.mmd.currentInnings.inningStates == InningState.balldelivered_3 && !BallInformationHolder.ballInfo.ballchar.userSwipeAccepted){
+					if(isSpecialShotAvailable && Match.mmd.currentInnings.inningStates == InningStates.ballDelivered && !BallInformationHolder.ballInfo.ballchar.userSwipeAccepted){
 						BallChar bc = BallInformationHolder.ballInfo.ballchar;
 						bc.userSwipeAccepted = true;
 
@@ -116,7 +116,7 @@ public class BatsmanInputProcessor : MonoBehaviour {
 				batsmanAnimator.SetBool("IsRightHandedBatsman",Match.mmd.currentInnings.battingTeam.currentBatsman.info.isRightHanded);
 				
 			}
-			if(Match.mmd.currentInnings.inningStates == InningState.ballHitTravelling_5 || Match.mmd.currentInnings.inningStates == InningState.ballReturningBack_6){
+			if(Match.mmd.currentInnings.inningStates == InningStates.ballHitTravelling || Match.mmd.currentInnings.inningStates == InningStates.ballReturningBack){
 
 
 				// Speeds the batsman animation up to 1.3 while the ball is in play after the hit.

@@ -88,7 +88,7 @@ public class BattingManager : MonoBehaviour {
 	public void Update (){
 
 		if(GameManager.gm != null){
-			if(GameManager.gm.currentState == GameState.MatchRunning1 && !RecordManager.Instance.isPlaying){
+			if(GameManager.gm.currentState == GameState.MatchRunning && !RecordManager.Instance.isPlaying){
 				if(Input.GetMouseButtonUp(0)){
 					MyDebug.log("<color=yellow>mouseUpInput</color>",this);
 					if(Input.mousePosition.x > Screen.width*0.6f){

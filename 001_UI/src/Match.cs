@@ -70,7 +70,7 @@ public class Match : MonoBehaviour
 		
 		// In TEST mode startSecondInnings is false, so UpdateMatch never starts the second
 		// innings.
-		if (mmd.gameMode.mode == GameMode.MODE.TEST)
+		if (mmd.gameMode.mode == Mode.TEST)
 		{
 			 startSecondInnings = false;
 		}

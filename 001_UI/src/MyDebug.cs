@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-public class MyDebug {
+public partial class MyDebug {
 
 	private static Text debuggerText;
 	#region PublicFunctions

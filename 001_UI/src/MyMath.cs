@@ -4,11 +4,8 @@ using UnityEngine;
 /// Static maths helpers; the Vector3 setters and multipliers change a copy and return it, since
 /// Vector3 is a struct.
 /// </summary>
-public class MyMath
+public static class MyMath
 {
-	public MyMath ()
-	{
-	}
     /// <summary>
     /// With a of zero the divisions yield infinity or NaN instead of a linear root.
     /// </summary>
@@ -59,13 +56,13 @@ public class MyMath
         return solution;
     }
 
-    public static Vector3 setX(Vector3 v, float x)
+    public static Vector3 setX(this Vector3 v, float x)
     {
         v.x = x;
         return v;
     }
 
-    public static Vector3 setY(Vector3 v, float y)
+    public static Vector3 setY(this Vector3 v, float y)
     {
         v.y = y;
         return v;
@@ -114,7 +111,7 @@ public class MyMath
         return v;
     }
 
-    public static Vector3 mulY(Vector3 v, float y)
+    public static Vector3 mulY(this Vector3 v, float y)
     {
         v.y *= y;
         return v;

@@ -110,7 +110,7 @@ public class NCAdsEventHandler : MonoBehaviour {
 		else {
 			// A session only restarts when the internet is available. Unlike the pause branch,
 			// this path does not null-check FlurryAgent.Instance.
-			if(Neocortex.mInstance.isInternetAvailable){
+			if(_mInstance.isInternetAvailable){
 				FlurryAgent.Instance.init(Neocortex.flurryID);
 				FlurryAgent.Instance.onStartSession(Neocortex.flurryID);
 			}
