@@ -82,6 +82,7 @@ public static class Scenes
 		Add<PlayerPrefCountry>("PlayerPrefCountry");
 		Add<SfxPlayer>("SfxPlayer").AudioSourceCacheSize = 4;
 		Add<SplashAudio>("SplashAudio");
+		Add<Prefences>("Prefences");
 	}
 
 	// An object of the scene with one of the game's scripts; it wakes when the scene is complete.
