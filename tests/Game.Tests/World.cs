@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// A fresh start for each test: no objects left from the last one, a new folder for PlayerPrefs and
+// saved files, time running at normal speed, and the game's loaded data cleared.
+public static class World
+{
+	public static void Reset()
+	{
+		SceneManager.sceneMaker = Scenes.Make;
+		SceneManager.LoadScene("none");
+		Application.RunFrame(Program.FrameTime);
+		foreach (Transform t in Object.FindObjectsOfType<Transform>(true))
+			if (t != null && t.parent == null) Object.DestroyImmediate(t.gameObject);
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+		Time.timeScale = 1f;
+		AllPlayerData.allPlayerInfos.Clear();
+		ServerDataConfigTeams.serverDataLoadingComplete = false;
+		ServerDataConfigPlayers.TransactionComplete = false;
+		Scenes.made.Clear();
+	}
+
+	// Boots from the splash until the team and player data are loaded.
+	public static void Boot()
+	{
+		Reset();
+		Scenes.Start();
+		Xunit.Assert.True(Program.RunUntil(() => ServerDataConfigTeams.serverDataLoadingComplete, 60f));
+	}
+}
