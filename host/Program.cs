@@ -63,6 +63,8 @@ public static class Scenes
 		switch (scene)
 		{
 			case "Splash": Splash(); break;
+			case "MainMenu": MainMenu(); break;
+			case "GameSceneG": GameSceneG(); break;
 		}
 		foreach (GameObject go in sceneObjects)
 			foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true))
@@ -83,6 +85,10 @@ public static class Scenes
 		Add<SfxPlayer>("SfxPlayer").AudioSourceCacheSize = 4;
 		Add<SplashAudio>("SplashAudio");
 		Add<Prefences>("Prefences");
+	}
+
+	static void MainMenu()
+	{
 	}
 
 	// An object of the scene with one of the game's scripts; it wakes when the scene is complete.
@@ -107,6 +113,10 @@ public static class Scenes
 				if (!typeof(Object).IsAssignableFrom(f.FieldType) || (Object)f.GetValue(b) != null) continue;
 				f.SetValue(b, Placeholder(f.FieldType, f.Name, b.transform));
 			}
+	}
+
+	static void GameSceneG()
+	{
 	}
 
 	static Object Placeholder(Type type, string name, Transform parent)
