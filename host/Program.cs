@@ -8,6 +8,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using VoxelBusters.RuntimeSerialization;
 using Object = UnityEngine.Object;
 
 public static class Program
@@ -16,6 +17,7 @@ public static class Program
 
 	public static void Main()
 	{
+		if (System.Environment.GetEnvironmentVariable("DEV") != null) { Dev.Run(); return; }
 		Scenes.Start();
 		RunUntil(() => Scenes.made.Contains("MainMenu"), 60f);
 	}
@@ -29,6 +31,18 @@ public static class Program
 			Application.RunFrame(FrameTime);
 		}
 		return done();
+	}
+
+	// The match as the player plays it: calls heads, bats when the toss is won.
+	public static void PlayMatch()
+	{
+		RunUntil(() => CutSceneManager.csm != null && CutSceneManager.csm.activeCutScene == TossCutScene.instance, 120f);
+		Toss_Controller.instance.headBtn();
+		RunUntil(() => Toss_Controller.instance.tossWonScreen.activeSelf || Toss_Controller.instance.tossLostScreen.activeSelf, 10f);
+		Debug.Log("Host: " + Toss_Controller.instance.announceTossResult.text);
+		if (Toss_Controller.instance.tossWonScreen.activeSelf) Toss_Controller.instance.selectBattingBtn();
+		else Toss_Controller.instance.lostScreenBtn();
+		RunUntil(() => false, 20f);
 	}
 
 	// A tap: the mouse button goes down and comes up over two frames.
@@ -68,7 +82,7 @@ public static class Scenes
 		}
 		foreach (GameObject go in sceneObjects)
 			foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true))
-				Wire(b);
+				if (b.GetType().Assembly == typeof(Match).Assembly) Wire(b, b.transform);
 		foreach (GameObject go in sceneObjects)
 			go.SetActive(true);
 		made.Add(scene);
@@ -85,10 +99,59 @@ public static class Scenes
 		Add<SfxPlayer>("SfxPlayer").AudioSourceCacheSize = 4;
 		Add<SplashAudio>("SplashAudio");
 		Add<Prefences>("Prefences");
+		ModelDefinations(Add<AllModelDefinations>("AllModelDefinations"));
 	}
 
 	static void MainMenu()
 	{
+	}
+
+	// The game's prefabs and assets: kept under an inactive holder, so they stay out of play until the
+	// game copies them.
+	static Transform assets;
+	public static Transform Assets
+	{
+		get
+		{
+			if (assets == null)
+			{
+				assets = new GameObject("Assets").transform;
+				assets.gameObject.SetActive(false);
+				Object.DontDestroyOnLoad(assets);
+			}
+			return assets;
+		}
+	}
+
+	// The player prefab the game copies for each of the 22 players.
+	public static Player PlayerPrefab()
+	{
+		GameObject go = Obj("Player", Assets, typeof(Animator), typeof(UIDSystem));
+		PlayerRenderer look = go.AddComponent<PlayerRenderer>();
+		look.bat = Obj("bat", go.transform, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<Renderer>();
+		look.hair = Obj("hair", go.transform, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<Renderer>();
+		Player player = go.AddComponent<Player>();
+		Wire(look, go.transform);
+		Wire(player, go.transform);
+		return player;
+	}
+
+	// The look of each team's players, one per model name the player data gives.
+	static void ModelDefinations(AllModelDefinations all)
+	{
+		foreach (string code in new[] { "AUS", "BAN", "ENG", "IND", "NZL", "PAK", "SAF", "SLK", "WIN" })
+			foreach (string name in new[] { "Temp" + code, "LowEndDev/Temp" + code })
+			{
+				all.cachedModelDefinations.Add(Obj(name, all.transform).AddComponent<ModelDefination>());
+			}
+	}
+
+	// An object with the given components, under a parent.
+	static GameObject Obj(string name, Transform parent, params Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
+		go.transform.SetParent(parent, false);
+		return go;
 	}
 
 	// An object of the scene with one of the game's scripts; it wakes when the scene is complete.
@@ -100,23 +163,44 @@ public static class Scenes
 		return go.AddComponent<T>();
 	}
 
-	// Fills the references a script reads and the scene left empty: another of the game's scripts
-	// where the scene holds one, else a blank placeholder (an object with its own component, or an
-	// empty asset).
-	static void Wire(MonoBehaviour b)
+	// Fills what the scene file would have given the script: every empty reference it reads gets
+	// another of the game's scripts where the scene holds exactly one of that type, else a blank
+	// placeholder (an object with its own component, or an empty asset); empty arrays, lists and
+	// serializable classes are made, as Unity's loading makes them.
+	static void Wire(object script, Transform owner, bool nested = false)
 	{
-		if (b.GetType().Assembly != typeof(Match).Assembly) return;
-		for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+		for (Type t = script.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 			{
-				if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.IsNotSerialized) continue;
-				if (!typeof(Object).IsAssignableFrom(f.FieldType) || (Object)f.GetValue(b) != null) continue;
-				f.SetValue(b, Placeholder(f.FieldType, f.Name, b.transform));
+				if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.IsNotSerialized || f.IsInitOnly) continue;
+				Type type = f.FieldType;
+				object value = f.GetValue(script);
+				if (typeof(Object).IsAssignableFrom(type))
+				{
+					if ((Object)value == null) f.SetValue(script, Placeholder(type, f.Name, owner));
+				}
+				else if (type.IsArray && IsAsset(type.GetElementType()) && (value == null || ((Array)value).Length == 0))
+				{
+					Array one = Array.CreateInstance(type.GetElementType(), 1);
+					one.SetValue(Placeholder(type.GetElementType(), f.Name, owner), 0);
+					f.SetValue(script, one);
+				}
+				else if (value == null && type.IsArray)
+					f.SetValue(script, Array.CreateInstance(type.GetElementType(), 0));
+				else if (value == null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+					f.SetValue(script, Activator.CreateInstance(type));
+				else if (!nested && type.IsClass && type.IsSerializable && type.Assembly == typeof(Match).Assembly && type.GetConstructor(Type.EmptyTypes) != null)
+				{
+					if (value == null) f.SetValue(script, value = Activator.CreateInstance(type));
+					Wire(value, owner, true);
+				}
 			}
 	}
 
-	static void GameSceneG()
+	// Art and sound: a list of them in the scene is given one blank one.
+	static bool IsAsset(Type type)
 	{
+		return typeof(Object).IsAssignableFrom(type) && type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type);
 	}
 
 	static Object Placeholder(Type type, string name, Transform parent)
@@ -124,7 +208,8 @@ public static class Scenes
 		if (type.Assembly == typeof(Match).Assembly)
 		{
 			Object[] found = (Object[])typeof(Object).GetMethod("FindObjectsOfType", new[] { typeof(bool) }).MakeGenericMethod(type).Invoke(null, new object[] { true });
-			return found.Length > 0 ? found[0] : null;
+			found = Array.FindAll(found, o => o.GetType() == type);
+			return found.Length == 1 ? found[0] : null;
 		}
 		if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 		{
@@ -136,6 +221,7 @@ public static class Scenes
 				go.AddComponent<Image>();
 				go.AddComponent<AudioSource>();
 				go.AddComponent<Animator>();
+				go.AddComponent<Camera>();
 				return go;
 			}
 			return type == typeof(Transform) ? go.transform : go.AddComponent(type);
@@ -143,4 +229,154 @@ public static class Scenes
 		ConstructorInfo blank = type.GetConstructor(Type.EmptyTypes);
 		return blank == null ? null : (Object)blank.Invoke(null);
 	}
+
+	static void GameSceneG()
+	{
+		Add<GameManager>("GameManager");
+		Add<CutSceneManager>("CutSceneManager");
+		Add<EmptyCutScene>("EmptyCutScene");
+		StadiumCutScene stadiumCut = Add<StadiumCutScene>("StadiumCutScene");
+		stadiumCut.waypoint1 = stadiumCut.waypoint2 = stadiumCut.waypoint3 = stadiumCut.waypoint4 = Points(stadiumCut.transform, "waypoint", 4, new Vector3(0, 15, -60), new Vector3(30, 0, 30));
+		stadiumCut.lookAtPath1 = stadiumCut.lookAtPath2 = stadiumCut.lookAtPath3 = stadiumCut.lookAtPath4 = Points(stadiumCut.transform, "lookAt", 4, Vector3.zero, new Vector3(0, 0, 5));
+		Add<TossCutScene>("TossCutScene");
+		Add<TargetCutScene>("TargetCutScene");
+		TeamWalkinCutScene walkin = Add<TeamWalkinCutScene>("TeamWalkinCutScene");
+		walkin.cutscenePlayers = new Player[11];
+		walkin.speed = new float[11];
+		walkin.startPos = new GameObject[11];
+		walkin.endPos = new GameObject[11];
+		for (int i = 0; i < 11; i++)
+		{
+			walkin.speed[i] = 1.2f;
+			walkin.startPos[i] = Obj("start" + i, walkin.transform);
+			walkin.startPos[i].transform.position = new Vector3(-40 + i, 0, 40);
+			walkin.endPos[i] = Obj("end" + i, walkin.transform);
+			walkin.endPos[i].transform.position = new Vector3(-20 + i * 4, 0, 15);
+		}
+		Add<BatSelectionCutscene>("BatSelectionCutscene");
+		Add<BowlerSelectionCutScene>("BowlerSelectionCutScene");
+		WalkinBatsmanCutScene walkinBatsman = Add<WalkinBatsmanCutScene>("WalkinBatsmanCutScene");
+		walkinBatsman.startPos = new[] { Point(walkinBatsman.transform, "start", new Vector3(-40, 0, 40)).gameObject };
+		walkinBatsman.endPos = new[] { Point(walkinBatsman.transform, "end", new Vector3(0, 0, 8)).gameObject };
+		Toss_Controller toss = Add<Toss_Controller>("Toss_Controller");
+		toss.yourTeamStats = Obj("yourTeamStats", toss.transform).AddComponent<TeamStatsViewInfo>();
+		toss.oppTeamStats = Obj("oppTeamStats", toss.transform).AddComponent<TeamStatsViewInfo>();
+		Add<LoadGameScenes>("LoadGameScenes");
+		StdPositions places = Add<StdPositions>("StdPositions");
+		places.battingWicket = Point(places.transform, "battingWicket", new Vector3(0, 0, 10));
+		places.battingCrease = Point(places.transform, "battingCrease", new Vector3(0, 0, 8.8f));
+		places.resetPositionForPlayers = Point(places.transform, "resetPositionForPlayers", new Vector3(0, 0, -200));
+		places.runnerPosLeft = Point(places.transform, "runnerPosLeft", new Vector3(-1.5f, 0, -9.5f));
+		places.runnerPosRight = Point(places.transform, "runnerPosRight", new Vector3(1.5f, 0, -9.5f));
+		places.batsmanPosLeft = Point(places.transform, "batsmanPosLeft", new Vector3(-0.4f, 0, 9f));
+		places.batsmanPosRight = Point(places.transform, "batsmanPosRight", new Vector3(0.4f, 0, 9f));
+		places.widePositionLeft = Point(places.transform, "widePositionLeft", new Vector3(-1.4f, 0, 10));
+		places.widePositionRight = Point(places.transform, "widePositionRight", new Vector3(1.4f, 0, 10));
+		places.keeperPositionForStumping = Point(places.transform, "keeperPositionForStumping", new Vector3(0, 0, 11));
+		places.BowlerGoesOutOfRunnersWayLeft = Point(places.transform, "BowlerGoesOutOfRunnersWayLeft", new Vector3(-3, 0, -4));
+		places.BowlerGoesOutOfRunnersWayRight = Point(places.transform, "BowlerGoesOutOfRunnersWayRight", new Vector3(3, 0, -4));
+		places.ReleasePos_FastLeft_RightSide = Point(places.transform, "ReleasePos_FastLeft_RightSide", new Vector3(0.9f, 2.2f, -9));
+		places.ReleasePos_SFastLeft_RightSide = Point(places.transform, "ReleasePos_SFastLeft_RightSide", new Vector3(0.9f, 2.2f, -9));
+		places.ReleasePos_SpinLeft_RightSide = Point(places.transform, "ReleasePos_SpinLeft_RightSide", new Vector3(0.7f, 2f, -9));
+		places.ReleasePos_SpinRight_RightSide = Point(places.transform, "ReleasePos_SpinRight_RightSide", new Vector3(0.7f, 2f, -9));
+		FieldManager field = Add<FieldManager>("FieldManager");
+		Arrangement(field.transform, "Attacking", 30f);
+		Arrangement(field.transform, "Defensive", 55f);
+		Add<BattingManager>("BattingManager");
+		Add<BowlerManager>("BowlerManager");
+		Add<BounceAt>("BounceAt");
+		Add<BowlingAI>("BowlingAI");
+		Add<BowlingUser>("BowlingUser");
+		GameObject ball = Add<BallInformationHolder>("Ball").gameObject;
+		ball.AddComponent<BallDeliverer>();
+		ball.AddComponent<Rigidbody>();
+		Add<WicketKeeperManager>("WicketKeeperManager");
+		Add<WicketCollider>("WicketCollider");
+		Add<Umpire>("Umpire");
+		Add<UmpireDecisionPops>("UmpireDecisionPops");
+		Stadium stadium = Add<Stadium>("Stadium");
+		stadium.StadiumBoundaryRadius = 70f;
+		stadium.boundaryCenterTransform = stadium.transform;
+		Add<StadiumBanners>("StadiumBanners");
+		CamManager cams = Add<CamManager>("CamManager");
+		MainCameraAnimation mainCamera = Add<MainCameraAnimation>("MainCamera");
+		mainCamera.gameObject.AddComponent<Camera>();
+		mainCamera.gameObject.AddComponent<Animator>();
+		cams.gamePlayCam = mainCamera.transform;
+		Add<fielderCam>("fielderCam");
+		Add<GaRef>("GaRef").ga = GoogleAnalyticsV3.instance;
+		Add<InGameIAPElements>("InGameIAPElements");
+		Add<GameHUD>("GameHUD");
+		Add<FieldView>("FieldView");
+		Add<BatsmanInputProcessor>("BatsmanInputProcessor");
+		ShotSelector shots = Add<ShotSelector>("ShotSelector");
+		shots.allShots = new ShotBase[]
+		{
+			Shot<StraightDefensiveShot>(shots, 0, 1), Shot<DriveShot>(shots, 0.2f, 1), Shot<StraightDriveOnShot>(shots, -0.2f, 1),
+			Shot<CoverDriveOffShot>(shots, 0.7f, 0.7f), Shot<OnDriveOnShot>(shots, -0.7f, 0.7f), Shot<SquareCutShot>(shots, 1, 0),
+			Shot<PullShot>(shots, -1, 0), Shot<LateCutShot>(shots, 0.7f, -0.7f), Shot<LegGlanceShot>(shots, -0.7f, -0.7f),
+			Shot<HookShot>(shots, -0.8f, 0.4f), Shot<SweepShot>(shots, -1, -0.3f), Shot<UpperCutShot>(shots, 0.8f, 0.4f),
+			Shot<HelicopterShot>(shots, -0.3f, 1), Shot<ReverseShot>(shots, 1, -0.3f), Shot<ScoopShot>(shots, 0, -1)
+		};
+		BowlerSelectionCard bowlerCard = Add<BowlerSelectionCard>("BowlerSelectionCard");
+		bowlerCard.playerSCItem = Cards<BowlerSelectionCardItem>(bowlerCard.transform, 6);
+		BattingScorecard battingCard = Add<BattingScorecard>("BattingScorecard");
+		battingCard.playerSCItem = Cards<BattingScoreCardItem>(battingCard.transform, 8);
+		BowlingScoreCard bowlingCard = Add<BowlingScoreCard>("BowlingScoreCard");
+		bowlingCard.playerSCItem = Cards<BowlingScoreCardItem>(bowlingCard.transform, 8);
+		Add<RecordManager>("RecordManager");
+		Add<CommentryAudio>("CommentryAudio").gameObject.AddComponent<AudioSource>();
+		Add<CommentrySoundPack>("CommentrySoundPack").StadiumRoamWelcome = new[] { new MultiAudioClips { audioClip = new[] { new AudioClip(), new AudioClip(), new AudioClip() } } };
+		Add<PauseMenu>("PauseMenu");
+		Add<CrowdSoundModulator>("CrowdSoundModulator");
+		Add<TutorialManager>("TutorialManager");
+		Add<Prefences>("Prefences");
+	}
+
+	// Marks on the field: count points from a start, a step apart.
+	static Transform[] Points(Transform parent, string name, int count, Vector3 start, Vector3 step)
+	{
+		Transform[] points = new Transform[count];
+		for (int i = 0; i < count; i++) points[i] = Point(parent, name + i, start + step * i);
+		return points;
+	}
+
+	static Transform Point(Transform parent, string name, Vector3 position)
+	{
+		Transform t = Obj(name, parent).transform;
+		t.position = position;
+		return t;
+	}
+
+	// A field setting: nine fielding positions spread around the pitch at a distance.
+	static void Arrangement(Transform parent, string name, float distance)
+	{
+		FieldArrangement arrangement = Obj(name, parent).AddComponent<FieldArrangement>();
+		arrangement.arrangementName = name;
+		for (int i = 0; i < 9; i++)
+		{
+			float angle = (i * 40f + 20f) * Mathf.Deg2Rad;
+			Obj("position" + i, arrangement.transform).AddComponent<FieldPosition>().transform.position = new Vector3(Mathf.Sin(angle), 0, Mathf.Cos(angle)) * distance;
+		}
+	}
+
+	// A batting shot and the swipe it answers (x across the screen, y up it, for a right-hander).
+	static ShotBase Shot<T>(ShotSelector selector, float x, float y) where T : ShotBase
+	{
+		T shot = Obj(typeof(T).Name, selector.transform).AddComponent<T>();
+		shot.shotName = typeof(T).Name;
+		shot.shotSwipeDirection = new Vector3(x, y, 0);
+		return shot;
+	}
+
+	// The eleven rows of a card: the first made here with its texts, the others copied by the card.
+	static T[] Cards<T>(Transform card, int texts) where T : Component
+	{
+		GameObject row = Obj(typeof(T).Name, card, typeof(RectTransform), typeof(Image));
+		for (int i = 0; i < texts; i++) Obj("text" + i, row.transform, typeof(RectTransform), typeof(Text));
+		T[] rows = new T[11];
+		rows[0] = row.AddComponent<T>();
+		return rows;
+	}
+
 }
