@@ -8,6 +8,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using VoxelBusters.RuntimeSerialization;
 using Object = UnityEngine.Object;
 
 public static class Program
@@ -18,6 +19,24 @@ public static class Program
 	{
 		Scenes.Start();
 		RunUntil(() => Scenes.made.Contains("MainMenu"), 60f);
+		PlayMenu();
+		RunUntil(() => Scenes.made.Contains("GameSceneG"), 1f);
+	}
+
+	// The main menu's presses: Quick match, next opponent, overs, BATTING / FULL MATCH, play.
+	public static void PlayMenu()
+	{
+		LoadGameMenu menu = LoadGameMenu.instance;
+		menu.loadQuickMatch();
+		RunUntil(() => false, 0.5f);
+		menu.loadnxtConR();
+		menu.loadGameSetting();
+		menu.loadOverNxt();
+		menu.loadGameModeNxt();
+		menu.loadToMainGame();
+		Match m = Match.mmd;
+		Debug.Log("Host: match " + m.yourTeam.fullName + " v " + m.opponentTeam.fullName + ", " + m.noOfOvers + " overs (" + m.overLimitPerBowler
+			+ " a bowler), " + m.gameMode.name + " " + m.gameMode.mode + " (" + menu.gameModeText.GetComponent<Text>().text + "), " + m.difficulty);
 	}
 
 	// Runs frames until the condition holds or the game time given has passed.
@@ -89,6 +108,55 @@ public static class Scenes
 
 	static void MainMenu()
 	{
+		// The player prefab, an asset: its holder stays inactive, so only the copies PlayerGOholder
+		// makes run.
+		GameObject assets = new GameObject("Assets");
+		assets.SetActive(false);
+		GameObject prefab = new GameObject("Player");
+		prefab.transform.SetParent(assets.transform, false);
+		prefab.AddComponent<UIDSystem>();
+		ApplyRootMotion rootMotion = prefab.AddComponent<ApplyRootMotion>();
+		GameObject look = new GameObject("PlayerRenderer");
+		look.transform.SetParent(prefab.transform, false);
+		PlayerRenderer renderer = look.AddComponent<PlayerRenderer>();
+		Player player = prefab.AddComponent<Player>();
+		player.info = new PlayerInfo { careerStats = new PlayerCareerStats() };
+		Wire(renderer);
+		Wire(player);
+		renderer.bat.gameObject.AddComponent<MeshFilter>();
+		renderer.hair.gameObject.AddComponent<MeshFilter>();
+		rootMotion.from = player.animator.transform;
+
+		// The model prefabs the game loads from Resources/PlayerDefinations, already cached (art:
+		// blank meshes and materials).
+		AllModelDefinations models = Add<AllModelDefinations>("AllModelDefinations");
+		foreach (string name in new[] { "TempAUS", "TempBAN", "TempENG", "TempIND", "TempNZL", "TempPAK", "TempSAF", "TempSLK", "TempWIN" })
+		{
+			ModelDefination model = new GameObject(name).AddComponent<ModelDefination>();
+			model.transform.SetParent(models.transform, false);
+			model.blendshapes = new BlendEntry[0];
+			models.cachedModelDefinations.Add(model);
+		}
+
+		PlayerGOholder holder = Add<PlayerGOholder>("PlayerGOholder");
+		holder.yourPlayers = holder.oppPlayers = new Player[0];
+		Add<Match>("MatchMakingData");
+		Add<InventoryData>("InventoryData");
+		InventoryManagement store = Add<InventoryManagement>("InventoryManagement");
+		store.priceHelicopterShot = store.priceReverseShot = store.priceScoopShot = store.priceUpper_CutShot = store.priceYorkerBall = store.priceReverse_SwingBall
+			= store.priceCarrom_BowlBall = store.priceDoosraBall = store.priceGooglyBall = store.priceFlipperBall = store.priceTwoX_Speed_BoostRun = 100;
+		Add<CoinManagement>("CoinManagement");
+		Add<StoreManager>("StoreManager");
+		Add<Settings>("Settings");
+		Add<Prefences>("Prefences");
+		Add<SfxClips>("SfxClips").Drums = new[] { new AudioClip() };
+		Add<BlackScreen>("BlackScreen");
+		Add<GaRef>("GaRef").ga = GoogleAnalyticsV3.instance;
+		Add<MyFBConsole>("MyFBConsole");
+		Add<OnExitClick>("OnExitClick");
+		Add<NotificationMessage>("NotificationMessage");
+		Add<MenuAnimation>("MenuAnimation");
+		Add<LoadGameMenu>("LoadGameMenu");
 	}
 
 	// An object of the scene with one of the game's scripts; it wakes when the scene is complete.

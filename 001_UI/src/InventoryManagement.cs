@@ -350,7 +350,7 @@ public class InventoryManagement : MonoBehaviour
         {
             Flippers = Flippers + 5;
 
-            PlayerPrefs.SetInt("flippers", Flippers);
+            PlayerPrefs.SetInt("Flippers", Flippers);
             CoinManagement.instance.coins_ = CoinManagement.instance.coins_ - priceFlipperBall;
 
             coinStatus.text = "" + CoinManagement.instance.coins_;
