@@ -17,11 +17,11 @@ public static class Program
 
 	public static void Main()
 	{
-		if (System.Environment.GetEnvironmentVariable("DEV") != null) { Dev.Run(); return; }
 		Scenes.Start();
 		RunUntil(() => Scenes.made.Contains("MainMenu"), 60f);
 		PlayMenu();
 		RunUntil(() => Scenes.made.Contains("GameSceneG"), 1f);
+		PlayMatch();
 	}
 
 	// The main menu's presses: Quick match, next opponent, overs, BATTING / FULL MATCH, play.
@@ -33,6 +33,7 @@ public static class Program
 		menu.loadnxtConR();
 		menu.loadGameSetting();
 		menu.loadOverNxt();
+		menu.loadGameModeNxt();
 		menu.loadGameModeNxt();
 		menu.loadToMainGame();
 		Match m = Match.mmd;
@@ -117,43 +118,13 @@ public static class Scenes
 		Add<SfxPlayer>("SfxPlayer").AudioSourceCacheSize = 4;
 		Add<SplashAudio>("SplashAudio");
 		Add<Prefences>("Prefences");
-		ModelDefinations(Add<AllModelDefinations>("AllModelDefinations"));
 	}
 
 	static void MainMenu()
 	{
-		// The player prefab, an asset: its holder stays inactive, so only the copies PlayerGOholder
-		// makes run.
-		GameObject assets = new GameObject("Assets");
-		assets.SetActive(false);
-		GameObject prefab = new GameObject("Player");
-		prefab.transform.SetParent(assets.transform, false);
-		prefab.AddComponent<UIDSystem>();
-		ApplyRootMotion rootMotion = prefab.AddComponent<ApplyRootMotion>();
-		GameObject look = new GameObject("PlayerRenderer");
-		look.transform.SetParent(prefab.transform, false);
-		PlayerRenderer renderer = look.AddComponent<PlayerRenderer>();
-		Player player = prefab.AddComponent<Player>();
-		player.info = new PlayerInfo { careerStats = new PlayerCareerStats() };
-		Wire(renderer);
-		Wire(player);
-		renderer.bat.gameObject.AddComponent<MeshFilter>();
-		renderer.hair.gameObject.AddComponent<MeshFilter>();
-		rootMotion.from = player.animator.transform;
-
-		// The model prefabs the game loads from Resources/PlayerDefinations, already cached (art:
-		// blank meshes and materials).
-		AllModelDefinations models = Add<AllModelDefinations>("AllModelDefinations");
-		foreach (string name in new[] { "TempAUS", "TempBAN", "TempENG", "TempIND", "TempNZL", "TempPAK", "TempSAF", "TempSLK", "TempWIN" })
-		{
-			ModelDefination model = new GameObject(name).AddComponent<ModelDefination>();
-			model.transform.SetParent(models.transform, false);
-			model.blendshapes = new BlendEntry[0];
-			models.cachedModelDefinations.Add(model);
-		}
-
+		ModelDefinations(Add<AllModelDefinations>("AllModelDefinations"));
 		PlayerGOholder holder = Add<PlayerGOholder>("PlayerGOholder");
-		holder.yourPlayers = holder.oppPlayers = new Player[0];
+		holder.player_HighEndDevices = PlayerPrefab();
 		Add<Match>("MatchMakingData");
 		Add<InventoryData>("InventoryData");
 		InventoryManagement store = Add<InventoryManagement>("InventoryManagement");
@@ -191,15 +162,18 @@ public static class Scenes
 	}
 
 	// The player prefab the game copies for each of the 22 players.
-	public static Player PlayerPrefab()
+	static Player PlayerPrefab()
 	{
-		GameObject go = Obj("Player", Assets, typeof(Animator), typeof(UIDSystem));
-		PlayerRenderer look = go.AddComponent<PlayerRenderer>();
-		look.bat = Obj("bat", go.transform, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<Renderer>();
-		look.hair = Obj("hair", go.transform, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<Renderer>();
+		GameObject go = Obj("Player", Assets, typeof(UIDSystem));
+		ApplyRootMotion rootMotion = go.AddComponent<ApplyRootMotion>();
+		PlayerRenderer look = Obj("PlayerRenderer", go.transform).AddComponent<PlayerRenderer>();
+		look.bat = Obj("bat", look.transform, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<Renderer>();
+		look.hair = Obj("hair", look.transform, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<Renderer>();
 		Player player = go.AddComponent<Player>();
-		Wire(look, go.transform);
+		player.info = new PlayerInfo { careerStats = new PlayerCareerStats() };
+		Wire(look, look.transform);
 		Wire(player, go.transform);
+		rootMotion.from = player.animator.transform;
 		return player;
 	}
 
