@@ -85,6 +85,9 @@ public static class Scenes
 		Add<SfxPlayer>("SfxPlayer").AudioSourceCacheSize = 4;
 		Add<SplashAudio>("SplashAudio");
 		Add<Prefences>("Prefences");
+		Add<NCAdsEventHandler>("NCAdsEventHandler");
+		Add<AppLovinIncentVideoAds>("AppLovinIncentVideoAds");
+		Add<MyFBConsole>("MyFBConsole");
 	}
 
 	static void MainMenu()

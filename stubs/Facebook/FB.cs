@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK (Facebook.Unity): FB and the result interfaces the game reads.
 // Init succeeds; nobody is logged in, so a login reports cancelled, and AppRequest and ShareLink
-// answer with an error as without a login. Each call logs what it was asked.
+// answer with an error as without a login. As after the SDK's dialog, these three answer on the next
+// frame, not inside the call. Each call logs what it was asked.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,11 +38,13 @@ namespace Facebook.Unity
 
 	public static class FB
 	{
-		// Not Facebook's: a test sets this so that its next login call succeeds.
+		// Not Facebook's: a test sets this so that its next login call succeeds; a login lasts while
+		// it stays set.
 		public static bool testLoginSucceeds;
+		static bool loggedIn;
 
 		public static bool IsInitialized { get; private set; }
-		public static bool IsLoggedIn { get; private set; }
+		public static bool IsLoggedIn { get { return loggedIn && testLoginSucceeds; } }
 
 		public static void Init(Action onInitComplete, Action<bool> onHideUnity)
 		{
@@ -58,20 +61,37 @@ namespace Facebook.Unity
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, Action<ILoginResult> callback)
 		{
 			Debug.Log("FB stand-in: LogInWithReadPermissions " + string.Join(",", permissions));
-			IsLoggedIn = testLoginSucceeds;
-			callback(new Result { Cancelled = !IsLoggedIn, RawResult = IsLoggedIn ? "{\"access_token\":\"test\"}" : "" });
+			loggedIn = testLoginSucceeds;
+			later(() => callback(new Result { Cancelled = !IsLoggedIn, RawResult = IsLoggedIn ? "{\"access_token\":\"test\"}" : "" }));
 		}
 
 		public static void AppRequest(string message, IEnumerable<string> to, IEnumerable<object> filters, IEnumerable<string> excludeIds, int? maxRecipients, string data, string title, Action<IAppRequestResult> callback)
 		{
 			Debug.Log("FB stand-in: AppRequest \"" + title + "\" \"" + message + "\"");
-			callback(new Result { Error = "not logged in" });
+			later(() => callback(new Result { Error = "not logged in" }));
 		}
 
 		public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, Action<IShareResult> callback)
 		{
 			Debug.Log("FB stand-in: ShareLink " + contentURL + " \"" + contentTitle + "\" \"" + contentDescription + "\"");
-			callback(new Result { Error = "not logged in" });
+			later(() => callback(new Result { Error = "not logged in" }));
+		}
+
+		static void later(Action answer)
+		{
+			new GameObject("FB answer").AddComponent<Answer>().answer = answer;
+		}
+	}
+
+	// Gives an answer on the next frame, then goes.
+	class Answer : MonoBehaviour
+	{
+		public Action answer;
+
+		void Update()
+		{
+			Destroy(gameObject);
+			answer();
 		}
 	}
 }

@@ -1,9 +1,10 @@
 // Stand-in for Google Analytics (GoogleAnalyticsV3 and EventHitBuilder): nothing is sent; each
-// hit is logged.
+// hit is logged. The tracker is a component, as GaRef holds it in a scene reference (ga); instance
+// is one not placed in a scene.
 using System.Text;
 using UnityEngine;
 
-public class GoogleAnalyticsV3
+public class GoogleAnalyticsV3 : MonoBehaviour
 {
 	public static readonly GoogleAnalyticsV3 instance = new GoogleAnalyticsV3();
 
