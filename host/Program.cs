@@ -61,7 +61,30 @@ public static class Program
 		Debug.Log("Host: " + Toss_Controller.instance.announceTossResult.text);
 		if (Toss_Controller.instance.tossWonScreen.activeSelf) Toss_Controller.instance.selectBattingBtn();
 		else Toss_Controller.instance.lostScreenBtn();
-		RunUntil(() => false, 20f);
+		RunUntil(() => CutSceneManager.csm.activeCutScene == BatSelectionCutscene.instance, 60f);
+		// The squad list: the default pair is tapped off, then the third and fourth players are picked.
+		PlayerSelectionBtn[] squad = PlayerAssign.instance.pal;
+		foreach (int row in new[] { 0, 1, 2, 3 }) squad[row].clickonPlayerToSelectBat();
+		LoadGameScenes.instance.battingSquadGone();
+		Team batting = Match.mmd.currentInnings.battingTeam;
+		Debug.Log("Host: batsmen " + batting.currentBatsman.info.fullName + " and " + batting.runner.info.fullName);
+		// On to the bowler's run-up: the cards' Next buttons are pressed, a bowler is picked when the
+		// user bowls, and the other cutscenes are tapped through.
+		for (int i = 0; i < 2000 && Match.mmd.currentInnings.inningStates != InningStates.bowlerRuning; i++)
+		{
+			CutScene scene = CutSceneManager.csm.activeCutScene;
+			if (scene == BattingScoreCardCutScene.instance) BattingScorecard.basc.nextButton();
+			else if (scene == BowlingScorecardCutScene.instance) BowlingScoreCard.bosc.nextButton();
+			else if (scene == BowlerSelectionCutScene.instance)
+			{
+				BowlerSelectionCardItem bowler = Array.Find(BowlerSelectionCard.bosc.playerSCItem, item => item.player != null && item.player.oversBowled < Match.mmd.overLimitPerBowler);
+				bowler.buttonPressed();
+				BowlerSelectionCard.bosc.nextButton();
+				Debug.Log("Host: bowler " + bowler.player.info.fullName);
+			}
+			Tap();
+		}
+		Debug.Log("Host: " + Match.mmd.currentInnings.inningStates + ", score " + GameHUD.instance.score.text + " in " + GameHUD.instance.overs.text);
 	}
 
 	// A tap: the mouse button goes down and comes up over two frames.
@@ -128,7 +151,10 @@ public static class Scenes
 		ModelDefinations(Add<AllModelDefinations>("AllModelDefinations"));
 		PlayerGOholder holder = Add<PlayerGOholder>("PlayerGOholder");
 		holder.player_HighEndDevices = PlayerPrefab();
-		Add<Match>("MatchMakingData");
+		Transform match = Add<Match>("MatchMakingData").transform;
+		match.gameObject.AddComponent<UIDSystem>();
+		Obj("OverManager1stInning", match, typeof(UIDSystem), typeof(OverManagement));
+		Obj("OverManager2ndInning", match, typeof(UIDSystem), typeof(OverManagement));
 		Add<InventoryData>("InventoryData");
 		InventoryManagement store = Add<InventoryManagement>("InventoryManagement");
 		store.priceHelicopterShot = store.priceReverseShot = store.priceScoopShot = store.priceUpper_CutShot = store.priceYorkerBall = store.priceReverse_SwingBall
@@ -139,8 +165,7 @@ public static class Scenes
 		Add<Prefences>("Prefences");
 		Add<SfxClips>("SfxClips").Drums = new[] { new AudioClip() };
 		Add<BlackScreen>("BlackScreen");
-		Add<GaRef>("GaRef").ga = GoogleAnalyticsV3.instance;
-		Add<MyFBConsole>("MyFBConsole");
+		Add<GaRef>("GaRef");
 		Add<OnExitClick>("OnExitClick");
 		Add<NotificationMessage>("NotificationMessage");
 		Add<MenuAnimation>("MenuAnimation");
@@ -184,17 +209,16 @@ public static class Scenes
 	static void ModelDefinations(AllModelDefinations all)
 	{
 		foreach (string code in new[] { "AUS", "BAN", "ENG", "IND", "NZL", "PAK", "SAF", "SLK", "WIN" })
-			foreach (string name in new[] { "Temp" + code, "LowEndDev/Temp" + code })
-			{
-				all.cachedModelDefinations.Add(Obj(name, all.transform).AddComponent<ModelDefination>());
-			}
+			all.cachedModelDefinations.Add(Obj("Temp" + code, all.transform).AddComponent<ModelDefination>());
+		all.deRefrencedDefination = Obj("deRefrencedDefination", all.transform).AddComponent<ModelDefination>();
 	}
 
 	// An object with the given components, under a parent.
 	static GameObject Obj(string name, Transform parent, params Type[] components)
 	{
-		GameObject go = new GameObject(name, components);
+		GameObject go = new GameObject(name);
 		go.transform.SetParent(parent, false);
+		foreach (Type type in components) go.AddComponent(type);
 		return go;
 	}
 
@@ -299,6 +323,15 @@ public static class Scenes
 		}
 		Add<BatSelectionCutscene>("BatSelectionCutscene");
 		Add<BowlerSelectionCutScene>("BowlerSelectionCutScene");
+		Add<BattingScoreCardCutScene>("BattingScoreCardCutScene");
+		Add<BowlingScorecardCutScene>("BowlingScorecardCutScene");
+		Add<CurrentBatsmanStatsCutScene>("CurrentBatsmanStatsCutScene");
+		Add<CurrentBolwerStatsCutScene>("CurrentBolwerStatsCutScene");
+		Add<InningOverCutScene>("InningOverCutScene");
+		WalkoutBatsmanCutScene walkout = Add<WalkoutBatsmanCutScene>("WalkoutBatsmanCutScene");
+		walkout.startPos = new[] { Point(walkout.transform, "start", new Vector3(0, 0, 8)).gameObject };
+		walkout.endPos = new[] { Point(walkout.transform, "end", new Vector3(-40, 0, 40)).gameObject };
+		Add<BeginningCamera>("BeginningCamera");
 		WalkinBatsmanCutScene walkinBatsman = Add<WalkinBatsmanCutScene>("WalkinBatsmanCutScene");
 		walkinBatsman.startPos = new[] { Point(walkinBatsman.transform, "start", new Vector3(-40, 0, 40)).gameObject };
 		walkinBatsman.endPos = new[] { Point(walkinBatsman.transform, "end", new Vector3(0, 0, 8)).gameObject };
@@ -306,6 +339,12 @@ public static class Scenes
 		toss.yourTeamStats = Obj("yourTeamStats", toss.transform).AddComponent<TeamStatsViewInfo>();
 		toss.oppTeamStats = Obj("oppTeamStats", toss.transform).AddComponent<TeamStatsViewInfo>();
 		Add<LoadGameScenes>("LoadGameScenes");
+		BattingSheetDataAssignment battingSheet = Add<BattingSheetDataAssignment>("BattingSheetDataAssignment");
+		battingSheet.battingSheet = Rows<ShowBattingSheet>(battingSheet.transform, 11, 4);
+		PlayerAssign squad = Add<PlayerAssign>("PlayerAssign");
+		squad.pal = Rows<PlayerSelectionBtn>(squad.transform, 11, 3);
+		BowlingStatsAssignment bowlingSheet = Add<BowlingStatsAssignment>("BowlingStatsAssignment");
+		bowlingSheet.ballSheet = Rows<PlayerDisplayEntry>(bowlingSheet.transform, 11, 4);
 		StdPositions places = Add<StdPositions>("StdPositions");
 		places.battingWicket = Point(places.transform, "battingWicket", new Vector3(0, 0, 10));
 		places.battingCrease = Point(places.transform, "battingCrease", new Vector3(0, 0, 8.8f));
@@ -326,11 +365,17 @@ public static class Scenes
 		FieldManager field = Add<FieldManager>("FieldManager");
 		Arrangement(field.transform, "Attacking", 30f);
 		Arrangement(field.transform, "Defensive", 55f);
-		Add<BattingManager>("BattingManager");
+		BattingManager batting = Add<BattingManager>("BattingManager");
+		batting.battingPosition = Point(batting.transform, "battingPosition", new Vector3(0.3f, 0, 9.2f));
+		batting.resetPositionForBatsman = Point(batting.transform, "resetPositionForBatsman", new Vector3(0.3f, 0, 9.2f));
+		batting.actual = Obj("actual", batting.battingPosition, typeof(ActualBattingAdjustmant)).transform;
 		Add<BowlerManager>("BowlerManager");
 		Add<BounceAt>("BounceAt");
 		Add<BowlingAI>("BowlingAI");
-		Add<BowlingUser>("BowlingUser");
+		BowlingUser bowlingUser = Add<BowlingUser>("BowlingUser");
+		bowlingUser.bowlingControlsGO = Obj("bowlingControls", bowlingUser.transform, typeof(CanvasGroup), typeof(HideByAlpha));
+		bowlingUser.bowlingControlsGO.SetActive(false);
+		Add<BatsmanMoveControlPannel>("BatsmanMoveControlPannel");
 		GameObject ball = Add<BallInformationHolder>("Ball").gameObject;
 		ball.AddComponent<BallDeliverer>();
 		ball.AddComponent<Rigidbody>();
@@ -341,17 +386,25 @@ public static class Scenes
 		Stadium stadium = Add<Stadium>("Stadium");
 		stadium.StadiumBoundaryRadius = 70f;
 		stadium.boundaryCenterTransform = stadium.transform;
-		Add<StadiumBanners>("StadiumBanners");
+		Add<StadiumScoreBoard>("StadiumScoreBoard");
+		Add<StadiumBanners>("StadiumBanners").bannerMaterials = new[] { new Material(Shader.Find("banner0")), new Material(Shader.Find("banner1")),
+			new Material(Shader.Find("banner2")), new Material(Shader.Find("banner3")), new Material(Shader.Find("banner4")) };
 		CamManager cams = Add<CamManager>("CamManager");
 		MainCameraAnimation mainCamera = Add<MainCameraAnimation>("MainCamera");
 		mainCamera.gameObject.AddComponent<Camera>();
 		mainCamera.gameObject.AddComponent<Animator>();
 		cams.gamePlayCam = mainCamera.transform;
-		Add<fielderCam>("fielderCam");
-		Add<GaRef>("GaRef").ga = GoogleAnalyticsV3.instance;
+		fielderCam fieldCam = Add<fielderCam>("fielderCam");
+		fieldCam.viewPoints = Points(fieldCam.transform, "viewPoint", 3, new Vector3(-40, 8, 0), new Vector3(40, 0, 20));
+		Add<GaRef>("GaRef");
 		Add<InGameIAPElements>("InGameIAPElements");
-		Add<GameHUD>("GameHUD");
-		Add<FieldView>("FieldView");
+		GameHUD hud = Add<GameHUD>("GameHUD");
+		hud.dropBar = Obj("DropBar", hud.transform).AddComponent<DropBar>();
+		FieldView radar = Add<FieldView>("FieldView");
+		radar.radarRoot = Obj("radarRoot", radar.transform);
+		radar.radarRoot.SetActive(false);
+		radar.radarOrigin = Obj("radarOrigin", radar.radarRoot.transform);
+		for (int i = 0; i < 16; i++) Obj("marker" + i, radar.radarOrigin.transform, typeof(RectTransform), typeof(Image));
 		Add<BatsmanInputProcessor>("BatsmanInputProcessor");
 		ShotSelector shots = Add<ShotSelector>("ShotSelector");
 		shots.allShots = new ShotBase[]
@@ -364,6 +417,7 @@ public static class Scenes
 		};
 		BowlerSelectionCard bowlerCard = Add<BowlerSelectionCard>("BowlerSelectionCard");
 		bowlerCard.playerSCItem = Cards<BowlerSelectionCardItem>(bowlerCard.transform, 6);
+		bowlerCard.playerSCItem[0].selected = bowlerCard.playerSCItem[0].unSelected = new Color[6];
 		BattingScorecard battingCard = Add<BattingScorecard>("BattingScorecard");
 		battingCard.playerSCItem = Cards<BattingScoreCardItem>(battingCard.transform, 8);
 		BowlingScoreCard bowlingCard = Add<BowlingScoreCard>("BowlingScoreCard");
@@ -411,6 +465,19 @@ public static class Scenes
 		shot.shotName = typeof(T).Name;
 		shot.shotSwipeDirection = new Vector3(x, y, 0);
 		return shot;
+	}
+
+	// Rows of a list on screen, each with its texts as children.
+	static T[] Rows<T>(Transform list, int count, int texts) where T : Component
+	{
+		T[] rows = new T[count];
+		for (int i = 0; i < count; i++)
+		{
+			GameObject row = Obj(typeof(T).Name + i, list, typeof(RectTransform), typeof(Image));
+			for (int j = 0; j < texts; j++) Obj("text" + j, row.transform, typeof(RectTransform), typeof(Text));
+			rows[i] = row.AddComponent<T>();
+		}
+		return rows;
 	}
 
 	// The eleven rows of a card: the first made here with its texts, the others copied by the card.
