@@ -307,7 +307,9 @@ public static class Scenes
 		stadiumCut.waypoint1 = stadiumCut.waypoint2 = stadiumCut.waypoint3 = stadiumCut.waypoint4 = Points(stadiumCut.transform, "waypoint", 4, new Vector3(0, 15, -60), new Vector3(30, 0, 30));
 		stadiumCut.lookAtPath1 = stadiumCut.lookAtPath2 = stadiumCut.lookAtPath3 = stadiumCut.lookAtPath4 = Points(stadiumCut.transform, "lookAt", 4, Vector3.zero, new Vector3(0, 0, 5));
 		Add<TossCutScene>("TossCutScene");
-		Add<TargetCutScene>("TargetCutScene");
+		TargetCutScene targetCut = Add<TargetCutScene>("TargetCutScene");
+		targetCut.yourDetails = new TargetCutScene.TeamTargetView { titleMsg = Texts(targetCut.transform, 3) };
+		targetCut.oppDetails = new TargetCutScene.TeamTargetView { titleMsg = Texts(targetCut.transform, 3) };
 		TeamWalkinCutScene walkin = Add<TeamWalkinCutScene>("TeamWalkinCutScene");
 		walkin.cutscenePlayers = new Player[11];
 		walkin.speed = new float[11];
@@ -465,6 +467,13 @@ public static class Scenes
 		shot.shotName = typeof(T).Name;
 		shot.shotSwipeDirection = new Vector3(x, y, 0);
 		return shot;
+	}
+
+	static Text[] Texts(Transform parent, int count)
+	{
+		Text[] texts = new Text[count];
+		for (int i = 0; i < count; i++) texts[i] = Obj("text" + i, parent).AddComponent<Text>();
+		return texts;
 	}
 
 	// Rows of a list on screen, each with its texts as children.

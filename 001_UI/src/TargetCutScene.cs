@@ -61,7 +61,7 @@ public class TargetCutScene : CutScene
 
 	public void loadTargetScreen ()
 	{
-		// Needs at least two roster entries; the third row repeats the first player.
+		// Needs at least three roster entries.
 		PlayerInfo[] pInfos = Match.mmd.yourTeam.rosterPlayerInfos;
 		yourDetails.setDetails (Match.mmd.yourTeam, new string[] {
 			Match.mmd.yourTeam.fullName + " NEEDS " + Match.mmd.target + " RUNS IN " + Match.mmd.noOfOvers.ToString () + " OVERS"
@@ -69,7 +69,7 @@ public class TargetCutScene : CutScene
 		new string[] {
 			pInfos [0].fullName,
 			pInfos [1].fullName,
-			pInfos [0].fullName
+			pInfos [2].fullName
 		},
 		new string[] {
 			string.Empty,
@@ -86,7 +86,7 @@ public class TargetCutScene : CutScene
 		new string[] {
 			pInfo [0].fullName,
 			pInfo [1].fullName,
-			pInfo [0].fullName
+			pInfo [2].fullName
 		},
 		new string[] {
 			Random.Range (((int)Match.mmd.target - 1) / 5, ((int)Match.mmd.target - 1) / 3) + "-" + Random.Range (((int)Match.mmd.target - 1) / 5, ((int)Match.mmd.target - 1) / 4) + "  ",

@@ -25,6 +25,19 @@ public static class World
 		Scenes.made.Clear();
 	}
 
+	// From the menu into the match scene: a quick match, full or the one-innings chase.
+	public static void ToMatch(bool chase)
+	{
+		Boot();
+		Xunit.Assert.True(Program.RunUntil(() => LoadGameMenu.instance != null, 30f));
+		LoadGameMenu menu = LoadGameMenu.instance;
+		menu.loadQuickMatch();
+		menu.loadGameSetting();
+		if (chase) menu.loadGameModeNxt();
+		menu.loadToMainGame();
+		Xunit.Assert.True(Program.RunUntil(() => Scenes.made.Contains("GameSceneG"), 5f));
+	}
+
 	// Boots from the splash until the team and player data are loaded.
 	public static void Boot()
 	{
