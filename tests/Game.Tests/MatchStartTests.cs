@@ -66,6 +66,11 @@ public class MatchStartTests
 		Assert.Same(System.Array.Find(bowling.bowlers, p => p.info.ability.bowling > 0.5f), bowling.currentBowler);
 		Assert.Equal("Bowler2", bowling.currentBowler.playerRole);
 		Assert.Same(bowling.currentBowler, m.firstInnings.overManager.currentOver.bowledBy);
+
+		batting.rosterPlayers[0].isOut = true;
+		LoadGameScenes.instance.loadbattingTeamSheet();
+		Assert.Equal("Out", BattingSheetDataAssignment.instance.battingSheet[0].palStatus.text);
+		Assert.Equal("Not Out", BattingSheetDataAssignment.instance.battingSheet[1].palStatus.text);
 	}
 
 	[Fact]
