@@ -198,10 +198,12 @@ public static class Scenes
 		look.bat = Obj("bat", look.transform, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<Renderer>();
 		look.hair = Obj("hair", look.transform, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<Renderer>();
 		Player player = go.AddComponent<Player>();
+		go.AddComponent<RecordElement>();
 		player.info = new PlayerInfo { careerStats = new PlayerCareerStats() };
 		Wire(look, look.transform);
 		Wire(player, go.transform);
 		rootMotion.from = player.animator.transform;
+		player.animator.gameObject.AddComponent<RecordElement>();
 		return player;
 	}
 
@@ -333,7 +335,7 @@ public static class Scenes
 		WalkoutBatsmanCutScene walkout = Add<WalkoutBatsmanCutScene>("WalkoutBatsmanCutScene");
 		walkout.startPos = new[] { Point(walkout.transform, "start", new Vector3(0, 0, 8)).gameObject };
 		walkout.endPos = new[] { Point(walkout.transform, "end", new Vector3(-40, 0, 40)).gameObject };
-		Add<BeginningCamera>("BeginningCamera");
+		GameObject beginningCamera = Add<BeginningCamera>("BeginningCamera").gameObject;
 		WalkinBatsmanCutScene walkinBatsman = Add<WalkinBatsmanCutScene>("WalkinBatsmanCutScene");
 		walkinBatsman.startPos = new[] { Point(walkinBatsman.transform, "start", new Vector3(-40, 0, 40)).gameObject };
 		walkinBatsman.endPos = new[] { Point(walkinBatsman.transform, "end", new Vector3(0, 0, 8)).gameObject };
@@ -381,9 +383,10 @@ public static class Scenes
 		GameObject ball = Add<BallInformationHolder>("Ball").gameObject;
 		ball.AddComponent<BallDeliverer>();
 		ball.AddComponent<Rigidbody>();
+		ball.AddComponent<RecordElement>();
 		Add<WicketKeeperManager>("WicketKeeperManager");
 		Add<WicketCollider>("WicketCollider");
-		Add<Umpire>("Umpire");
+		Add<Umpire>("Umpire").BeginningCamera = beginningCamera;
 		Add<UmpireDecisionPops>("UmpireDecisionPops");
 		Stadium stadium = Add<Stadium>("Stadium");
 		stadium.StadiumBoundaryRadius = 70f;
@@ -424,10 +427,15 @@ public static class Scenes
 		battingCard.playerSCItem = Cards<BattingScoreCardItem>(battingCard.transform, 8);
 		BowlingScoreCard bowlingCard = Add<BowlingScoreCard>("BowlingScoreCard");
 		bowlingCard.playerSCItem = Cards<BowlingScoreCardItem>(bowlingCard.transform, 8);
-		Add<RecordManager>("RecordManager");
+		// The replay camera is off until a playback turns it on; it reads the recorder's game state.
+		RecordManager recorder = Add<RecordManager>("RecordManager");
+		ReplayCameraFolow replayCam = Obj("ReplayCamera", recorder.transform, typeof(Camera)).AddComponent<ReplayCameraFolow>();
+		replayCam.gameStateRecorder = recorder.gameStateRecorder = recorder.gameObject.AddComponent<Animator>();
+		recorder.recordCam = replayCam.gameObject;
+		recorder.recordCam.SetActive(false);
 		Add<CommentryAudio>("CommentryAudio").gameObject.AddComponent<AudioSource>();
 		Add<CommentrySoundPack>("CommentrySoundPack").StadiumRoamWelcome = new[] { new MultiAudioClips { audioClip = new[] { new AudioClip(), new AudioClip(), new AudioClip() } } };
-		Add<PauseMenu>("PauseMenu");
+		Add<PauseMenu>("PauseMenu").gameObject.AddComponent<CanvasGroup>();
 		Add<CrowdSoundModulator>("CrowdSoundModulator");
 		Add<TutorialManager>("TutorialManager");
 		Add<Prefences>("Prefences");
