@@ -377,14 +377,24 @@ public static class Scenes
 		BowlingUser bowlingUser = Add<BowlingUser>("BowlingUser");
 		bowlingUser.bowlingControlsGO = Obj("bowlingControls", bowlingUser.transform, typeof(CanvasGroup), typeof(HideByAlpha));
 		bowlingUser.bowlingControlsGO.SetActive(false);
+		bowlingUser.ballUI = Add<BallUI3d>("BallUI3d").gameObject;
+		Add<SpecialBallPanel>("SpecialBallPanel");
 		Add<BatsmanMoveControlPannel>("BatsmanMoveControlPannel");
 		GameObject ball = Add<BallInformationHolder>("Ball").gameObject;
-		ball.AddComponent<BallDeliverer>();
+		ball.AddComponent<BallDeliverer>().ball = ball.transform;
 		ball.AddComponent<Rigidbody>();
-		Add<WicketKeeperManager>("WicketKeeperManager");
+		ball.AddComponent<SphereCollider>();
+		ball.tag = "ball";
+		Add<BallDustParticle>("BallDustParticle");
+		Add<Swipe>("Swipe").gameObject.AddComponent<GUIText>();
+		WicketKeeperManager keeper = Add<WicketKeeperManager>("WicketKeeperManager");
+		keeper.keperPosition = Point(keeper.transform, "keperPosition", new Vector3(0, 0, 12.5f));
+		keeper.keeperTrigger = Point(keeper.transform, "keeperTrigger", new Vector3(0, 0, 11));
 		Add<WicketCollider>("WicketCollider");
 		Add<Umpire>("Umpire");
 		Add<UmpireDecisionPops>("UmpireDecisionPops");
+		Summary(Add<MatchSummary>("MatchSummary"));
+		Summary(Add<InningSummary>("InningSummary"));
 		Stadium stadium = Add<Stadium>("Stadium");
 		stadium.StadiumBoundaryRadius = 70f;
 		stadium.boundaryCenterTransform = stadium.transform;
@@ -396,6 +406,7 @@ public static class Scenes
 		mainCamera.gameObject.AddComponent<Camera>();
 		mainCamera.gameObject.AddComponent<Animator>();
 		cams.gamePlayCam = mainCamera.transform;
+		cams.umpireCam = Obj("umpireCam", cams.transform, typeof(Camera), typeof(Animator)).transform;
 		fielderCam fieldCam = Add<fielderCam>("fielderCam");
 		fieldCam.viewPoints = Points(fieldCam.transform, "viewPoint", 3, new Vector3(-40, 8, 0), new Vector3(40, 0, 20));
 		Add<GaRef>("GaRef");
@@ -467,6 +478,14 @@ public static class Scenes
 		shot.shotName = typeof(T).Name;
 		shot.shotSwipeDirection = new Vector3(x, y, 0);
 		return shot;
+	}
+
+	// A summary screen: its animator, and three texts in each of its lists (the three best players).
+	static void Summary(MonoBehaviour screen)
+	{
+		screen.gameObject.AddComponent<Animator>();
+		foreach (FieldInfo f in screen.GetType().GetFields())
+			if (f.FieldType == typeof(Text[])) f.SetValue(screen, Texts(screen.transform, 3));
 	}
 
 	static Text[] Texts(Transform parent, int count)

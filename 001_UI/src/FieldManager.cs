@@ -323,7 +323,7 @@ public class FieldManager : MonoBehaviour {
 	public bool canPlayerDive(Player closestP) {
 		Vector3 refBallSpeed			= MyMath.setY (BallInformationHolder.ballInfo.GetComponent<Rigidbody> ().velocity,0.0f);
 		Vector3 interceptionCourse		= Player.CalculateInterceptCourse (ballPosXZ, refBallSpeed,closestP.transform.position, fielderRunningSpeed - 0.3f);
-		float timeToInterceptPoint		= Player.FindClosestPointOfApproach (ballPosXZ, refBallSpeed,this.transform.position, interceptionCourse.normalized * (fielderRunningSpeed - 0.3f));
+		float timeToInterceptPoint		= Player.FindClosestPointOfApproach (ballPosXZ, refBallSpeed,closestP.transform.position, interceptionCourse.normalized * (fielderRunningSpeed - 0.3f));
 		// A very large course magnitude means no solution. A fielder within 2.5 m or an intercept
 		// sooner than the dive threshold does not need a dive.
 		if(interceptionCourse.magnitude > 2000f || timeToInterceptPoint < closestP.timeAfterWhichToInitiateDive || Vector3.Distance(closestP.transform.position, ballPosXZ) < 2.5f) {

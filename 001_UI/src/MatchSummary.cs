@@ -423,8 +423,8 @@ public class MatchSummary : MonoBehaviour
 
     /// <summary>
     /// Shows the summary as soon as the target is reached, all ten wickets fall, or the overs list
-    /// grows past noOfOvers. The checks are not exclusive, so more than one can fire in one call
-    /// and run showMatchSummary again.
+    /// grows past noOfOvers. Only the first check that holds shows it, so a ball that ends the
+    /// match two ways still shows the summary and pays the coins once.
     /// </summary>
     public void checkGameOverAnShow() {
         if (Match.mmd.currentInnings.isFirstInnings && Match.mmd.gameMode.mode == Mode.FULLGAME){
@@ -441,7 +441,7 @@ public class MatchSummary : MonoBehaviour
         }
         //if all wickets are done or overs are over
         //check those conditions
-        if (inn.battingTeam.wicketsFallen >= 10)
+        else if (inn.battingTeam.wicketsFallen >= 10)
         {
             // Both branches do the same thing. A tie or loss is decided later inside
             // showMatchSummary from the totals.
@@ -454,7 +454,7 @@ public class MatchSummary : MonoBehaviour
                 Match.mmd.currentInnings.isComplete = true;
             }
         }
-        if (inn.overManager.overs.Count > Match.mmd.noOfOvers)
+        else if (inn.overManager.overs.Count > Match.mmd.noOfOvers)
         {
             if (inn.overManager.totalRuns == (Match.mmd.target - 1)) {
                 showMatchSummary();

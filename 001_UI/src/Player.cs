@@ -755,11 +755,12 @@ public class Player : MonoBehaviour
 				
 				CommentryAudio.ca.playAudio(CommentrySoundPack.csp.ThatsOuttCaughtInTheField);
 				
-				// Any run in progress is cancelled and the runner's animation speed is restored,
-				// so the runner does not keep heading to the crease after the dismissal.
+				// Any run in progress is cancelled for the striker and the runner, and their
+				// animation speed is restored, so neither keeps heading to the crease after the
+				// dismissal.
 				if (BattingManager.bm.takingRun == true)
 				{
-					Player endPlayer = Match.mmd.currentInnings.battingTeam.runner;
+					Player endPlayer = Match.mmd.currentInnings.battingTeam.currentBatsman;
 					endPlayer.cancelGoToPosition();
 					endPlayer.animator.speed = 1;
 				

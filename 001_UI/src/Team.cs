@@ -385,9 +385,9 @@ public class Team
             {
     
 
-				// Always takes bowlers[0] as the bowler, while currentBowlerIndex records the
-				// first player whose bowling exceeds 0.5.
-				currentBowler = bowlers [0];
+				// The first player whose bowling exceeds 0.5 bowls, and currentBowlerIndex
+				// records his place in bowlers.
+				currentBowler = player;
 				UnityEngine.Debug.Log ("BowlerCHangedTo" + player.info.name);
                 currentBowler.playerRole = "Bowler2";
                 currentOver.bowledBy = currentBowler;

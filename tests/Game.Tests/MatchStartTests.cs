@@ -10,7 +10,7 @@ public class MatchStartTests
 	}
 
 	// Tosses until the result wanted comes up (each call is an even chance).
-	static void TossUntil(bool won)
+	internal static void TossUntil(bool won)
 	{
 		Toss_Controller toss = Toss_Controller.instance;
 		for (int i = 0; i < 40; i++)

@@ -1,0 +1,294 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// A ball from delivery to the umpire's decision. The stand-in has no collision engine and no
+// animation clips, so each test sets up what the physics or an animation would have done and calls
+// the game's own methods for the step it checks.
+public class BallTests
+{
+	// A full match where the user won the toss and bowls: the computer bats first.
+	static Innings FullGame(Action beforePlayers = null)
+	{
+		World.ToMatch(false);
+		if (beforePlayers != null) beforePlayers();
+		Assert.True(Program.RunUntil(() => CutSceneManager.csm.activeCutScene == TossCutScene.instance, 60f));
+		MatchStartTests.TossUntil(true);
+		Toss_Controller.instance.selectBowlingBtn();
+		Assert.True(Program.RunUntil(() => GameManager.gm.currentState == GameState.MatchRunning, 30f));
+		return Match.mmd.currentInnings;
+	}
+
+	static Innings Chase()
+	{
+		World.ToMatch(true);
+		Assert.True(Program.RunUntil(() => CutSceneManager.csm.activeCutScene == TargetCutScene.instance, 60f));
+		TargetCutScene.instance.nextButton();
+		Assert.True(Program.RunUntil(() => GameManager.gm.currentState == GameState.MatchRunning, 30f));
+		return Match.mmd.currentInnings;
+	}
+
+	// Plays on, as the player taps through the cards and picks a bowler, until the bowling controls show.
+	static void PlayToNextBall(Innings inn)
+	{
+		for (int i = 0; i < 1000 && !(inn.inningStates == InningStates.bowlerWaiting && inn.executedStartBowling); i++)
+		{
+			CutScene scene = CutSceneManager.csm.activeCutScene;
+			if (scene == BowlingScorecardCutScene.instance) BowlingScoreCard.bosc.nextButton();
+			else if (scene == BowlerSelectionCutScene.instance)
+			{
+				Array.Find(BowlerSelectionCard.bosc.playerSCItem, item => item.player != null && item.player.oversBowled < Match.mmd.overLimitPerBowler).buttonPressed();
+				BowlerSelectionCard.bosc.nextButton();
+			}
+			Program.Tap();
+		}
+		Assert.True(inn.executedStartBowling);
+	}
+
+	// The bowler runs up and lets the ball go; what then happened to it is set by the caller.
+	static BallChar Deliver(Innings inn, Action<BallChar> outcome)
+	{
+		inn.changeState_bowlerWaiting_bowlerRunning();
+		Application.RunFrame(Program.FrameTime);
+		BallInformationHolder.ballInfo.transform.parent = null;
+		inn.changeState_bowlerRunning_ballDelivered();
+		BallChar bc = inn.overManager.getNewBall();
+		BallInformationHolder.ballInfo.ballchar = bc;
+		outcome(bc);
+		return bc;
+	}
+
+	// The umpire signals and commits the ball; the innings returns to its begin state, or ends.
+	static void Umpire(Innings inn)
+	{
+		inn.changeState_ballDelivered_BeginState();
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.beginState || inn.isComplete, 20f));
+	}
+
+	// The ball hits the stumps while it is live.
+	static void Bowled(Innings inn)
+	{
+		WicketCollider.wcl.collisionCode(BallInformationHolder.ballInfo.GetComponent<Collider>());
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.beginState, 20f));
+	}
+
+	// Puts every ball of the innings but the last through the over, of one or two runs, making the runs asked.
+	static void OversUpToLastBall(Innings inn, int runs)
+	{
+		for (int i = 1; i < Match.mmd.noOfOvers * 6; i++)
+		{
+			BallChar bc = inn.overManager.getNewBall();
+			bc.runScore = i <= runs - (Match.mmd.noOfOvers * 6 - 1) ? 2 : 1;
+			inn.overManager.UpdateBall(bc);
+		}
+	}
+
+	static void Near(Vector3 expected, Vector3 actual)
+	{
+		Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
+	}
+
+	[Fact]
+	public void ADeliveryReachesItsBouncePointSwingsBeforeItOrTurnsAfterIt()
+	{
+		Team bowling = FullGame().bowlingTeam;
+		BallDeliverer bd = BallDeliverer.bd;
+		Transform ball = BallInformationHolder.ballInfo.transform;
+		Vector3 bounce = new Vector3(0.3f, 0, 5);
+		foreach (bool fast in new[] { false, true })
+		{
+			bowling.currentBowler = Array.Find(bowling.bowlers, p => p.info.ability.isFastBowler == fast);
+			BowlingUser.bUI.setBowlingUITo(bounce, 25, 0.8f);
+			bd.beforeDeliverBall();
+			bd.deliverBall();
+			BallChar bc = bd.ballChar;
+			Assert.Same(bc, BallInformationHolder.ballInfo.ballchar);
+			Assert.Equal(fast ? BallType.Swinging : BallType.Flicking, bc.balltype);
+			Assert.False(bc.isNoBall);
+			float tBounce = bd.timeToReachBouncePos();
+			Near(bounce, bd.ballPositionAtTime(tBounce - 0.0001f));
+			Vector3 mid = bd.ballPositionAtTime(tBounce / 2);
+			float straight = Mathf.Lerp(bc.balledFrom.x, bounce.x, Mathf.InverseLerp(bc.balledFrom.z, bounce.z, mid.z));
+			Vector3 before = (bounce - bc.balledFrom).setY(0), after = (bd.ballPositionAtTime(tBounce + 0.2f) - bounce).setY(0);
+			Assert.InRange(Vector3.Angle(before, after), 20 * 0.8f * 0.32f - 0.1f, 20 * 0.8f * 0.32f + 0.1f);
+			if (fast) Assert.True(Mathf.Abs(mid.x - straight) > 0.2f);
+			else
+			{
+				Assert.True(Mathf.Abs(mid.x - straight) < 0.01f);
+				// The ball flies along the path frame by frame, far past the batsman.
+				Assert.True(Program.RunUntil(() => ball.position.z > 50, 5f));
+				Near(bd.ballPositionAtTime(bd.timeInFlightSinceBowled), ball.position);
+			}
+		}
+		// The speed meter filled to its end is a no-ball; a yorker from the power-up panel is not.
+		BowlingUser.bUI.setBowlingUITo(bounce, 100, 0);
+		bd.deliverBall();
+		Assert.True(bd.ballChar.isNoBall);
+		UnityEngine.Object.FindObjectOfType<SpecialBallPanel>().yorkerBtn();
+		BowlingUser.bUI.updateBowlingUI();
+		bd.deliverBall();
+		Assert.False(bd.ballChar.isNoBall);
+		Near(SpecialBallProperty.yorker.bounceAt, bd.ballChar.bouncePosition);
+		Assert.Equal(2, InventoryData.instance.yorkers);
+	}
+
+	[Fact]
+	public void TheShotChosenIsTheOneWhoseDirectionFitsTheSwipeMirroredForALeftHander()
+	{
+		Innings inn = FullGame();
+		BowlingUser.bUI.setBowlingUITo(new Vector3(0, 0, 5), 25, 0);
+		BallDeliverer.bd.deliverBall();
+		Player batsman = inn.battingTeam.currentBatsman;
+		// A swipe to the right across the screen.
+		Input.touches = new[] { new Touch { fingerId = 0, phase = TouchPhase.Began, position = new Vector2(400, 300) } };
+		Application.RunFrame(Program.FrameTime);
+		Input.touches = new[] { new Touch { fingerId = 0, phase = TouchPhase.Ended, position = new Vector2(700, 300) } };
+		Application.RunFrame(Program.FrameTime);
+		Input.touches = new Touch[0];
+		foreach (bool right in new[] { true, false })
+		{
+			batsman.info.isRightHanded = right;
+			BallChar bc = BallInformationHolder.ballInfo.ballchar;
+			Assert.True(ShotSelector.ss.isAvailableThenSelectShotAndHit(Swipe.swipeGesture, bc, batsman.animator));
+			Assert.Equal(right ? "SquareCutShot" : "PullShot", bc.selectedShotName);
+			Assert.True(bc.isBattingAnimationPlayed);
+		}
+	}
+
+	[Fact]
+	public void TheUmpireCommitsEachBallToTheOverTheFiguresAndTheScore()
+	{
+		Innings inn = FullGame();
+		PlayToNextBall(inn);
+		Team batting = inn.battingTeam;
+		Player striker = batting.currentBatsman, partner = batting.runner, bowler = inn.bowlingTeam.currentBowler;
+
+		Deliver(inn, b => b.runScore = 1);
+		Umpire(inn);
+		Assert.Same(partner, batting.currentBatsman);
+		Assert.Same(striker, batting.runner);
+		Deliver(inn, b => { b.reachedBoundary = b.hasBounced = true; });
+		Umpire(inn);
+		Deliver(inn, b => b.reachedBoundary = true);
+		Umpire(inn);
+		Deliver(inn, b => b.isWideBall = true);
+		Umpire(inn);
+		Deliver(inn, b => b.isNoBall = true);
+		Umpire(inn);
+		Assert.True(Deliver(inn, b => { }).isFreeHit);
+		Bowled(inn);
+		Assert.False(partner.isOut);
+		BallChar bowled = Deliver(inn, b => { });
+		Bowled(inn);
+		Assert.True(partner.isOut);
+		Assert.Equal(OUT_TYPE.BOLD, bowled.outType);
+
+		PlayToNextBall(inn);
+		Player newBatsman = batting.currentBatsman;
+		Assert.False(newBatsman.isOut);
+		Deliver(inn, b => { b.runScore = 1; b.isWicket = true; b.outType = OUT_TYPE.RUNOUT; batting.runner.isOut = true; batting.runner.deliveryWhichGotUOut = b; });
+		Umpire(inn);
+
+		Over over = inn.overManager.overs[0];
+		Assert.Equal(new[] { "1", "4", "6", "Wd", "Nb", "0", "W", "W+1" }, over.balls.ConvertAll(b => b.ballStatus()).ToArray());
+		Assert.Equal(2, over.getExtras());
+		Assert.Same(over, inn.overManager.currentOver.previousOver);
+		Assert.Equal(new[] { 1, 1 }, new[] { striker.runsScored, striker.ballsFaced });
+		Assert.Equal(new[] { 10, 4, 1, 1 }, new[] { partner.runsScored, partner.ballsFaced, partner.foursHit, partner.sixesHit });
+		Assert.Equal(new[] { 1, 1 }, new[] { newBatsman.runsScored, newBatsman.ballsFaced });
+		Assert.True(striker.isOut);
+		Assert.Equal(new[] { 14, 2, 6, 1 }, new[] { bowler.runsGiven, bowler.wicketsTaken, bowler.totalValidBallsBowled, bowler.oversBowled });
+		Assert.Equal(2, batting.wicketsFallen);
+		Assert.Equal("14/2", GameHUD.instance.score.text);
+		Assert.Equal("1.0", GameHUD.instance.overs.text);
+		Assert.Equal("14/2", StadiumScoreBoard.allBoards[0].yourScore.text);
+	}
+
+	[Fact]
+	public void TheFirstInningsEndsWithItsOversAndSetsTheTargetOneAboveItsRuns()
+	{
+		Innings inn = FullGame();
+		OversUpToLastBall(inn, 20);
+		Deliver(inn, b => b.runScore = 2);
+		Umpire(inn);
+		Assert.True(inn.isComplete);
+		Assert.True(Program.RunUntil(() => CutSceneManager.csm.activeCutScene == InningOverCutScene.instance, 10f));
+		Assert.Same(Match.mmd.secondInnings, Match.mmd.currentInnings);
+		int runs = inn.overManager.totalRuns;
+		Assert.Equal(runs + 1, Match.mmd.target);
+		Assert.Equal(" YOU NEED " + (runs + 1) + " RUNS TO WIN ", InningSummary.instance.matchSummary.text);
+		Assert.Equal(runs.ToString(), InningSummary.instance.yourTeamScore.text);
+	}
+
+	[Fact]
+	public void AChaseWonOnItsLastBallAndAFullGameLostShowTheResultAndPayTheCoinsOnce()
+	{
+		Innings inn = Chase();
+		int target = Match.mmd.target, coins = PlayerPrefs.GetInt("totalCoins", 200);
+		OversUpToLastBall(inn, target - 1);
+		Deliver(inn, b => { b.reachedBoundary = b.hasBounced = true; });
+		Umpire(inn);
+		Assert.True(inn.isComplete);
+		Assert.Equal("YOU HAVE WON THE MATCH BY 10 WICKETS", MatchSummary.ms.matchSummary.text);
+		// Overs times 2, doubled for the win, plus the margin of 4 runs over target - 1, plus 5.
+		Assert.Equal(coins + Match.mmd.noOfOvers * 2 * 2 + 4 + 5, PlayerPrefs.GetInt("totalCoins", 200));
+
+		inn = FullGame();
+		coins = PlayerPrefs.GetInt("totalCoins", 200);
+		OversUpToLastBall(inn, 20);
+		Deliver(inn, b => b.runScore = 2);
+		Umpire(inn);
+		Assert.True(Program.RunUntil(() => Match.mmd.currentInnings == Match.mmd.secondInnings, 5f));
+		int firstRuns = inn.overManager.totalRuns;
+		inn = Match.mmd.secondInnings;
+		OversUpToLastBall(inn, firstRuns - 2);
+		Deliver(inn, b => b.runScore = 1);
+		Umpire(inn);
+		Assert.True(inn.isComplete);
+		Assert.Equal("LOST THE MATCH BY 1 RUN", MatchSummary.ms.matchSummary.text);
+		Assert.Equal(coins + Match.mmd.noOfOvers * 5 + 5, PlayerPrefs.GetInt("totalCoins", 200));
+	}
+
+	[Fact]
+	public void TheFieldingSideBowlsItsFirstBowlerCatchesEndingBothRunsAndDivesFromTheFielder()
+	{
+		string nonBowler = null;
+		Innings inn = FullGame(() =>
+		{
+			// The bowling order, as the players are made from it, with a batsman put first.
+			Team your = Match.mmd.yourTeam;
+			Player batsman = Array.Find(your.rosterPlayers, p => p.info.ability.bowling <= 0.5f);
+			nonBowler = batsman.info.keyName;
+			your.bowlingOrder = your.bowlingOrder.Prepend(nonBowler).ToArray();
+			your.bowlers = your.bowlers.Prepend(batsman).ToArray();
+		});
+		Team fielding = inn.bowlingTeam;
+		Assert.Equal(nonBowler, fielding.bowlers[0].info.keyName);
+		Assert.Same(Array.Find(fielding.bowlers, p => p.info.ability.bowling > 0.5f), fielding.currentBowler);
+		Assert.Equal("Bowler2", fielding.currentBowler.playerRole);
+
+		// A hit that falls two metres from a fielder while the batsmen run.
+		PlayToNextBall(inn);
+		Player striker = inn.battingTeam.currentBatsman, runner = inn.battingTeam.runner;
+		BallChar caught = Deliver(inn, b => b.isStruckByBat = true);
+		Player[] fielders = Array.FindAll(fielding.rosterPlayers, p => p.playerRole == "fielder3");
+		Transform ball = BallInformationHolder.ballInfo.transform;
+		ball.position = fielders[0].transform.position + new Vector3(2, 1, 0);
+		ball.GetComponent<Rigidbody>().velocity = new Vector3(0, -3, 0);
+		BatsmanInputProcessor.bip.runBtn();
+		inn.changeState_fromTo_ballHittedTravelling();
+		Application.RunFrame(Program.FrameTime);
+		Assert.True(FieldManager.fm.canBeCatched);
+		// Another fielder ten metres further out would dive to reach it.
+		Vector3 ballOnGround = ball.position.setY(0);
+		fielders[1].transform.position = ballOnGround + ballOnGround.normalized * 10;
+		Assert.True(FieldManager.fm.canPlayerDive(fielders[1]));
+
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.Umpire, 5f));
+		Assert.Equal(OUT_TYPE.CATCH, caught.outType);
+		Assert.True(striker.isOut);
+		Assert.False(striker.playerStillRunning);
+		Assert.False(runner.playerStillRunning);
+	}
+}
