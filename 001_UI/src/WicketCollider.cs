@@ -113,7 +113,7 @@ public class WicketCollider : MonoBehaviour
         BallInformationHolder.ballInfo.ballchar.outType = OUT_TYPE.RUNOUT;
 
         SfxPlayer.sp.playSound(SfxClips.sp.Drums[0], 0.6f);
-        Player runner = Match.mmd.currentInnings.battingTeam.runner;
+        Player runner = Match.mmd.currentInnings.battingTeam.currentBatsman;
         runner.cancelGoToPosition();
         runner.animator.speed = 1;
 

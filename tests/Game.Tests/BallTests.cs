@@ -251,7 +251,7 @@ public class BallTests
 	}
 
 	[Fact]
-	public void TheFieldingSideBowlsItsFirstBowlerCatchesEndingBothRunsAndDivesFromTheFielder()
+	public void TheFieldingSideBowlsItsFirstBowlerStumpsAndCatchesEndingBothRunsAndDivesFromTheFielder()
 	{
 		string nonBowler = null;
 		Innings inn = FullGame(() =>
@@ -267,6 +267,15 @@ public class BallTests
 		Assert.Equal(nonBowler, fielding.bowlers[0].info.keyName);
 		Assert.Same(Array.Find(fielding.bowlers, p => p.info.ability.bowling > 0.5f), fielding.currentBowler);
 		Assert.Equal("Bowler2", fielding.currentBowler.playerRole);
+
+		// The keeper breaks the stumps while the batsmen run: both stop.
+		PlayToNextBall(inn);
+		Deliver(inn, b => { });
+		BatsmanInputProcessor.bip.runBtn();
+		Player[] running = { inn.battingTeam.currentBatsman, inn.battingTeam.runner };
+		WicketCollider.wcl.collisionFromStumping(BallInformationHolder.ballInfo.GetComponent<Collider>());
+		Assert.All(running, p => Assert.False(p.playerStillRunning));
+		Umpire(inn);
 
 		// A hit that falls two metres from a fielder while the batsmen run.
 		PlayToNextBall(inn);
