@@ -90,9 +90,9 @@ public static class Program
 	// A tap: the mouse button goes down and comes up over two frames.
 	public static void Tap()
 	{
-		Input.mouseButtonsDown[0] = Input.mouseButtonsHeld[0] = true;
+		Input.mouseButtonsHeld[0] = true;
 		Application.RunFrame(FrameTime);
-		Input.mouseButtonsDown[0] = Input.mouseButtonsHeld[0] = false;
+		Input.mouseButtonsHeld[0] = false;
 		Input.mouseButtonsUp[0] = true;
 		Application.RunFrame(FrameTime);
 		Input.mouseButtonsUp[0] = false;

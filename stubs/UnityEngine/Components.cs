@@ -19,8 +19,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class RuntimeAnimatorController : Object { }
-
 	// No controller runs: the state changes only when code calls Play or CrossFade, and its
 	// normalized time grows with time in the state (one second a loop).
 	public class Animator : Behaviour
@@ -32,7 +30,6 @@ namespace UnityEngine
 		bool recording, playingBack;
 
 		public bool applyRootMotion;
-		public RuntimeAnimatorController runtimeAnimatorController;
 		public float playbackTime;
 		public float recorderStartTime { get; private set; }
 		public float recorderStopTime { get; private set; }
@@ -44,8 +41,6 @@ namespace UnityEngine
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public void SetTrigger(string name) { parameters[name] = true; }
 		public void ResetTrigger(string name) { parameters.Remove(name); }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
 		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
 
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
@@ -55,9 +50,6 @@ namespace UnityEngine
 			state = stateName;
 			stateTime = normalizedTime;
 		}
-		public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, 0f); }
-		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, 0f); }
-		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
@@ -140,7 +132,7 @@ namespace UnityEngine
 		public Color Evaluate(float time) { return Color.Lerp(startColor, endColor, time); }
 	}
 
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public enum ForceMode { Impulse = 1, VelocityChange = 2 }
 
 	// Keeps velocity and position; nothing integrates it and nothing collides.
 	public class Rigidbody : Component
@@ -149,14 +141,11 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		public float mass = 1f;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			velocity += (mode == ForceMode.Impulse || mode == ForceMode.Force) ? force / mass : force;
-		}
+		// A unit mass: an impulse and a change of velocity add alike.
+		public void AddForce(Vector3 force, ForceMode mode) { velocity += force; }
 	}
 
 	public struct Bounds
@@ -174,7 +163,6 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 		public Bounds bounds { get { return new Bounds { center = transform.position, size = Vector3.Scale(size, transform.lossyScale) }; } }
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 	public class BoxCollider : Collider { }
 	public class SphereCollider : Collider { }
@@ -191,7 +179,6 @@ namespace UnityEngine
 		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
 		public float fieldOfView = 60f;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public float nearClipPlane = 0.3f;
 		public float aspect { get { return (float)pixelWidth / pixelHeight; } }
 		public int pixelWidth { get { return (int)(Screen.width * rect.width); } }
 		public int pixelHeight { get { return (int)(Screen.height * rect.height); } }
@@ -204,12 +191,6 @@ namespace UnityEngine
 		{
 			float h = 2f * p.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), w = h * aspect;
 			return transform.TransformPoint(new Vector3((p.x - 0.5f) * w, (p.y - 0.5f) * h, p.z));
-		}
-		public Vector3 WorldToViewportPoint(Vector3 p)
-		{
-			Vector3 l = transform.InverseTransformPoint(p);
-			float h = 2f * l.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad), w = h * aspect;
-			return l.z == 0f ? new Vector3(0.5f, 0.5f, 0f) : new Vector3(l.x / w + 0.5f, l.y / h + 0.5f, l.z);
 		}
 	}
 
@@ -270,14 +251,12 @@ namespace UnityEngine
 	public class Mesh : Object
 	{
 		public Vector3[] vertices = new Vector3[0];
-		public Vector3[] normals = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
 		public int[] triangles = new int[0];
 		public BoneWeight[] boneWeights = new BoneWeight[0];
 		public Matrix4x4[] bindposes = new Matrix4x4[0];
 		public int subMeshCount = 1;
 		public int vertexCount { get { return vertices.Length; } }
-		public void RecalculateNormals() { }
 		public void RecalculateBounds() { }
 		public void MarkDynamic() { }
 		public void SetIndices(int[] indices, MeshTopology topology, int submesh) { triangles = indices; }
@@ -298,14 +277,12 @@ namespace UnityEngine
 		public Material material;
 		public Material sharedMaterial;
 		public Material[] materials = new Material[0];
-		public Material[] sharedMaterials = new Material[0];
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer
 	{
 		public Mesh sharedMesh;
 		public Transform[] bones = new Transform[0];
-		public Transform rootBone;
 		readonly Dictionary<int, float> blendShapeWeights = new Dictionary<int, float>();
 		public void SetBlendShapeWeight(int index, float value) { blendShapeWeights[index] = value; }
 	}
@@ -317,7 +294,6 @@ namespace UnityEngine
 	// Unity's old particle component; kept for the code that still names it.
 	public class ParticleEmitter : Component
 	{
-		public bool emit;
 		public void Emit(int count) { }
 	}
 
@@ -332,7 +308,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		public bool playOnAwake = true;
 		bool playing;
 		float playedFor;

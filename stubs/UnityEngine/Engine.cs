@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: the lifecycle messages (Awake, OnEnable, Start,
-// Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy), coroutines, Invoke, Destroy,
+// Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy), coroutines, Destroy,
 // Instantiate as a copy of the object, its children and their field values, and scene loading.
 // The host runs it one frame at a time through Application.RunFrame.
 using System;
@@ -14,18 +14,10 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<float, Object>> laterDestroys = new List<KeyValuePair<float, Object>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static float fixedTime;
 		internal static string pendingScene;
-
-		internal class Invocation
-		{
-			internal MonoBehaviour owner;
-			internal string methodName;
-			internal float at, repeat;
-		}
 
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
@@ -132,7 +124,6 @@ namespace UnityEngine
 			{
 				if (b.awoken && b.enabled && b.gameObject.activeInHierarchy) Send(b, "OnDisable");
 				StopCoroutines(b as MonoBehaviour, c => true);
-				invokes.RemoveAll(i => i.owner == b);
 				if (b.awoken) Send(b, "OnDestroy");
 				behaviours.Remove(b);
 			}
@@ -167,7 +158,6 @@ namespace UnityEngine
 			map[source] = copy;
 			copy.active = false;
 			copy.tag = source.tag;
-			copy.layer = source.layer;
 			if (source.transform is RectTransform) copy.AddComponent(typeof(RectTransform));
 			Transform st = source.transform, ct = copy.transform;
 			map[st] = ct;
@@ -288,11 +278,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeat)
-		{
-			invokes.Add(new Invocation { owner = owner, methodName = methodName, at = Time.time + time, repeat = repeat });
-		}
-
 		static IEnumerable<Behaviour> LiveBehaviours()
 		{
 			foreach (Behaviour b in behaviours.ToArray())
@@ -327,15 +312,6 @@ namespace UnityEngine
 
 			foreach (Behaviour b in LiveBehaviours())
 				if (b is MonoBehaviour && ((MonoBehaviour)b).started) Send(b, "Update");
-
-			foreach (Invocation i in invokes.ToArray())
-			{
-				if (i.at > Time.time || !invokes.Contains(i)) continue;
-				if (i.repeat > 0f) i.at += i.repeat;
-				else invokes.Remove(i);
-				MethodInfo m = FindMethod(i.owner.GetType(), i.methodName);
-				if (m != null && !i.owner.destroyed) m.Invoke(i.owner, null);
-			}
 
 			ResumeWaiting(c => (c.steppedFrame != Time.frameCount && (c.waitingFor == null
 					|| !(c.waitingFor is YieldInstruction || c.waitingFor is CustomYieldInstruction)

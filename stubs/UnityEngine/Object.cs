@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's object model: Object, GameObject, Component, Behaviour and
-// MonoBehaviour, with the messages, coroutines and Invoke the game uses. Engine.cs runs the frames.
+// MonoBehaviour, with the messages and coroutines the game uses. Engine.cs runs the frames.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,8 +15,6 @@ namespace UnityEngine
 		[NonSerialized] readonly int instanceId = ++nextId;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-
-		public int GetInstanceID() { return instanceId; }
 
 		// A destroyed Object compares equal to null, as in Unity.
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -81,7 +79,6 @@ namespace UnityEngine
 		[NonSerialized] Transform t;
 
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -109,8 +106,6 @@ namespace UnityEngine
 			active = value;
 			if (was != activeInHierarchy) Engine.ActivationChanged(this, !was);
 		}
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -169,15 +164,6 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children.ToArray())
 				CollectInChildren(child.gameObject, list, includeInactive);
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform p = t; p != null; p = p.parent)
-			{
-				T c = p.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
 
 		// Finds an active object by name, or by a path of names separated by '/'.
 		public static GameObject Find(string name)
@@ -193,20 +179,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Engine.objects.ToArray())
-				if (!go.destroyed && go.activeInHierarchy && go.tag == tag) list.Add(go);
-			return list.ToArray();
-		}
 	}
 
 	public class Component : Object
@@ -217,7 +189,6 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string tag) { return go.tag == tag; }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
@@ -226,7 +197,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -254,8 +224,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool started;
 
-		public static void print(object message) { Debug.Log(message); }
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName)
 		{
@@ -266,12 +234,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
-
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.methodName == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.methodName == methodName); }
 	}
 
 	public class YieldInstruction { }

@@ -14,9 +14,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static int renderedFrameCount { get { return frameCount; } }
 		public static float timeScale = 1f;
@@ -24,10 +22,8 @@ namespace UnityEngine
 
 		internal static void Advance(float seconds)
 		{
-			unscaledDeltaTime = seconds;
 			deltaTime = seconds * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += seconds;
 			frameCount++;
 		}
 	}
@@ -105,7 +101,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue)
@@ -113,23 +108,12 @@ namespace UnityEngine
 			JsonElement e;
 			return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32() : defaultValue;
 		}
-		public static float GetFloat(string key, float defaultValue)
-		{
-			JsonElement e;
-			return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
-		}
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue)
 		{
 			JsonElement e;
 			return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
 		}
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key)
-		{
-			if (Values.Remove(key)) File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
-		}
-		public static void Save() { }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -150,14 +134,11 @@ namespace UnityEngine
 		public static Touch[] touches = new Touch[0];
 		public static Vector3 mousePosition;
 		public static readonly bool[] mouseButtonsHeld = new bool[3];
-		public static readonly bool[] mouseButtonsDown = new bool[3];
 		public static readonly bool[] mouseButtonsUp = new bool[3];
 		public static readonly List<KeyCode> keysDown = new List<KeyCode>();
 
 		public static int touchCount { get { return touches.Length; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetMouseButton(int button) { return mouseButtonsHeld[button]; }
-		public static bool GetMouseButtonDown(int button) { return mouseButtonsDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return mouseButtonsUp[button]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 	}
@@ -165,11 +146,6 @@ namespace UnityEngine
 	public struct Resolution
 	{
 		public int width, height;
-	}
-
-	public static class SleepTimeout
-	{
-		public const int NeverSleep = -1;
 	}
 
 	public static class Screen
@@ -272,8 +248,6 @@ namespace UnityEngine
 		public WWW(string url) { request = client.GetByteArrayAsync(url); }
 
 		public override bool keepWaiting { get { return !request.IsCompleted; } }
-		public bool isDone { get { return request.IsCompleted; } }
-		public string error { get { return request.IsFaulted ? request.Exception.GetBaseException().Message : null; } }
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
 	}
 }

@@ -4,21 +4,6 @@
 using System;
 using System.Collections.Generic;
 
-namespace UnityEngine.Events
-{
-	public delegate void UnityAction();
-
-	[Serializable]
-	public class UnityEvent
-	{
-		readonly List<UnityAction> listeners = new List<UnityAction>();
-		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
-		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
-	}
-}
-
 namespace UnityEngine.EventSystems
 {
 	public class UIBehaviour : MonoBehaviour
@@ -111,15 +96,9 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable
 	{
-		[Serializable]
-		public class ButtonClickedEvent : Events.UnityEvent { }
-		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 
-	public class Toggle : Selectable
-	{
-		public bool isOn;
-	}
+	public class Toggle : Selectable { }
 
 	public abstract class BaseMeshEffect : UIBehaviour
 	{
