@@ -22,6 +22,7 @@ public static class Program
 		PlayMenu();
 		RunUntil(() => Scenes.made.Contains("GameSceneG"), 1f);
 		PlayMatch();
+		Application.Quit();
 	}
 
 	// The main menu's presses: Quick match, next opponent, overs, BATTING / FULL MATCH, play.

@@ -278,7 +278,7 @@ namespace UnityEngine
 			}
 		}
 
-		static IEnumerable<Behaviour> LiveBehaviours()
+		internal static IEnumerable<Behaviour> LiveBehaviours()
 		{
 			foreach (Behaviour b in behaviours.ToArray())
 				if (Live(b)) yield return b;

@@ -49,7 +49,12 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
 		public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
 
-		public static void Quit() { Debug.Log("Application.Quit"); }
+		// The game closes: every running script hears OnApplicationQuit.
+		public static void Quit()
+		{
+			Debug.Log("Application.Quit");
+			foreach (Behaviour b in Engine.LiveBehaviours()) Engine.Send(b, "OnApplicationQuit");
+		}
 
 		// Not Unity's: the host's call that runs one frame of the player loop, with the time it took.
 		public static void RunFrame(float deltaTime) { Engine.RunFrame(deltaTime); }
