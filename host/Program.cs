@@ -85,7 +85,8 @@ public static class Program
 			}
 			Tap();
 		}
-		Debug.Log("Host: " + Match.mmd.currentInnings.inningStates + ", score " + GameHUD.instance.score.text + " in " + GameHUD.instance.overs.text);
+		Debug.Log("Host: " + Match.mmd.currentInnings.inningStates + ", " + Match.mmd.currentInnings.bowlingTeam.currentBowler.info.fullName
+			+ " bowling, score " + GameHUD.instance.score.text + " in " + GameHUD.instance.overs.text);
 	}
 
 	// A tap: the mouse button goes down and comes up over two frames.
