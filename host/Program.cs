@@ -177,7 +177,7 @@ public static class Scenes
 	// The game's prefabs and assets: kept under an inactive holder, so they stay out of play until the
 	// game copies them.
 	static Transform assets;
-	public static Transform Assets
+	static Transform Assets
 	{
 		get
 		{
@@ -227,7 +227,7 @@ public static class Scenes
 	}
 
 	// An object of the scene with one of the game's scripts; it wakes when the scene is complete.
-	public static T Add<T>(string name) where T : Component
+	static T Add<T>(string name) where T : Component
 	{
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
