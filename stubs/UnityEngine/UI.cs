@@ -1,6 +1,6 @@
 // Stand-in for Unity's UI: Text, Image and Button keep their values (no canvas is drawn), and the
-// mesh-effect base classes the game's text effects build on. Also the empty namespaces the game
-// imports (EventSystems, Serialization, Assertions).
+// mesh (vertices and triangles) and mesh-effect base classes the game's text effects build on. Also
+// the empty namespaces the game imports (EventSystems, Serialization, Assertions).
 using System;
 using System.Collections.Generic;
 
@@ -45,12 +45,36 @@ namespace UnityEngine.UI
 		public Vector2 uv0;
 	}
 
+	// A mesh: its vertices and the triangles over them, three indices each.
 	public class VertexHelper
 	{
-		readonly List<UIVertex> stream = new List<UIVertex>();
-		public void Clear() { stream.Clear(); }
-		public void GetUIVertexStream(List<UIVertex> vertices) { vertices.Clear(); vertices.AddRange(stream); }
-		public void AddUIVertexTriangleStream(List<UIVertex> vertices) { stream.AddRange(vertices); }
+		readonly List<UIVertex> verts = new List<UIVertex>();
+		readonly List<int> indices = new List<int>();
+		public int currentVertCount { get { return verts.Count; } }
+		public void Clear() { verts.Clear(); indices.Clear(); }
+		public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = verts[i]; }
+		public void SetUIVertex(UIVertex vertex, int i) { verts[i] = vertex; }
+		// Four corners in order, as Text makes one for each character: two triangles.
+		public void AddUIVertexQuad(UIVertex[] quad)
+		{
+			int start = verts.Count;
+			verts.AddRange(quad);
+			indices.AddRange(new[] { start, start + 1, start + 2, start + 2, start + 3, start });
+		}
+		// The triangle list: a vertex for each index.
+		public void GetUIVertexStream(List<UIVertex> stream)
+		{
+			stream.Clear();
+			foreach (int i in indices) stream.Add(verts[i]);
+		}
+		public void AddUIVertexTriangleStream(List<UIVertex> stream)
+		{
+			foreach (UIVertex v in stream)
+			{
+				indices.Add(verts.Count);
+				verts.Add(v);
+			}
+		}
 	}
 
 	public class Graphic : UIBehaviour
@@ -111,15 +135,18 @@ namespace UnityEngine.UI
 		public Color effectColor = new Color(0f, 0f, 0f, 0.5f);
 		public Vector2 effectDistance = new Vector2(1f, -1f);
 
-		// Adds a copy of the vertices from start to end, offset by (x, y) and tinted.
+		// Adds a copy of the vertices from start to end at the end of the list, and turns the
+		// vertices from start to end into the shadow: offset by (x, y) and tinted. The copy comes
+		// later, so it is drawn over the shadow.
 		protected void ApplyShadow(List<UIVertex> verts, Color32 color, int start, int end, float x, float y)
 		{
 			for (int i = start; i < end; i++)
 			{
 				UIVertex v = verts[i];
+				verts.Add(v);
 				v.position += new Vector3(x, y, 0);
 				v.color = color;
-				verts.Add(v);
+				verts[i] = v;
 			}
 		}
 

@@ -38,6 +38,8 @@ namespace UnityEngine.UI
             start = end;
             end = verts.Count;
             ApplyShadow(verts, effectColor, start, verts.Count, -effectDistance.x * scale, -effectDistance.y * scale);
+            vh.Clear();
+            vh.AddUIVertexTriangleStream(verts);
         }
     }
 }

@@ -46,7 +46,12 @@ namespace UnityEngine.UI
                 return;
 
             List<UIVertex> _vertexList = new List<UIVertex>();
-            vh.AddUIVertexTriangleStream(_vertexList);
+            for (int i = 0; i < vh.currentVertCount; i++)
+            {
+                UIVertex _read = new UIVertex();
+                vh.PopulateUIVertex(ref _read, i);
+                _vertexList.Add(_read);
+            }
 
             Text _textComponent = GetComponent<Text>();
             if (_textComponent == null) { MyDebug.logWarning("LetterSpacing: Missing Text component"); return; }
@@ -118,11 +123,11 @@ namespace UnityEngine.UI
                     _vertex3.position += _tempVec;
 
                     // UIVertex is a struct, so the shifted copies must be stored back into the
-                    // list.
-                    _vertexList[_index] = _vertex;
-                    _vertexList[_index1] = _vertex1;
-                    _vertexList[_index2] = _vertex2;
-                    _vertexList[_index3] = _vertex3;
+                    // mesh.
+                    vh.SetUIVertex(_vertex, _index);
+                    vh.SetUIVertex(_vertex1, _index1);
+                    vh.SetUIVertex(_vertex2, _index2);
+                    vh.SetUIVertex(_vertex3, _index3);
                     _lineOffset++;
                 }
                 // The extra step per line skips the slot of the '\n' that Split removed.
