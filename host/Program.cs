@@ -4,7 +4,9 @@
 // advancing, and prints the game's log. A click is a call of the button's public method.
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -14,9 +16,14 @@ using Object = UnityEngine.Object;
 public static class Program
 {
 	public const float FrameTime = 1f / 25f;
+	// The Splash scene's frames take a frame's worth of real time, as on a device, so that the config
+	// server's answer can come before the game's 20-second fallback; the tests run at full speed.
+	public static bool realTimeSplash;
 
 	public static void Main()
 	{
+		ServeConfig();
+		realTimeSplash = true;
 		Scenes.Start();
 		RunUntil(() => Scenes.made.Contains("MainMenu"), 60f);
 		PlayMenu();
@@ -49,8 +56,22 @@ public static class Program
 		{
 			if (done()) return true;
 			Application.RunFrame(FrameTime);
+			if (realTimeSplash && Scenes.made.Count > 0 && Scenes.made[Scenes.made.Count - 1] == "Splash") Thread.Sleep((int)(FrameTime * 1000));
 		}
 		return done();
+	}
+
+	// The setting CONFIG_SERVER_DATA names a folder of newer team and player data: the stand-in config
+	// server serves it, and the game's requests reach it through the proxy set here (what HTTP_PROXY
+	// sets, but taking effect after a first request too). Without the setting, none.
+	public static ConfigServer ServeConfig()
+	{
+		string folder = Environment.GetEnvironmentVariable("CONFIG_SERVER_DATA");
+		if (string.IsNullOrEmpty(folder)) return null;
+		ConfigServer server = new ConfigServer(folder);
+		WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + server.port);
+		Debug.Log("Host: config server serving " + folder + " on port " + server.port);
+		return server;
 	}
 
 	// The match as the player plays it: calls heads, bats when the toss is won.
