@@ -29,6 +29,7 @@ public static class Program
 		PlayMenu();
 		RunUntil(() => Scenes.made.Contains("GameSceneG"), 1f);
 		PlayMatch();
+		PlayOver();
 		Application.Quit();
 	}
 
@@ -88,10 +89,38 @@ public static class Program
 		PlayerSelectionBtn[] squad = PlayerAssign.instance.pal;
 		foreach (int row in new[] { 0, 1, 2, 3 }) squad[row].clickonPlayerToSelectBat();
 		LoadGameScenes.instance.battingSquadGone();
-		Team batting = Match.mmd.currentInnings.battingTeam;
+		Innings inn = Match.mmd.currentInnings;
+		Team batting = inn.battingTeam;
 		Debug.Log("Host: batsmen " + batting.currentBatsman.info.fullName + " and " + batting.runner.info.fullName);
-		// On to the bowler's run-up: the cards' Next buttons are pressed, a bowler is picked when the
-		// user bowls, and the other cutscenes are tapped through.
+		ToNextBall();
+		Debug.Log("Host: " + inn.inningStates + ", " + inn.bowlingTeam.currentBowler.info.fullName
+			+ " bowling, score " + GameHUD.instance.score.text + " in " + GameHUD.instance.overs.text);
+	}
+
+	// The first over (or the innings, if sooner), from the bowler's first run-up: a swipe in time on
+	// two balls of three, each a shot of its own, and a late one on the third.
+	public static void PlayOver()
+	{
+		Innings inn = Match.mmd.currentInnings;
+		Vector2[] swipes = { new Vector2(-0.2f, -1), new Vector2(-0.7f, -0.7f), new Vector2(0, -1), new Vector2(1, 0), new Vector2(0.7f, -0.7f), new Vector2(-1, 0) };
+		for (int ball = 1; ball <= 12 && inn.overManager.overs.Count == 1 && !inn.isComplete; ball++)
+		{
+			if (ball > 1) ToNextBall();
+			bool inTime = ball % 3 != 0;
+			BallChar bc = PlayBall(swipes[(ball - 1) % swipes.Length], inTime);
+			string result = bc.isWicket ? "wicket, " + bc.outType : bc.isSix ? "six" : bc.isFour ? "four" : bc.getScore() + " run" + (bc.getScore() == 1 ? "" : "s");
+			if (bc.isWideBall) result += ", wide";
+			if (bc.isNoBall) result += ", no-ball";
+			Debug.Log("Host: ball " + ball + ": " + (inTime ? "swipe in time" : "late swipe") + (bc.isStruckByBat ? ", hit by " + bc.selectedShotName : ", not hit")
+				+ ": " + bc.ballStatus() + " (" + result + "); score " + GameHUD.instance.score.text + " in " + GameHUD.instance.overs.text);
+		}
+	}
+
+	// On to the bowler's run-up: the cards' Next buttons are pressed, a bowler is picked when the
+	// user bowls, the next batsman after a wicket (at the start, the pair chosen goes in), and the
+	// other cutscenes are tapped through.
+	public static void ToNextBall()
+	{
 		for (int i = 0; i < 2000 && Match.mmd.currentInnings.inningStates != InningStates.bowlerRuning; i++)
 		{
 			CutScene scene = CutSceneManager.csm.activeCutScene;
@@ -104,10 +133,47 @@ public static class Program
 				BowlerSelectionCard.bosc.nextButton();
 				Debug.Log("Host: bowler " + bowler.player.info.fullName);
 			}
+			else if (scene == BatSelectionCutscene.instance && PlayerAssign.instance.selectNextBatsmanFromNow)
+			{
+				PlayerSelectionBtn next = Array.Find(PlayerAssign.instance.pal, row => !row.p.isOut && row.bgImage.sprite == row.playerDeselect);
+				next.clickonPlayerToSelectBat();
+				Debug.Log("Host: next batsman " + next.p.info.fullName);
+			}
+			else if (scene == BatSelectionCutscene.instance) LoadGameScenes.instance.battingSquadGone();
 			Tap();
 		}
-		Debug.Log("Host: " + Match.mmd.currentInnings.inningStates + ", " + Match.mmd.currentInnings.bowlingTeam.currentBowler.info.fullName
-			+ " bowling, score " + GameHUD.instance.score.text + " in " + GameHUD.instance.overs.text);
+	}
+
+	// One ball as the batsman plays it: the swipe comes as the ball nears him, in time (halfway down
+	// the pitch) or late (past the bat); run is pressed when the game offers it; a replay is tapped
+	// off; until the umpire has decided and the next ball begins. Returns the ball.
+	public static BallChar PlayBall(Vector2 swipe, bool inTime)
+	{
+		Innings inn = Match.mmd.currentInnings;
+		Transform ball = BallInformationHolder.ballInfo.transform;
+		RunUntil(() => inn.inningStates == InningStates.ballDelivered && ball.position.z > (inTime ? -3f : 4f), 10f);
+		Swipe(swipe);
+		bool ran = false;
+		RunUntil(() =>
+		{
+			if (!ran && InGameIAPElements.instance.showRunPanel) { ran = true; BatsmanInputProcessor.bip.runBtn(); }
+			if (RecordManager.Instance.isPlaying) Tap();
+			return inn.inningStates == InningStates.beginState;
+		}, 60f);
+		return inn.overManager.lastBall;
+	}
+
+	// A swipe: a finger goes down mid-screen, moves the way given over the next frame, and lifts.
+	public static void Swipe(Vector2 direction)
+	{
+		Vector2 start = new Vector2(Screen.width / 2, Screen.height / 2), end = start + direction * 250;
+		Input.touches = new[] { new Touch { fingerId = 0, phase = TouchPhase.Began, position = start } };
+		Application.RunFrame(FrameTime);
+		Input.touches = new[] { new Touch { fingerId = 0, phase = TouchPhase.Moved, position = end, deltaPosition = end - start } };
+		Application.RunFrame(FrameTime);
+		Input.touches = new[] { new Touch { fingerId = 0, phase = TouchPhase.Ended, position = end } };
+		Application.RunFrame(FrameTime);
+		Input.touches = new Touch[0];
 	}
 
 	// A tap: the mouse button goes down and comes up over two frames.
@@ -227,7 +293,28 @@ public static class Scenes
 		Wire(player, go.transform);
 		rootMotion.from = player.animator.transform;
 		player.animator.gameObject.AddComponent<RecordElement>();
+		player.animator.runtimeAnimatorController = PlayerAnimations();
 		return player;
+	}
+
+	// The players' animation controller: the transitions whose states the game checks. The bowler
+	// runs up and lets the ball go; the keeper takes it, stumps, and goes back to standing.
+	static RuntimeAnimatorController PlayerAnimations()
+	{
+		const string keeper = "WicketKeeper Machine.";
+		RuntimeAnimatorController controller = new RuntimeAnimatorController();
+		controller.transitions.AddRange(new[]
+		{
+			new AnimatorTransition(null, "BowlerBalling", 0f, "BL_beginBowling"),
+			new AnimatorTransition("BowlerBalling", "BallLeftHand", 1.5f),
+			new AnimatorTransition("BallLeftHand", "returnToBowl", 0.5f),
+			new AnimatorTransition(null, keeper + "idleStanding", 0f, "ReAssignPlayerRoleTrigger", "IsKeeperBool"),
+			new AnimatorTransition(keeper + "idleStanding", keeper + "WKCatchToStump", 0f, "WK_CatchTrigger"),
+			new AnimatorTransition(keeper + "WKCatchToStump", keeper + "WKStump", 0f, "WK_StumpTrigger"),
+			new AnimatorTransition(keeper + "WKCatchToStump", keeper + "idleStanding", 1f, "WK_idle", "!WK_CatchTrigger"),
+			new AnimatorTransition(keeper + "WKStump", keeper + "idleStanding", 1f, "WK_idle", "!WK_CatchTrigger")
+		});
+		return controller;
 	}
 
 	// The look of each team's players, one per model name the player data gives.
@@ -370,6 +457,12 @@ public static class Scenes
 		battingSheet.battingSheet = Rows<ShowBattingSheet>(battingSheet.transform, 11, 4);
 		PlayerAssign squad = Add<PlayerAssign>("PlayerAssign");
 		squad.pal = Rows<PlayerSelectionBtn>(squad.transform, 11, 3);
+		Sprite deselected = new Sprite();
+		foreach (PlayerSelectionBtn row in squad.pal)
+		{
+			row.bgImage = row.GetComponent<Image>();
+			row.bgImage.sprite = row.playerDeselect = deselected;
+		}
 		BowlingStatsAssignment bowlingSheet = Add<BowlingStatsAssignment>("BowlingStatsAssignment");
 		bowlingSheet.ballSheet = Rows<PlayerDisplayEntry>(bowlingSheet.transform, 11, 4);
 		StdPositions places = Add<StdPositions>("StdPositions");
@@ -405,18 +498,34 @@ public static class Scenes
 		bowlingUser.ballUI = Add<BallUI3d>("BallUI3d").gameObject;
 		Add<SpecialBallPanel>("SpecialBallPanel");
 		Add<BatsmanMoveControlPannel>("BatsmanMoveControlPannel");
-		GameObject ball = Add<BallInformationHolder>("Ball").gameObject;
+		BallInformationHolder ballInfo = Add<BallInformationHolder>("Ball");
+		GameObject ball = ballInfo.gameObject;
 		ball.AddComponent<BallDeliverer>().ball = ball.transform;
 		ball.AddComponent<Rigidbody>();
 		ball.AddComponent<RecordElement>();
-		ball.AddComponent<SphereCollider>();
+		ball.AddComponent<SphereCollider>().size = Vector3.one * 0.07f;
 		ball.tag = "ball";
+		ballInfo.tempBallParentForTween = new GameObject("tempBallParentForTween").transform;
+		// The hit's force by the swipe's timing error (0 on time, 1 at the limit), by difficulty;
+		// a throw's time and height by its length.
+		ballInfo.hitTimingEASY = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0.6f));
+		ballInfo.hitTimingMEDIUM = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0.4f));
+		ballInfo.hitTimingHARD = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0.2f));
+		ballInfo.timeReqVsDistanceOfThrow = new AnimationCurve(new Keyframe(0, 0.3f), new Keyframe(70, 2f));
+		ballInfo.heightVsDistanceOfThrow = new AnimationCurve(new Keyframe(0, 0.5f), new Keyframe(70, 8f));
+		GameObject ground = Add<BoxCollider>("Ground").gameObject;
+		ground.GetComponent<BoxCollider>().size = new Vector3(400, 1, 400);
+		ground.transform.position = new Vector3(0, -0.5f, 0);
+		ground.tag = "ground";
 		Add<BallDustParticle>("BallDustParticle");
 		Add<Swipe>("Swipe").gameObject.AddComponent<GUIText>();
 		WicketKeeperManager keeper = Add<WicketKeeperManager>("WicketKeeperManager");
 		keeper.keperPosition = Point(keeper.transform, "keperPosition", new Vector3(0, 0, 12.5f));
 		keeper.keeperTrigger = Point(keeper.transform, "keeperTrigger", new Vector3(0, 0, 11));
-		Add<WicketCollider>("WicketCollider");
+		BoxCollider stumps = Add<WicketCollider>("WicketCollider").gameObject.AddComponent<BoxCollider>();
+		stumps.isTrigger = true;
+		stumps.size = new Vector3(0.23f, 0.71f, 0.05f);
+		stumps.transform.position = new Vector3(0, 0.355f, 10);
 		Add<Umpire>("Umpire").BeginningCamera = beginningCamera;
 		Add<UmpireDecisionPops>("UmpireDecisionPops");
 		Summary(Add<MatchSummary>("MatchSummary"));
@@ -432,9 +541,28 @@ public static class Scenes
 		mainCamera.gameObject.AddComponent<Camera>();
 		mainCamera.gameObject.AddComponent<Animator>();
 		cams.gamePlayCam = mainCamera.transform;
-		cams.umpireCam = Obj("umpireCam", cams.transform, typeof(Camera), typeof(Animator)).transform;
+		// The gameplay camera's poses behind the bowler, far back and for the fastest bowlers nearer.
+		mainCamera.normalT = Point(cams.transform, "normalT", new Vector3(0, 21.4f, -100.5f));
+		mainCamera.normalT.rotation = Quaternion.Euler(10.075f, 0, 0);
+		mainCamera.sFastT = Point(cams.transform, "sFastT", new Vector3(0, 8.9406f, -63.9f));
+		mainCamera.sFastT.rotation = Quaternion.Euler(7.5636f, 0, 0);
+		cams.umpireCam = Obj("umpireCam", cams.transform, typeof(Camera), typeof(Animator), typeof(UmpireCamAnimation)).transform;
+		cams.umpireCam.gameObject.SetActive(false);
+		// The cameras that follow a hit ball, each off until the game switches to it.
+		cams.leftCam = FollowCam(cams.transform, "leftCam", new Vector3(-20, 6, 0));
+		cams.rightCam = FollowCam(cams.transform, "rightCam", new Vector3(20, 6, 0));
+		cams.forwardLeftCam = FollowCam(cams.transform, "forwardLeftCam", new Vector3(-10, 6, 15));
+		cams.forwardRightCam = FollowCam(cams.transform, "forwardRightCam", new Vector3(10, 6, 15));
+		cams.backLeftCam = FollowCam(cams.transform, "backLeftCam", new Vector3(-10, 6, -30));
+		cams.backRightCam = FollowCam(cams.transform, "backRightCam", new Vector3(10, 6, -30));
+		cams.forwardCam = Obj("forwardCam", cams.transform, typeof(Camera)).transform;
+		cams.backwardCam = Obj("backwardCam", cams.transform, typeof(Camera)).transform;
+		cams.forwardCam.gameObject.SetActive(false);
+		cams.backwardCam.gameObject.SetActive(false);
 		fielderCam fieldCam = Add<fielderCam>("fielderCam");
 		fieldCam.viewPoints = Points(fieldCam.transform, "viewPoint", 3, new Vector3(-40, 8, 0), new Vector3(40, 0, 20));
+		fieldCam.gameObject.AddComponent<Camera>();
+		cams.fielderCamera = fieldCam.transform;
 		Add<GaRef>("GaRef");
 		Add<InGameIAPElements>("InGameIAPElements");
 		GameHUD hud = Add<GameHUD>("GameHUD");
@@ -448,12 +576,16 @@ public static class Scenes
 		ShotSelector shots = Add<ShotSelector>("ShotSelector");
 		shots.allShots = new ShotBase[]
 		{
-			Shot<StraightDefensiveShot>(shots, 0, 1), Shot<DriveShot>(shots, 0.2f, 1), Shot<StraightDriveOnShot>(shots, -0.2f, 1),
-			Shot<CoverDriveOffShot>(shots, 0.7f, 0.7f), Shot<OnDriveOnShot>(shots, -0.7f, 0.7f), Shot<SquareCutShot>(shots, 1, 0),
-			Shot<PullShot>(shots, -1, 0), Shot<LateCutShot>(shots, 0.7f, -0.7f), Shot<LegGlanceShot>(shots, -0.7f, -0.7f),
-			Shot<HookShot>(shots, -0.8f, 0.4f), Shot<SweepShot>(shots, -1, -0.3f), Shot<UpperCutShot>(shots, 0.8f, 0.4f),
-			Shot<HelicopterShot>(shots, -0.3f, 1), Shot<ReverseShot>(shots, 1, -0.3f), Shot<ScoopShot>(shots, 0, -1)
+			Shot<StraightDefensiveShot>(shots, 0, -1, 0.2f, 0, 3), Shot<DriveShot>(shots, -0.2f, -1, 0.7f, 5, 20), Shot<StraightDriveOnShot>(shots, 0.2f, -1, 0.7f, 5, 20),
+			Shot<CoverDriveOffShot>(shots, -0.7f, -0.7f, 0.7f, 5, 20), Shot<OnDriveOnShot>(shots, 0.7f, -0.7f, 0.7f, 5, 20), Shot<SquareCutShot>(shots, -1, 0, 0.8f, 5, 15),
+			Shot<PullShot>(shots, 1, 0, 0.8f, 10, 30), Shot<LateCutShot>(shots, -0.7f, 0.7f, 0.5f, 0, 10), Shot<LegGlanceShot>(shots, 0.7f, 0.7f, 0.5f, 0, 10),
+			Shot<HookShot>(shots, 0.8f, 0.4f, 0.9f, 20, 35), Shot<SweepShot>(shots, 1, 0.3f, 0.7f, 0, 15), Shot<UpperCutShot>(shots, -0.5f, 0.5f, 0.8f, 25, 40),
+			Shot<HelicopterShot>(shots, 0.1f, -1, 1, 20, 35), Shot<ReverseShot>(shots, -0.75f, 0.5f, 0.7f, 5, 20), Shot<ScoopShot>(shots, 0.5f, 0.5f, 0.7f, 30, 45)
 		};
+		shots.upperCutShot = shots.allShots[11];
+		shots.helicopterShot = shots.allShots[12];
+		shots.reverseShot = shots.allShots[13];
+		shots.scoopShot = shots.allShots[14];
 		BowlerSelectionCard bowlerCard = Add<BowlerSelectionCard>("BowlerSelectionCard");
 		bowlerCard.playerSCItem = Cards<BowlerSelectionCardItem>(bowlerCard.transform, 6);
 		bowlerCard.playerSCItem[0].selected = bowlerCard.playerSCItem[0].unSelected = new Color[6];
@@ -483,6 +615,16 @@ public static class Scenes
 		return points;
 	}
 
+	// A camera that follows the ball from its side of the ground: the CamMover flag its name gives.
+	static Transform FollowCam(Transform parent, string name, Vector3 position)
+	{
+		Transform cam = Point(parent, name, position);
+		cam.gameObject.AddComponent<Camera>();
+		typeof(CamMover).GetField("is" + char.ToUpper(name[0]) + name.Substring(1)).SetValue(cam.gameObject.AddComponent<CamMover>(), true);
+		cam.gameObject.SetActive(false);
+		return cam;
+	}
+
 	static Transform Point(Transform parent, string name, Vector3 position)
 	{
 		Transform t = Obj(name, parent).transform;
@@ -502,12 +644,20 @@ public static class Scenes
 		}
 	}
 
-	// A batting shot and the swipe it answers (x across the screen, y up it, for a right-hander).
-	static ShotBase Shot<T>(ShotSelector selector, float x, float y) where T : ShotBase
+	// A batting shot and the swipe it answers, for a right-hander: x across the screen, y up it, as
+	// the ball goes on the ground (x to the leg side, y away from the bowler). Its cube is where the
+	// bat meets the ball, off the stumps' line as the shot plays to the off or the leg side; its force
+	// and rise are the hit's.
+	static ShotBase Shot<T>(ShotSelector selector, float x, float y, float force, float minElevation, float maxElevation) where T : ShotBase
 	{
 		T shot = Obj(typeof(T).Name, selector.transform).AddComponent<T>();
 		shot.shotName = typeof(T).Name;
 		shot.shotSwipeDirection = new Vector3(x, y, 0);
+		shot.cube = Point(shot.transform, "cube", new Vector3(-0.3f + 0.4f * x, 0.6f, 7.5f));
+		shot.allowedDeltaXDeviation = 0.6f;
+		shot.maxForce = force;
+		shot.minElevation = minElevation;
+		shot.maxElevation = maxElevation;
 		return shot;
 	}
 

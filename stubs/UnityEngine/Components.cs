@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's components and assets: Animator (keeps parameters, speed and the
-// state last played; no controller), Rigidbody (keeps velocity and position; no collision engine),
+// state last played, and follows the few transitions its controller asset holds), Rigidbody and
+// colliders (moved and touched by the plain physics step in Physics),
 // AudioSource (plays nothing, keeps clip and isPlaying), and cameras, renderers, meshes, materials
 // and particles as fields only.
 using System;
@@ -19,12 +20,35 @@ namespace UnityEngine
 		}
 	}
 
-	// No controller runs: the state changes only when code calls Play or CrossFade, and its
-	// normalized time grows with time in the state (one second a loop).
+	// The animation controller asset. Not Unity's: it holds, as data the host gives, only the
+	// transitions whose states the game checks.
+	public class RuntimeAnimatorController : Object
+	{
+		public readonly List<AnimatorTransition> transitions = new List<AnimatorTransition>();
+	}
+
+	// Not Unity's: from a state (null: any state, the target itself included) to another, once the
+	// state's normalized time reaches exitTime and each condition holds (a bool or trigger set, or
+	// unset with "!" before its name).
+	public class AnimatorTransition
+	{
+		public string from, to;
+		public float exitTime;
+		public string[] conditions;
+		public AnimatorTransition(string from, string to, float exitTime, params string[] conditions)
+		{
+			this.from = from; this.to = to; this.exitTime = exitTime; this.conditions = conditions;
+		}
+	}
+
+	// The state changes when code calls Play or when a transition of the controller holds (a trigger
+	// it uses is spent), and its normalized time grows with time in the state (one second a loop).
 	public class Animator : Behaviour
 	{
 		[SerializeField] float animatorSpeed = 1f;
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		readonly HashSet<string> triggers = new HashSet<string>();
+		public RuntimeAnimatorController runtimeAnimatorController;
 		string state;
 		float stateTime;
 		bool recording, playingBack;
@@ -39,8 +63,8 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public void SetTrigger(string name) { parameters[name] = true; }
-		public void ResetTrigger(string name) { parameters.Remove(name); }
+		public void SetTrigger(string name) { parameters[name] = true; triggers.Add(name); }
+		public void ResetTrigger(string name) { parameters.Remove(name); triggers.Remove(name); }
 		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
 
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
@@ -69,11 +93,28 @@ namespace UnityEngine
 		public void Update(float deltaTime)
 		{
 			if (playingBack) return;
+			Transition();
 			stateTime += deltaTime * animatorSpeed;
 			if (recording) recorderStopTime += deltaTime;
 		}
 
 		internal override void Tick(float deltaTime) { Update(deltaTime); }
+
+		bool IsSet(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
+
+		void Transition()
+		{
+			if (runtimeAnimatorController == null) return;
+			foreach (AnimatorTransition t in runtimeAnimatorController.transitions)
+			{
+				if ((t.from != null && state != t.from) || stateTime < t.exitTime
+					|| !Array.TrueForAll(t.conditions, c => c.StartsWith("!") ? !IsSet(c.Substring(1)) : IsSet(c))) continue;
+				foreach (string c in t.conditions)
+					if (triggers.Remove(c)) parameters.Remove(c);
+				Play(t.to);
+				return;
+			}
+		}
 	}
 
 	public class StateMachineBehaviour : ScriptableObject { }
@@ -134,9 +175,11 @@ namespace UnityEngine
 
 	public enum ForceMode { Impulse = 1, VelocityChange = 2 }
 
-	// Keeps velocity and position; nothing integrates it and nothing collides.
+	// Moved by Physics' step when not kinematic; the colliders it touches are kept for the contacts.
 	public class Rigidbody : Component
 	{
+		internal Vector3 lastPosition;
+		internal readonly HashSet<Collider> contacts = new HashSet<Collider>();
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool isKinematic;
@@ -161,6 +204,7 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public Vector3 size = Vector3.one;
+		public bool isTrigger;
 		public Bounds bounds { get { return new Bounds { center = transform.position, size = Vector3.Scale(size, transform.lossyScale) }; } }
 		public bool enabled = true;
 	}

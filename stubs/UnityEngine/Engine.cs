@@ -47,6 +47,20 @@ namespace UnityEngine
 			}
 		}
 
+		// Sends a message with its argument, such as OnTriggerEnter, to the live scripts of an object.
+		internal static void Send(GameObject go, string message, object arg)
+		{
+			foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+			{
+				MethodInfo m = null;
+				for (Type t = b.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+					m = t.GetMethod(message, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, new[] { arg.GetType() }, null);
+				if (m == null || !Live(b)) continue;
+				try { m.Invoke(b, new[] { arg }); }
+				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+			}
+		}
+
 		static bool Live(Behaviour b) { return !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy; }
 
 		internal static void Added(Component c)
@@ -306,6 +320,7 @@ namespace UnityEngine
 					fixedTime += Time.fixedDeltaTime;
 					foreach (Behaviour b in LiveBehaviours())
 						if (b is MonoBehaviour && ((MonoBehaviour)b).started) Send(b, "FixedUpdate");
+					Physics.Step(Time.fixedDeltaTime);
 					ResumeWaiting(c => c.waitingFor is WaitForFixedUpdate);
 				}
 			}

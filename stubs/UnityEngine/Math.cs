@@ -360,8 +360,9 @@ namespace UnityEngine
 
 		// Both ends included, as Unity's float Range.
 		public static float Range(float min, float max) { return min + (max - min) * (float)rng.NextDouble(); }
-		// The upper end excluded, as Unity's int Range.
-		public static int Range(int min, int max) { return max > min ? rng.Next(min, max) : min; }
+		// The upper end excluded, as Unity's int Range; with min above max the two swap ends, so min
+		// may come and max never does.
+		public static int Range(int min, int max) { return max > min ? rng.Next(min, max) : max < min ? min - rng.Next(0, min - max) : min; }
 		public static Quaternion rotation
 		{
 			get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's runtime services: Time, Application, Debug (to standard output),
 // PlayerPrefs (kept in a file under Application.persistentDataPath), Input (set by the host: the
 // device stand-in), Screen, QualitySettings, AudioListener, Resources (real files under a Resources
-// folder, blank placeholders for art), Physics (hits nothing) and WWW.
+// folder, blank placeholders for art), Physics (a plain step: gravity, the ground, triggers; rays hit
+// nothing) and WWW.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -231,7 +232,66 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// There is no collision engine: a ray hits nothing.
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
+		// Not Unity's: the plain physics step the player loop runs after FixedUpdate. A body that is
+		// not kinematic moves by its velocity under gravity. A body's collider that enters a trigger
+		// collider (on its way since the last step) sends OnTriggerEnter to both; a free body that
+		// lands on another collider, the ground, sends OnCollisionEnter to both, bounces with half its
+		// downward speed (none when slow), and loses speed along the ground while it touches it.
+		internal static void Step(float dt)
+		{
+			Collider[] colliders = Object.FindObjectsOfType<Collider>();
+			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
+			{
+				if (!body.isKinematic)
+				{
+					if (body.useGravity) body.velocity += gravity * dt;
+					body.position += body.velocity * dt;
+				}
+				Collider own = body.GetComponent<Collider>();
+				foreach (Collider other in colliders)
+				{
+					if (own == null || !own.enabled || other == own || !other.enabled || (!other.isTrigger && body.isKinematic)) continue;
+					bool touching = other.isTrigger ? Crosses(body.lastPosition, body.position, own.bounds.size, other.bounds) : own.bounds.Intersects(other.bounds);
+					if (!touching) { body.contacts.Remove(other); continue; }
+					bool entered = body.contacts.Add(other);
+					if (other.isTrigger)
+					{
+						if (!entered) continue;
+						Engine.Send(other.gameObject, "OnTriggerEnter", own);
+						Engine.Send(own.gameObject, "OnTriggerEnter", other);
+						continue;
+					}
+					Vector3 v = body.velocity, p = body.position;
+					body.position = new Vector3(p.x, other.bounds.center.y + (other.bounds.size.y + own.bounds.size.y) / 2f, p.z);
+					if (v.y < 0f) v.y = v.y < -2f ? -v.y / 2f : 0f;
+					float slow = Mathf.Max(0f, 1f - (entered ? 0.2f : dt / 2f));
+					body.velocity = new Vector3(v.x * slow, v.y, v.z * slow);
+					if (!entered) continue;
+					Engine.Send(own.gameObject, "OnCollisionEnter", new Collision { collider = other });
+					Engine.Send(other.gameObject, "OnCollisionEnter", new Collision { collider = own });
+				}
+				body.lastPosition = body.position;
+			}
+		}
+
+		// Whether a box of the size given, going from one point to another, meets the bounds.
+		static bool Crosses(Vector3 from, Vector3 to, Vector3 size, Bounds b)
+		{
+			float enter = 0f, exit = 1f;
+			for (int i = 0; i < 3; i++)
+			{
+				float half = (b.size[i] + size[i]) / 2f, lo = b.center[i] - half, hi = b.center[i] + half, d = to[i] - from[i];
+				if (Mathf.Abs(d) < 1e-6f) { if (from[i] < lo || from[i] > hi) return false; continue; }
+				float t0 = (lo - from[i]) / d, t1 = (hi - from[i]) / d;
+				enter = Mathf.Max(enter, Mathf.Min(t0, t1));
+				exit = Mathf.Min(exit, Mathf.Max(t0, t1));
+			}
+			return enter <= exit;
+		}
+
+		// There is no collision engine for rays: a ray hits nothing.
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{
 			hit = new RaycastHit();

@@ -34,6 +34,9 @@ namespace UnityEngine
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
+			// As in Unity, a transform cannot go under itself or one of its own children.
+			for (Transform t = p; t != null; t = t.parentT)
+				if (t == this) { Debug.LogError("Cannot set the parent of " + name + " to itself or its child"); return; }
 			Vector3 pos = position;
 			Quaternion rot = rotation;
 			Vector3 scale = lossyScale;

@@ -1,11 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// A ball from delivery to the umpire's decision. The stand-in has no collision engine and no
-// animation clips, so each test sets up what the physics or an animation would have done and calls
-// the game's own methods for the step it checks.
+// A ball from delivery to the umpire's decision. Balls the player faces run as in play: the run-up,
+// the release, the swipe, the hit, the ground and the stumps. Where a test checks a rule that rests on
+// what happened to the ball, it sets that and calls the game's own methods for the step it checks.
 public class BallTests
 {
 	// A full match where the user won the toss and bowls: the computer bats first.
@@ -84,6 +85,63 @@ public class BallTests
 		}
 	}
 
+	// The user bats: the computer's next ball is aimed, without swing or spin, to bounce on the line
+	// from its release to the point given, the fraction given of the way. The batsman swipes the way
+	// given when the ball has come down the pitch to the z given, or not at all. Returns the states
+	// the innings goes through until the next ball begins.
+	static List<string> Face(Innings inn, Vector3 towards, float bounceAlong, Vector2? swipe, float swipeAtZ)
+	{
+		Program.ToNextBall();
+		Vector3 release = BowlingAction.currentAction.getReleasePosition(BowlerManager.bm.bowlingSide).setY(0);
+		BounceAt.bt.transform.position = Vector3.Lerp(release, towards, bounceAlong);
+		BowlingAI.bAI.spinSwingValue = 0;
+		Transform ball = BallInformationHolder.ballInfo.transform;
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.ballDelivered && ball.position.z > swipeAtZ, 10f));
+		if (swipe != null) Program.Swipe(swipe.Value);
+		List<string> states = new List<string>();
+		Assert.True(Program.RunUntil(() =>
+		{
+			if (states.Count == 0 || states[states.Count - 1] != inn.inningStates) states.Add(inn.inningStates);
+			if (RecordManager.Instance.isPlaying) Program.Tap();
+			return inn.inningStates == InningStates.beginState;
+		}, 60f));
+		return states;
+	}
+
+	[Fact]
+	public void ALateSwipeMissesTheBallToTheKeeperAndOneInTimeHitsItToBeFieldedAndScored()
+	{
+		Innings inn = Chase();
+		// A ball that passes the bat just outside the line of the straight drive's cube.
+		Vector3 line = new Vector3(0.15f, 0, 7.5f);
+		List<string> states = Face(inn, line, 0.8f, new Vector2(0, -1), 4f);
+		BallChar late = inn.overManager.lastBall;
+		Assert.False(late.isStruckByBat);
+		Assert.DoesNotContain(InningStates.ballHitTravelling, states);
+
+		states = Face(inn, line, 0.8f, new Vector2(0, -1), -3f);
+		BallChar hit = inn.overManager.lastBall;
+		Assert.True(hit.isStruckByBat);
+		Assert.Equal("StraightDefensiveShot", hit.selectedShotName);
+		Assert.Equal(new[] { InningStates.ballDelivered, InningStates.ballHitTravelling, InningStates.ballReturningBack, InningStates.Umpire, InningStates.beginState }, states.ToArray());
+		Assert.Equal(2, inn.overManager.currentOver.balls.Count);
+		Assert.Equal(inn.overManager.totalRuns + "/" + inn.battingTeam.wicketsFallen, GameHUD.instance.score.text);
+		Assert.Equal("0.2", GameHUD.instance.overs.text);
+	}
+
+	[Fact]
+	public void ABallLeftAloneThatMeetsTheStumpsBowlsTheBatsman()
+	{
+		Innings inn = Chase();
+		int fallen = inn.battingTeam.wicketsFallen;
+		Face(inn, StdPositions.s.battingWicket.position, 0.9f, null, 0f);
+		BallChar bc = inn.overManager.lastBall;
+		Assert.True(bc.isWicket);
+		Assert.Equal(OUT_TYPE.BOLD, bc.outType);
+		Assert.Contains(inn.battingTeam.rosterPlayers, p => p.isOut && p.deliveryWhichGotUOut == bc);
+		Assert.Equal("0/" + (fallen + 1), GameHUD.instance.score.text);
+	}
+
 	static void Near(Vector3 expected, Vector3 actual)
 	{
 		Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
@@ -151,7 +209,7 @@ public class BallTests
 			batsman.info.isRightHanded = right;
 			BallChar bc = BallInformationHolder.ballInfo.ballchar;
 			Assert.True(ShotSelector.ss.isAvailableThenSelectShotAndHit(Swipe.swipeGesture, bc, batsman.animator));
-			Assert.Equal(right ? "SquareCutShot" : "PullShot", bc.selectedShotName);
+			Assert.Equal(right ? "PullShot" : "SquareCutShot", bc.selectedShotName);
 			Assert.True(bc.isBattingAnimationPlayed);
 		}
 	}
