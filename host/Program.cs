@@ -19,6 +19,9 @@ public static class Program
 	{
 		Scenes.Start();
 		RunUntil(() => Scenes.made.Contains("MainMenu"), 60f);
+		// The player leaves the app at the main menu and comes back to it.
+		Application.Pause(true);
+		Application.Pause(false);
 		PlayMenu();
 		RunUntil(() => Scenes.made.Contains("GameSceneG"), 1f);
 		PlayMatch();
@@ -122,6 +125,7 @@ public static class Scenes
 		{
 			case "Splash": Splash(); break;
 			case "MainMenu": MainMenu(); break;
+			case "PlayerShowcase": PlayerShowcase(); break;
 			case "GameSceneG": GameSceneG(); break;
 		}
 		foreach (GameObject go in sceneObjects)
@@ -145,7 +149,7 @@ public static class Scenes
 		Add<Prefences>("Prefences");
 		Add<NCAdsEventHandler>("NCAdsEventHandler");
 		Add<AppLovinIncentVideoAds>("AppLovinIncentVideoAds");
-		Add<MyFBConsole>("MyFBConsole");
+		Add<MyFBConsole>("MyFBConsole").coinsToAwardOnFirstLogin = 100;
 	}
 
 	static void MainMenu()
@@ -158,20 +162,36 @@ public static class Scenes
 		Obj("OverManager1stInning", match, typeof(UIDSystem), typeof(OverManagement));
 		Obj("OverManager2ndInning", match, typeof(UIDSystem), typeof(OverManagement));
 		Add<InventoryData>("InventoryData");
+		Add<CoinManagement>("CoinManagement");
 		InventoryManagement store = Add<InventoryManagement>("InventoryManagement");
 		store.priceHelicopterShot = store.priceReverseShot = store.priceScoopShot = store.priceUpper_CutShot = store.priceYorkerBall = store.priceReverse_SwingBall
 			= store.priceCarrom_BowlBall = store.priceDoosraBall = store.priceGooglyBall = store.priceFlipperBall = store.priceTwoX_Speed_BoostRun = 100;
-		Add<CoinManagement>("CoinManagement");
 		Add<StoreManager>("StoreManager");
 		Add<Settings>("Settings");
 		Add<Prefences>("Prefences");
 		Add<SfxClips>("SfxClips").Drums = new[] { new AudioClip() };
 		Add<BlackScreen>("BlackScreen");
 		Add<GaRef>("GaRef");
-		Add<OnExitClick>("OnExitClick");
+		OnExitClick exit = Add<OnExitClick>("OnExitClick");
 		Add<NotificationMessage>("NotificationMessage");
 		Add<MenuAnimation>("MenuAnimation");
-		Add<LoadGameMenu>("LoadGameMenu");
+		LoadGameMenu menu = Add<LoadGameMenu>("LoadGameMenu");
+		// The popups are hidden until the code shows them.
+		exit.exitPopup = Obj("exitPopup", exit.transform);
+		exit.exitPopup.SetActive(false);
+		menu.ResumeMatchPopupGameObject = Obj("ResumeMatchPopup", menu.transform);
+		menu.ResumeMatchPopupGameObject.SetActive(false);
+		// The sun the shadows are cast from, kept for the match.
+		Add<LightDirectionForShadow>("Directional Light").transform.rotation = Quaternion.Euler(50, -30, 0);
+	}
+
+	// The showcase: the stand a player is shown at and his model's name; its buttons are nextPlayer and
+	// prevPlayer.
+	static void PlayerShowcase()
+	{
+		PlayerShowcase showcase = Add<PlayerShowcase>("PlayerShowcase");
+		showcase.showPlayerAt = Point(showcase.transform, "showPlayerAt", new Vector3(0, 0, 5));
+		showcase.showPlayerAt.rotation = Quaternion.Euler(0, 180, 0);
 	}
 
 	// The game's prefabs and assets: kept under an inactive holder, so they stay out of play until the
@@ -201,6 +221,14 @@ public static class Scenes
 		look.hair = Obj("hair", look.transform, typeof(MeshRenderer), typeof(MeshFilter)).GetComponent<Renderer>();
 		Player player = go.AddComponent<Player>();
 		go.AddComponent<RecordElement>();
+		// The bat's face, between its top and bottom edges.
+		player.bf = look.bat.gameObject.AddComponent<BatFace>();
+		player.bf.topEdge = Point(look.bat.transform, "topEdge", new Vector3(0, 0.85f, 0));
+		player.bf.botEdge = Point(look.bat.transform, "botEdge", new Vector3(0, 0.1f, 0));
+		// The player's shadow on the ground, from his feet to his head.
+		ShadowMaker shadow = Obj("shadow", go.transform, typeof(MeshFilter), typeof(MeshRenderer)).AddComponent<ShadowMaker>();
+		shadow.transformPairs = new[] { go.transform, Point(go.transform, "head", new Vector3(0, 1.8f, 0)) };
+		shadow.radii = new[] { 0.3f, 0.2f };
 		player.info = new PlayerInfo { careerStats = new PlayerCareerStats() };
 		Wire(look, look.transform);
 		Wire(player, go.transform);
@@ -333,6 +361,12 @@ public static class Scenes
 		Add<BowlingScorecardCutScene>("BowlingScorecardCutScene");
 		Add<CurrentBatsmanStatsCutScene>("CurrentBatsmanStatsCutScene");
 		Add<CurrentBolwerStatsCutScene>("CurrentBolwerStatsCutScene");
+		Add<CurrentRunnerStatsCutScene>("CurrentRunnerStatsCutScene");
+		Add<CurrentPartnerShipStatsCutscene>("CurrentPartnerShipStatsCutscene");
+		Add<PauseCutScene>("PauseCutScene");
+		CurrentBatsman50Or100 milestone = Add<CurrentBatsman50Or100>("CurrentBatsman50Or100");
+		milestone.batsmanStatAnimator = Obj("batsmanStat", milestone.transform, typeof(Animator)).GetComponent<Animator>();
+		milestone.batsmanStatAnimator.gameObject.SetActive(false);
 		Add<InningOverCutScene>("InningOverCutScene");
 		WalkoutBatsmanCutScene walkout = Add<WalkoutBatsmanCutScene>("WalkoutBatsmanCutScene");
 		walkout.startPos = new[] { Point(walkout.transform, "start", new Vector3(0, 0, 8)).gameObject };
@@ -396,7 +430,12 @@ public static class Scenes
 		keeper.keperPosition = Point(keeper.transform, "keperPosition", new Vector3(0, 0, 12.5f));
 		keeper.keeperTrigger = Point(keeper.transform, "keeperTrigger", new Vector3(0, 0, 11));
 		Add<WicketCollider>("WicketCollider");
-		Add<Umpire>("Umpire").BeginningCamera = beginningCamera;
+		Umpire umpire = Add<Umpire>("Umpire");
+		umpire.BeginningCamera = beginningCamera;
+		// The umpire's figure: his head turns to follow the ball.
+		umpire.animator = Obj("UmpireFigure", umpire.transform, typeof(Animator), typeof(HeadTowardsBall)).GetComponent<Animator>();
+		umpire.animator.GetComponent<HeadTowardsBall>().headJoint = Obj("head", umpire.animator.transform, typeof(LateUpdateJointTransform)).GetComponent<LateUpdateJointTransform>();
+		umpire.animator.GetComponent<HeadTowardsBall>().headJoint.transform.localPosition = new Vector3(0, 1.7f, 0);
 		Add<UmpireDecisionPops>("UmpireDecisionPops");
 		Summary(Add<MatchSummary>("MatchSummary"));
 		Summary(Add<InningSummary>("InningSummary"));
@@ -415,7 +454,10 @@ public static class Scenes
 		fielderCam fieldCam = Add<fielderCam>("fielderCam");
 		fieldCam.viewPoints = Points(fieldCam.transform, "viewPoint", 3, new Vector3(-40, 8, 0), new Vector3(40, 0, 20));
 		Add<GaRef>("GaRef");
-		Add<InGameIAPElements>("InGameIAPElements");
+		InGameIAPElements iap = Add<InGameIAPElements>("InGameIAPElements");
+		// The special shots bought in the store, shown while the user bats.
+		iap.BattingPanel = Obj("BattingPanel", iap.transform, typeof(Animator), typeof(BattingPanel));
+		iap.BattingPanel.SetActive(false);
 		GameHUD hud = Add<GameHUD>("GameHUD");
 		hud.dropBar = Obj("DropBar", hud.transform).AddComponent<DropBar>();
 		FieldView radar = Add<FieldView>("FieldView");
@@ -423,7 +465,8 @@ public static class Scenes
 		radar.radarRoot.SetActive(false);
 		radar.radarOrigin = Obj("radarOrigin", radar.radarRoot.transform);
 		for (int i = 0; i < 16; i++) Obj("marker" + i, radar.radarOrigin.transform, typeof(RectTransform), typeof(Image));
-		Add<BatsmanInputProcessor>("BatsmanInputProcessor");
+		BatsmanInputProcessor batsmanInput = Add<BatsmanInputProcessor>("BatsmanInputProcessor");
+		batsmanInput.runningCamera = Obj("RunningCamera", batsmanInput.transform, typeof(Camera), typeof(RunnerCamVisibility));
 		ShotSelector shots = Add<ShotSelector>("ShotSelector");
 		shots.allShots = new ShotBase[]
 		{
@@ -450,8 +493,17 @@ public static class Scenes
 		Add<CommentrySoundPack>("CommentrySoundPack").StadiumRoamWelcome = new[] { new MultiAudioClips { audioClip = new[] { new AudioClip(), new AudioClip(), new AudioClip() } } };
 		Add<PauseMenu>("PauseMenu").gameObject.AddComponent<CanvasGroup>();
 		Add<CrowdSoundModulator>("CrowdSoundModulator");
-		Add<TutorialManager>("TutorialManager");
+		TutorialManager tutorial = Add<TutorialManager>("TutorialManager");
+		// The toggles that turn each step of the in-match tutorial off.
+		foreach (string step in new[] { "StrafeInstructions", "HittingShots", "BouncePosition", "SpinSwing", "SpeedSelection", "RadarScreen" })
+			Obj(step, tutorial.transform, typeof(Image), typeof(InGameTutToggleBtn)).GetComponent<InGameTutToggleBtn>().screenName = step;
 		Add<Prefences>("Prefences");
+		Add<BallShadow>("BallShadow");
+		// The power-up shots the batting panel plays.
+		shots.helicopterShot = shots.GetComponentInChildren<HelicopterShot>(true);
+		shots.reverseShot = shots.GetComponentInChildren<ReverseShot>(true);
+		shots.scoopShot = shots.GetComponentInChildren<ScoopShot>(true);
+		shots.upperCutShot = shots.GetComponentInChildren<UpperCutShot>(true);
 	}
 
 	// Marks on the field: count points from a start, a step apart.

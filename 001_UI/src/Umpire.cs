@@ -391,9 +391,13 @@ public class Umpire : MonoBehaviour
         var bat = Match.mmd.currentInnings.battingTeam.currentBatsman;
         if (bat.runsScored >= 50 && bat.hasCelebrated50 == false)
         {
+            bat.hasCelebrated50 = true;
+            CutSceneManager.csm.addCutScene(CurrentBatsman50Or100.instance);
         }
         else if (bat.runsScored >= 100 && bat.hasCelebrated100 == false)
         {
+            bat.hasCelebrated100 = true;
+            CutSceneManager.csm.addCutScene(CurrentBatsman50Or100.instance);
         }
         // Tells UmpireUpdate to commit and save on its next call.
         changeState = true;

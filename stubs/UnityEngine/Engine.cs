@@ -47,6 +47,23 @@ namespace UnityEngine
 			}
 		}
 
+		// The same with one argument, such as OnApplicationPause(bool).
+		internal static void Send(Behaviour b, string message, object arg)
+		{
+			MethodInfo m = null;
+			for (Type t = b.GetType(); m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				m = t.GetMethod(message, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, new[] { arg.GetType() }, null);
+			if (m == null) return;
+			try
+			{
+				m.Invoke(b, new[] { arg });
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException);
+			}
+		}
+
 		static bool Live(Behaviour b) { return !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy; }
 
 		internal static void Added(Component c)

@@ -56,6 +56,14 @@ namespace UnityEngine
 			foreach (Behaviour b in Engine.LiveBehaviours()) Engine.Send(b, "OnApplicationQuit");
 		}
 
+		// Not Unity's: the host's call that sends the app to the background (true) or brings it back
+		// (false), as the device does; every running script hears OnApplicationPause with it.
+		public static void Pause(bool paused)
+		{
+			Debug.Log("Application.Pause " + paused);
+			foreach (Behaviour b in Engine.LiveBehaviours()) Engine.Send(b, "OnApplicationPause", paused);
+		}
+
 		// Not Unity's: the host's call that runs one frame of the player loop, with the time it took.
 		public static void RunFrame(float deltaTime) { Engine.RunFrame(deltaTime); }
 	}

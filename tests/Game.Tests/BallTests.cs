@@ -300,4 +300,52 @@ public class BallTests
 		Assert.False(striker.playerStillRunning);
 		Assert.False(runner.playerStillRunning);
 	}
+
+	[Fact]
+	public void AFiftyShowsTheBatsmansMilestoneCutSceneOnce()
+	{
+		Innings inn = FullGame();
+		PlayToNextBall(inn);
+		Player striker = inn.battingTeam.currentBatsman;
+		striker.runsScored = 46;
+		Deliver(inn, b => { b.reachedBoundary = b.hasBounced = true; });
+		inn.changeState_ballDelivered_BeginState();
+		Assert.True(Program.RunUntil(() => CutSceneManager.csm.activeCutScene == CurrentBatsman50Or100.instance, 20f));
+		Assert.Same(striker, CurrentBatsman50Or100.instance.batsman);
+		Program.Tap();
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.beginState, 5f));
+		Assert.True(CurrentBatsman50Or100.instance.hasShownCutScene);
+
+		CurrentBatsman50Or100.instance.hasShownCutScene = false;
+		Deliver(inn, b => { b.reachedBoundary = b.hasBounced = true; });
+		Umpire(inn);
+		Assert.Equal(54, striker.runsScored);
+		Assert.False(CurrentBatsman50Or100.instance.hasShownCutScene);
+	}
+
+	[Fact]
+	public void AHelicopterShotFromTheBattingPanelIsPlayedOnTheNextBallAndSpendsOneFromStock()
+	{
+		// The user bats: the pair picked by default goes in, the card is passed, and the bowler runs up.
+		Innings inn = Chase();
+		for (int i = 0; i < 1000 && inn.inningStates != InningStates.bowlerRuning; i++)
+		{
+			if (CutSceneManager.csm.activeCutScene == BatSelectionCutscene.instance) LoadGameScenes.instance.battingSquadGone();
+			if (CutSceneManager.csm.activeCutScene == BattingScoreCardCutScene.instance) BattingScorecard.basc.nextButton();
+			Program.Tap();
+		}
+		GameObject panel = InGameIAPElements.instance.BattingPanel;
+		Assert.True(panel.activeSelf);
+		panel.GetComponent<BattingPanel>().helicopterShotBtn();
+		Assert.Equal(2, InventoryData.instance.helicopters);
+
+		BallInformationHolder.ballInfo.transform.parent = null;
+		inn.changeState_bowlerRunning_ballDelivered();
+		BallChar bc = BallInformationHolder.ballInfo.ballchar;
+		Application.RunFrame(Program.FrameTime);
+		Assert.True(bc.userSwipeAccepted);
+		Assert.IsType<HelicopterShot>(ShotSelector.ss.maxScoreShot);
+		Assert.False(panel.activeSelf);
+		Assert.Equal(2, PlayerPrefs.GetInt("helicopter"));
+	}
 }

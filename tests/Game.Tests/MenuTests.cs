@@ -18,6 +18,7 @@ public class MenuTests
 		LoadGameMenu menu = Menu("CurrentCountry", 0);
 		LoadGameMenu.diffMode_ = 0;
 		PlayerPrefs.SetString("ResumeMatchPossible", "Yes");
+		Assert.False(menu.ResumeMatchPopupGameObject.activeSelf);
 		menu.loadQuickMatch();
 		Assert.True(menu.ResumeMatchPopupGameObject.activeSelf);
 		PlayerPrefs.SetString("ResumeMatchPossible", "No");
@@ -65,6 +66,7 @@ public class MenuTests
 	public void PurchasesSpendTheDailyCoinsAndSurviveARestartAndAShortPurseIsRefused()
 	{
 		Menu("totalCoins", 250);
+		Assert.Equal("300", InventoryManagement.instance.coinStatus.text);
 		for (int i = 0; i < 3; i++) InventoryManagement.instance.buyFlippers_Bowls();
 		InventoryManagement.instance.buyGooglys_Bowls();
 		LoadGameMenu.instance.noAdsButton();
@@ -76,5 +78,34 @@ public class MenuTests
 		Application.RunFrame(Program.FrameTime);
 
 		Assert.Equal(new[] { 18, 3, 0 }, new[] { InventoryData.instance.flippers, InventoryData.instance.googlys, CoinManagement.instance.coins_ });
+	}
+
+	[Fact]
+	public void TheBackKeyOnTheMainMenuShowsTheExitPopup()
+	{
+		Menu();
+		GameObject popup = OnExitClick.instance.exitPopup;
+		Assert.False(popup.activeSelf);
+		Input.keysDown.Add(KeyCode.Escape);
+		Application.RunFrame(Program.FrameTime);
+		Input.keysDown.Clear();
+		Assert.True(popup.activeSelf);
+	}
+
+	[Fact]
+	public void TheShowcaseStepsThroughEveryPlayerAndWrapsAround()
+	{
+		Menu().loadPlayerShowcase();
+		Assert.True(Program.RunUntil(() => Scenes.made.Contains("PlayerShowcase"), 1f));
+		PlayerShowcase showcase = Object.FindObjectOfType<PlayerShowcase>();
+		PlayerInfo[] all = AllPlayerData.apd.allplayerInfo;
+		Assert.Equal(all[0].modelDefinationPrefabName, showcase.playerName.text);
+		Assert.Contains(PlayerGOholder.pp.yourPlayers, p => p.transform.position == showcase.showPlayerAt.position);
+
+		showcase.prevPlayer();
+		Assert.Equal(all[all.Length - 1].modelDefinationPrefabName, showcase.playerName.text);
+		for (int i = 0; i < 12; i++) showcase.nextPlayer();
+		Assert.Equal(11, showcase.playerIndex);
+		Assert.Equal(all[11].modelDefinationPrefabName, showcase.playerName.text);
 	}
 }

@@ -18,13 +18,12 @@ public class ServicesTests : IDisposable
 
 	public ServicesTests() { World.Reset(); Console.SetOut(log); }
 
-	public void Dispose() { Console.SetOut(console); FB.testLoginSucceeds = false; }
+	public void Dispose() { Console.SetOut(console); FB.testLoginSucceeds = false; Neocortex.getInstance().isInternetAvailable = false; }
 
 	[Fact]
 	public void FacebookLoginPaysTheFirstLoginBonusOnlyAfterARealLoginAndOnce()
 	{
 		World.Boot();
-		MyFBConsole.mFB.coinsToAwardOnFirstLogin = 100;
 		add<BlackScreen>("BlackScreen");
 		services();
 		LoadGameMenu menu = add<LoadGameMenu>("LoadGameMenu");
@@ -53,6 +52,21 @@ public class ServicesTests : IDisposable
 		Assert.False(BlackScreen.bs.gameObject.activeSelf);
 		Assert.Equal(3, lines("FB stand-in: LogInWithReadPermissions public_profile,email,user_friends").Length);
 		Assert.Single(lines("GoogleAnalytics stand-in: event Achievement / Earned Coins / FbLogin / 100"));
+	}
+
+	[Fact]
+	public void PausingTheAppEndsTheFlurrySessionAndResumingRestartsItAndReactivatesFacebook()
+	{
+		World.Boot();
+		int activations = lines("FB stand-in: ActivateApp").Length;
+		Application.Pause(true);
+		Assert.Single(lines("FlurryAgent stand-in: onEndSession"));
+		Assert.Equal(activations, lines("FB stand-in: ActivateApp").Length);
+
+		Neocortex.getInstance().isInternetAvailable = true;
+		Application.Pause(false);
+		Assert.Equal(activations + 1, lines("FB stand-in: ActivateApp").Length);
+		Assert.Single(lines("FlurryAgent stand-in: onStartSession"));
 	}
 
 	[Fact]
