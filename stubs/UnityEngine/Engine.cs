@@ -51,13 +51,23 @@ namespace UnityEngine
 		internal static void Send(GameObject go, string message, object arg)
 		{
 			foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+				if (Live(b)) Send(b, message, arg);
+		}
+
+		// The same with one argument, such as OnApplicationPause(bool).
+		internal static void Send(Behaviour b, string message, object arg)
+		{
+			MethodInfo m = null;
+			for (Type t = b.GetType(); m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+				m = t.GetMethod(message, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, new[] { arg.GetType() }, null);
+			if (m == null) return;
+			try
 			{
-				MethodInfo m = null;
-				for (Type t = b.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
-					m = t.GetMethod(message, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, new[] { arg.GetType() }, null);
-				if (m == null || !Live(b)) continue;
-				try { m.Invoke(b, new[] { arg }); }
-				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+				m.Invoke(b, new[] { arg });
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException);
 			}
 		}
 
