@@ -101,7 +101,8 @@ public static class Program
 	}
 
 	// The first over (or the innings, if sooner), from the bowler's first run-up: a swipe in time on
-	// two balls of three, each a shot of its own, and a late one on the third.
+	// two balls of three, each a shot of its own, and a late one on the third; on the fourth ball the
+	// helicopter shot from the batting panel instead.
 	public static void PlayOver()
 	{
 		Innings inn = Match.mmd.currentInnings;
@@ -109,12 +110,13 @@ public static class Program
 		for (int ball = 1; ball <= 12 && inn.overManager.overs.Count == 1 && !inn.isComplete; ball++)
 		{
 			if (ball > 1) ToNextBall();
-			bool inTime = ball % 3 != 0;
-			BallChar bc = PlayBall(swipes[(ball - 1) % swipes.Length], inTime);
+			bool inTime = ball % 3 != 0, special = ball == 4 && InventoryData.instance.helicopters > 0;
+			if (special) InGameIAPElements.instance.BattingPanel.GetComponent<BattingPanel>().helicopterShotBtn();
+			BallChar bc = PlayBall(special ? (Vector2?)null : swipes[(ball - 1) % swipes.Length], inTime);
 			string result = bc.isWicket ? "wicket, " + bc.outType : bc.isSix ? "six" : bc.isFour ? "four" : bc.getScore() + " run" + (bc.getScore() == 1 ? "" : "s");
 			if (bc.isWideBall) result += ", wide";
 			if (bc.isNoBall) result += ", no-ball";
-			Debug.Log("Host: ball " + ball + ": " + (inTime ? "swipe in time" : "late swipe") + (bc.isStruckByBat ? ", hit by " + bc.selectedShotName : ", not hit")
+			Debug.Log("Host: ball " + ball + ": " + (special ? "helicopter shot from the batting panel" : inTime ? "swipe in time" : "late swipe") + (bc.isStruckByBat ? ", hit by " + bc.selectedShotName : ", not hit")
 				+ ": " + bc.ballStatus() + " (" + result + "); score " + GameHUD.instance.score.text + " in " + GameHUD.instance.overs.text);
 		}
 	}
@@ -147,15 +149,15 @@ public static class Program
 		}
 	}
 
-	// One ball as the batsman plays it: the swipe comes as the ball nears him, in time (halfway down
-	// the pitch) or late (past the bat); run is pressed when the game offers it; a replay is tapped
-	// off; until the umpire has decided and the next ball begins. Returns the ball.
-	public static BallChar PlayBall(Vector2 swipe, bool inTime)
+	// One ball as the batsman plays it: the swipe (if any) comes as the ball nears him, in time
+	// (halfway down the pitch) or late (past the bat); run is pressed when the game offers it; a replay
+	// is tapped off; until the umpire has decided and the next ball begins. Returns the ball.
+	public static BallChar PlayBall(Vector2? swipe, bool inTime)
 	{
 		Innings inn = Match.mmd.currentInnings;
 		Transform ball = BallInformationHolder.ballInfo.transform;
 		RunUntil(() => inn.inningStates == InningStates.ballDelivered && ball.position.z > (inTime ? -3f : 4f), 10f);
-		Swipe(swipe);
+		if (swipe != null) Swipe(swipe.Value);
 		bool ran = false;
 		RunUntil(() =>
 		{

@@ -386,19 +386,13 @@ public class BallTests
 	{
 		// The user bats: the pair picked by default goes in, the card is passed, and the bowler runs up.
 		Innings inn = Chase();
-		for (int i = 0; i < 1000 && inn.inningStates != InningStates.bowlerRuning; i++)
-		{
-			if (CutSceneManager.csm.activeCutScene == BatSelectionCutscene.instance) LoadGameScenes.instance.battingSquadGone();
-			if (CutSceneManager.csm.activeCutScene == BattingScoreCardCutScene.instance) BattingScorecard.basc.nextButton();
-			Program.Tap();
-		}
+		Program.ToNextBall();
 		GameObject panel = InGameIAPElements.instance.BattingPanel;
 		Assert.True(panel.activeSelf);
 		panel.GetComponent<BattingPanel>().helicopterShotBtn();
 		Assert.Equal(2, InventoryData.instance.helicopters);
 
-		BallInformationHolder.ballInfo.transform.parent = null;
-		inn.changeState_bowlerRunning_ballDelivered();
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.ballDelivered, 10f));
 		BallChar bc = BallInformationHolder.ballInfo.ballchar;
 		Application.RunFrame(Program.FrameTime);
 		Assert.True(bc.userSwipeAccepted);
