@@ -36,11 +36,18 @@ public static class Program
 		Application.Quit();
 	}
 
-	// The main menu's presses: Quick match, next opponent, overs, BATTING / FULL MATCH, play.
+	// The main menu's presses: Quick match, next opponent, overs, BATTING / FULL MATCH, play. With a
+	// match saved by an earlier run, Quick match shows the resume popup instead, and play resumes it.
 	public static void PlayMenu()
 	{
 		LoadGameMenu menu = LoadGameMenu.instance;
 		menu.loadQuickMatch();
+		if (menu.ResumeMatchPopupGameObject.activeSelf)
+		{
+			Debug.Log("Host: resume popup shown, the saved match is resumed");
+			menu.loadToMainGame();
+			return;
+		}
 		RunUntil(() => false, 0.5f);
 		menu.loadnxtConR();
 		menu.loadGameSetting();
@@ -78,9 +85,18 @@ public static class Program
 		return server;
 	}
 
-	// The match as the player plays it: calls heads, bats when the toss is won.
+	// The match as the player plays it: calls heads, bats when the toss is won. A resumed match goes
+	// on from the ball it was saved at.
 	public static void PlayMatch()
 	{
+		if (PlayerPrefs.GetString("ResumeMatchPossible") == "Yes")
+		{
+			RunUntil(() => GameManager.gm != null && GameManager.gm.currentState == GameState.MatchRunning, 60f);
+			Debug.Log("Host: resumed match " + Match.mmd.yourTeam.fullName + " v " + Match.mmd.opponentTeam.fullName + ", score "
+				+ GameHUD.instance.score.text + " in " + GameHUD.instance.overs.text);
+			ToNextBall();
+			return;
+		}
 		RunUntil(() => CutSceneManager.csm != null && CutSceneManager.csm.activeCutScene == TossCutScene.instance, 120f);
 		Toss_Controller.instance.headBtn();
 		RunUntil(() => Toss_Controller.instance.tossWonScreen.activeSelf || Toss_Controller.instance.tossLostScreen.activeSelf, 10f);
@@ -100,14 +116,15 @@ public static class Program
 			+ " bowling, score " + GameHUD.instance.score.text + " in " + GameHUD.instance.overs.text);
 	}
 
-	// The first over (or the innings, if sooner), from the bowler's first run-up: a swipe in time on
+	// The over in play (or the innings, if sooner), from the bowler's run-up: a swipe in time on
 	// two balls of three, each a shot of its own, and a late one on the third; on the fourth ball the
 	// helicopter shot from the batting panel instead.
 	public static void PlayOver()
 	{
 		Innings inn = Match.mmd.currentInnings;
+		int over = inn.overManager.overs.Count;
 		Vector2[] swipes = { new Vector2(-0.2f, -1), new Vector2(-0.7f, -0.7f), new Vector2(0, -1), new Vector2(1, 0), new Vector2(0.7f, -0.7f), new Vector2(-1, 0) };
-		for (int ball = 1; ball <= 12 && inn.overManager.overs.Count == 1 && !inn.isComplete; ball++)
+		for (int ball = 1; ball <= 12 && inn.overManager.overs.Count == over && !inn.isComplete; ball++)
 		{
 			if (ball > 1) ToNextBall();
 			bool inTime = ball % 3 != 0, special = ball == 4 && InventoryData.instance.helicopters > 0;
@@ -682,7 +699,8 @@ public static class Scenes
 		return t;
 	}
 
-	// A field setting: nine fielding positions spread around the pitch at a distance.
+	// A field setting: nine fielding positions spread around the pitch at a distance, each with the id
+	// a saved match finds it by.
 	static void Arrangement(Transform parent, string name, float distance)
 	{
 		FieldArrangement arrangement = Obj(name, parent).AddComponent<FieldArrangement>();
@@ -690,7 +708,7 @@ public static class Scenes
 		for (int i = 0; i < 9; i++)
 		{
 			float angle = (i * 40f + 20f) * Mathf.Deg2Rad;
-			Obj("position" + i, arrangement.transform).AddComponent<FieldPosition>().transform.position = new Vector3(Mathf.Sin(angle), 0, Mathf.Cos(angle)) * distance;
+			Obj("position" + i, arrangement.transform, typeof(UIDSystem)).AddComponent<FieldPosition>().transform.position = new Vector3(Mathf.Sin(angle), 0, Mathf.Cos(angle)) * distance;
 		}
 	}
 
