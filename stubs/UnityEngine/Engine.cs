@@ -47,13 +47,6 @@ namespace UnityEngine
 			}
 		}
 
-		// Sends a message with its argument, such as OnTriggerEnter, to the live scripts of an object.
-		internal static void Send(GameObject go, string message, object arg)
-		{
-			foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
-				if (Live(b)) Send(b, message, arg);
-		}
-
 		// The same with one argument, such as OnApplicationPause(bool).
 		internal static void Send(Behaviour b, string message, object arg)
 		{
@@ -69,6 +62,13 @@ namespace UnityEngine
 			{
 				Debug.LogException(e.InnerException);
 			}
+		}
+
+		// Sends a message with its argument, such as OnTriggerEnter, to the live scripts of an object.
+		internal static void Send(GameObject go, string message, object arg)
+		{
+			foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+				if (Live(b)) Send(b, message, arg);
 		}
 
 		static bool Live(Behaviour b) { return !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy; }
