@@ -128,12 +128,11 @@ public static class Program
 		{
 			if (ball > 1) ToNextBall();
 			bool inTime = ball % 3 != 0, special = ball == 4 && InventoryData.instance.helicopters > 0;
-			if (special) InGameIAPElements.instance.BattingPanel.GetComponent<BattingPanel>().helicopterShotBtn();
-			BallChar bc = PlayBall(special ? (Vector2?)null : swipes[(ball - 1) % swipes.Length], inTime);
+			BallChar bc = PlayBall(special ? (Vector2?)null : swipes[(ball - 1) % swipes.Length], inTime, special);
 			string result = bc.isWicket ? "wicket, " + bc.outType : bc.isSix ? "six" : bc.isFour ? "four" : bc.getScore() + " run" + (bc.getScore() == 1 ? "" : "s");
 			if (bc.isWideBall) result += ", wide";
 			if (bc.isNoBall) result += ", no-ball";
-			Debug.Log("Host: ball " + ball + ": " + (special ? "helicopter shot from the batting panel" : inTime ? "swipe in time" : "late swipe") + (bc.isStruckByBat ? ", hit by " + bc.selectedShotName : ", not hit")
+			Debug.Log("Host: ball " + ball + ": " + (special ? "helicopter shot from the batting panel" : inTime ? "swipe in time" : "late swipe") + (bc.isStruckByBat ? ", hit by " + ShotSelector.ss.maxScoreShot.shotName : ", not hit")
 				+ ": " + bc.ballStatus() + " (" + result + "); score " + GameHUD.instance.score.text + " in " + GameHUD.instance.overs.text);
 		}
 	}
@@ -166,15 +165,17 @@ public static class Program
 		}
 	}
 
-	// One ball as the batsman plays it: the swipe (if any) comes as the ball nears him, in time
-	// (halfway down the pitch) or late (past the bat); run is pressed when the game offers it; a replay
-	// is tapped off; until the umpire has decided and the next ball begins. Returns the ball.
-	public static BallChar PlayBall(Vector2? swipe, bool inTime)
+	// One ball as the batsman plays it: the swipe (if any), or the batting panel's helicopter shot,
+	// comes as the ball nears him, in time (halfway down the pitch) or late (past the bat); run is
+	// pressed when the game offers it; a replay is tapped off; until the umpire has decided and the
+	// next ball begins. Returns the ball.
+	public static BallChar PlayBall(Vector2? swipe, bool inTime, bool helicopter = false)
 	{
 		Innings inn = Match.mmd.currentInnings;
 		Transform ball = BallInformationHolder.ballInfo.transform;
 		RunUntil(() => inn.inningStates == InningStates.ballDelivered && ball.position.z > (inTime ? -3f : 4f), 10f);
 		if (swipe != null) Swipe(swipe.Value);
+		if (helicopter) InGameIAPElements.instance.BattingPanel.GetComponent<BattingPanel>().helicopterShotBtn();
 		bool ran = false;
 		RunUntil(() =>
 		{
@@ -641,14 +642,13 @@ public static class Scenes
 			Shot<StraightDefensiveShot>(shots, 0, -1, 0.2f, 0, 3), Shot<DriveShot>(shots, -0.2f, -1, 0.7f, 5, 20), Shot<StraightDriveOnShot>(shots, 0.2f, -1, 0.7f, 5, 20),
 			Shot<CoverDriveOffShot>(shots, -0.7f, -0.7f, 0.7f, 5, 20), Shot<OnDriveOnShot>(shots, 0.7f, -0.7f, 0.7f, 5, 20), Shot<SquareCutShot>(shots, -1, 0, 0.8f, 5, 15),
 			Shot<PullShot>(shots, 1, 0, 0.8f, 10, 30), Shot<LateCutShot>(shots, -0.7f, 0.7f, 0.5f, 0, 10), Shot<LegGlanceShot>(shots, 0.7f, 0.7f, 0.5f, 0, 10),
-			Shot<HookShot>(shots, 0.8f, 0.4f, 0.9f, 20, 35), Shot<SweepShot>(shots, 1, 0.3f, 0.7f, 0, 15), Shot<UpperCutShot>(shots, -0.5f, 0.5f, 0.8f, 25, 40),
-			Shot<HelicopterShot>(shots, 0.1f, -1, 1, 20, 35), Shot<ReverseShot>(shots, -0.75f, 0.5f, 0.7f, 5, 20), Shot<ScoopShot>(shots, 0.5f, 0.5f, 0.7f, 30, 45)
+			Shot<HookShot>(shots, 0.8f, 0.4f, 0.9f, 20, 35), Shot<SweepShot>(shots, 1, 0.3f, 0.7f, 0, 15)
 		};
-		// The power-up shots the batting panel plays.
-		shots.upperCutShot = shots.allShots[11];
-		shots.helicopterShot = shots.allShots[12];
-		shots.reverseShot = shots.allShots[13];
-		shots.scoopShot = shots.allShots[14];
+		// The power-up shots, off the swipe list: the batting panel plays them.
+		shots.upperCutShot = Shot<UpperCutShot>(shots, -0.5f, 0.5f, 0.8f, 25, 40);
+		shots.helicopterShot = Shot<HelicopterShot>(shots, 0.1f, -1, 1, 20, 35);
+		shots.reverseShot = Shot<ReverseShot>(shots, -0.75f, 0.5f, 0.7f, 5, 20);
+		shots.scoopShot = Shot<ScoopShot>(shots, 0.5f, 0.5f, 0.7f, 30, 45);
 		BowlerSelectionCard bowlerCard = Add<BowlerSelectionCard>("BowlerSelectionCard");
 		bowlerCard.playerSCItem = Cards<BowlerSelectionCardItem>(bowlerCard.transform, 6);
 		bowlerCard.playerSCItem[0].selected = bowlerCard.playerSCItem[0].unSelected = new Color[6];
@@ -670,6 +670,13 @@ public static class Scenes
 		// The toggles that turn each step of the in-match tutorial off.
 		foreach (string step in new[] { "StrafeInstructions", "HittingShots", "BouncePosition", "SpinSwing", "SpeedSelection", "RadarScreen" })
 			Obj(step, tutorial.transform, typeof(Image), typeof(InGameTutToggleBtn)).GetComponent<InGameTutToggleBtn>().screenName = step;
+		// The tutorial's hints, hidden until its steps show them.
+		foreach (string hint in new[] { "bouncePositionSelectionInfo", "spinSwingSelectionInfo", "speedSelectionInfo", "batsmanStrafeInfo", "swipeToPlayShotInfo", "radarZoomInfo", "radarChangeInstruction" })
+		{
+			GameObject info = Obj(hint, tutorial.transform);
+			info.SetActive(false);
+			typeof(TutorialManager).GetField(hint).SetValue(tutorial, info);
+		}
 		Add<Prefences>("Prefences");
 		Add<BallShadow>("BallShadow");
 	}

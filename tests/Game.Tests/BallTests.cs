@@ -212,6 +212,14 @@ public class BallTests
 			Assert.Equal(right ? "PullShot" : "SquareCutShot", bc.selectedShotName);
 			Assert.True(bc.isBattingAnimationPlayed);
 		}
+		// A swipe the way of a power-up shot plays a free one: the power-up shots are the batting panel's.
+		batsman.info.isRightHanded = true;
+		foreach (ShotBase power in new[] { ShotSelector.ss.helicopterShot, ShotSelector.ss.reverseShot, ShotSelector.ss.scoopShot, ShotSelector.ss.upperCutShot })
+		{
+			Swipe.swipeGesture.direction = power.shotSwipeDirection;
+			Assert.True(ShotSelector.ss.isAvailableThenSelectShotAndHit(Swipe.swipeGesture, BallInformationHolder.ballInfo.ballchar, batsman.animator));
+			Assert.NotEqual(power, ShotSelector.ss.maxScoreShot);
+		}
 	}
 
 	[Fact]
@@ -382,22 +390,42 @@ public class BallTests
 	}
 
 	[Fact]
-	public void AHelicopterShotFromTheBattingPanelIsPlayedOnTheNextBallAndSpendsOneFromStock()
+	public void AHelicopterShotFromTheBattingPanelPressedAsTheBallNearsHitsItAndSpendsOneFromStock()
 	{
 		// The user bats: the pair picked by default goes in, the card is passed, and the bowler runs up.
 		Innings inn = Chase();
 		Program.ToNextBall();
 		GameObject panel = InGameIAPElements.instance.BattingPanel;
 		Assert.True(panel.activeSelf);
+		Transform ball = BallInformationHolder.ballInfo.transform;
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.ballDelivered && ball.position.z > -3f, 10f));
 		panel.GetComponent<BattingPanel>().helicopterShotBtn();
 		Assert.Equal(2, InventoryData.instance.helicopters);
 
-		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.ballDelivered, 10f));
 		BallChar bc = BallInformationHolder.ballInfo.ballchar;
 		Application.RunFrame(Program.FrameTime);
 		Assert.True(bc.userSwipeAccepted);
 		Assert.IsType<HelicopterShot>(ShotSelector.ss.maxScoreShot);
 		Assert.False(panel.activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt("helicopter"));
+		Assert.True(Program.RunUntil(() => bc.isStruckByBat, 2f));
+	}
+
+	[Fact]
+	public void InATutorialMatchTheUsersFirstBallBowledWithTheYorkerIsDeliveredAndDecided()
+	{
+		Innings inn = FullGame();
+		PlayToNextBall(inn);
+		Assert.True(TutorialManager.instance.isTutorialActive);
+		UnityEngine.Object.FindObjectOfType<SpecialBallPanel>().yorkerBtn();
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.ballDelivered, 10f));
+		BallChar yorker = BallInformationHolder.ballInfo.ballchar;
+		Near(SpecialBallProperty.yorker.bounceAt, yorker.bouncePosition);
+		Assert.True(Program.RunUntil(() =>
+		{
+			if (RecordManager.Instance.isPlaying) Program.Tap();
+			return inn.inningStates == InningStates.beginState;
+		}, 60f));
+		Assert.Same(yorker, inn.overManager.lastBall);
 	}
 }
