@@ -169,7 +169,7 @@ public static class Program
 	// comes as the ball nears him, in time (halfway down the pitch) or late (past the bat); run is
 	// pressed when the game offers it; a replay is tapped off; until the umpire has decided and the
 	// next ball begins. Returns the ball.
-	public static BallChar PlayBall(Vector2? swipe, bool inTime, bool helicopter = false)
+	public static BallChar PlayBall(Vector2? swipe, bool inTime, bool helicopter)
 	{
 		Innings inn = Match.mmd.currentInnings;
 		Transform ball = BallInformationHolder.ballInfo.transform;
