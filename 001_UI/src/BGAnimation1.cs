@@ -24,11 +24,11 @@ public class BGAnimation1 : MonoBehaviour {
 			angle1 = angle1 - 360f;
 		}
 		// Sets the absolute local position with no base offset: up to 0.2 on x and about 0.11 on
-		// y, while the world z is written into local z.
+		// y, while local z is kept.
 		gameObject.transform.localPosition = new Vector3(
 			(maxUpandDown/5)*Mathf.Sin(angle1*toDegrees),
 			(maxUpandDown/9)*Mathf.Sin(angle1*toDegrees),
-			transform.position.z);
+			transform.localPosition.z);
 		
 		
 	}

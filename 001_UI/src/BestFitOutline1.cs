@@ -47,8 +47,8 @@ public class BestFitOutline1 : BaseMeshEffect {
 			return;
 		//get the count
 		var count = vertexList.Count;
-		// Fewer than six vertices leaves the list unchanged.
-		if (count < 6)
+		// Fewer than twelve vertices leaves the list unchanged.
+		if (count < 12)
 			return; //if this is not a graphic, return
 
 		//get the top and bottom extremes

@@ -6,14 +6,16 @@ public class NormalReCalculator : MonoBehaviour {
 	/// Runs the bounds refresh both on a half-second loop and every frame in Update.
 	/// </summary>
 	void  Start (){
+		// Culling bounds follow the deformed skin only when the renderer recomputes them itself.
+		GetComponent<SkinnedMeshRenderer>().updateWhenOffscreen = true;
 		StartCoroutine(normalReCalculate());
 	}
 	public IEnumerator normalReCalculate (){
 		while (true){
 			yield return new WaitForSeconds(0.5f);
 			Mesh m = GetComponent<SkinnedMeshRenderer>().sharedMesh;
-			// Refreshes the shared mesh's bounds so culling follows the deformed skin; the shared
-			// mesh is changed for every renderer using it.
+			// Refreshes the shared mesh's bounds from its undeformed vertices; the shared mesh is
+			// changed for every renderer using it.
 			m.RecalculateBounds();
 			GetComponent<SkinnedMeshRenderer>().sharedMesh = m;
 			GetComponent<SkinnedMeshRenderer>().sharedMesh.RecalculateBounds();

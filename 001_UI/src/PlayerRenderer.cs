@@ -203,14 +203,14 @@ public class PlayerRenderer : MonoBehaviour {
         createLook(AllModelDefinations.amd.deRefrencedDefination);
     }
     /// <summary>
-    /// High-end: swaps only while the face is on screen, by camera distance against LODdistance,
+    /// High-end: swaps only while the face in use is on screen, by camera distance against LODdistance,
     /// and only when the current state differs. Low-end builds re-apply the role on every call.
     /// </summary>
     public void refreshModel()
     {
         if (CustomBuildSettings.isForHighEndDevices)
         {
-            if (face.isVisible)
+            if ((isLowPoly ? faceLowPoly : face).isVisible)
             {
                 if (Vector3.Distance(CamManager.cm.currentMainCamera.transform.position, transform.position) > LODdistance)
                 {

@@ -90,14 +90,14 @@ public class ShadowMaker: MonoBehaviour
         projectAtYTemp = projectAtY;
 
         b = lightDirection.forward;
-        pt.y = projectAtYTemp - position.y;
+        pt.y = projectAtYTemp;
 		for (int i = 0; i < transformPairs.Length; i++)
 		{
             // Raises the plane a little for each point so that overlapping quads do not z-fight;
             // the rise builds up, e.g. 0, 0.0001, 0.0003 for the first three points.
             projectAtYTemp +=  i * 0.0001f; 
 			a = transformPairs[i].position;
-			pt.y = projectAtYTemp - position.y;
+			pt.y = projectAtYTemp;
             // Moves the point along the light direction down to the plane; a horizontal light (b.y
             // of 0) divides by zero.
             pt.z = a.z + (projectAtYTemp - a.y) * b.z/b.y;

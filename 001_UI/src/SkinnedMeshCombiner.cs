@@ -74,12 +74,17 @@ public class SkinnedMeshCombiner : MonoBehaviour
             {
                 textures.Add((smr.GetComponent<Renderer>().material.mainTexture as Texture2D));
             }
+            else
+            {
+                // A white stand-in keeps rect i on renderer i.
+                textures.Add(Texture2D.whiteTexture);
+            }
 
             //to combine mesh
             CombineInstance ci = new CombineInstance();
             ci.mesh = smr.sharedMesh;
             relativeVertCount[i] = ci.mesh.vertexCount; //used for offsetting UV mappings
-            ci.transform = smr.transform.localToWorldMatrix;
+            ci.transform = transform.worldToLocalMatrix * smr.transform.localToWorldMatrix;
             combineInstances.Add(ci);
 
             // Destruction is deferred to the end of the frame, so the shared mesh is still
@@ -91,14 +96,14 @@ public class SkinnedMeshCombiner : MonoBehaviour
         Matrix4x4[] bindposes = new Matrix4x4[transforms.Count];
         for (int i = 0; i < transforms.Count; i++)
         {
-            bindposes[i] = transforms[i].worldToLocalMatrix * transform.worldToLocalMatrix;
+            bindposes[i] = transforms[i].worldToLocalMatrix * transform.localToWorldMatrix;
         }
 
         //AddComponent
         SkinnedMeshRenderer r = gameObject.AddComponent<SkinnedMeshRenderer>() as SkinnedMeshRenderer;
         r.sharedMesh = new Mesh();
         // Merging sub-meshes leaves one sub-mesh for the single material. Using matrices bakes
-        // each renderer's world transform into the vertices.
+        // each renderer's transform relative to this object into the vertices.
         r.sharedMesh.CombineMeshes(combineInstances.ToArray(), true, true);
 
         //combine textures

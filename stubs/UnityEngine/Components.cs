@@ -251,6 +251,7 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public static Texture2D whiteTexture { get { return new Texture2D(4, 4); } }
 		// Nothing is drawn, so no atlas is made: each texture keeps the whole area.
 		public Rect[] PackTextures(Texture2D[] textures, int padding)
 		{
@@ -327,6 +328,7 @@ namespace UnityEngine
 	{
 		public Mesh sharedMesh;
 		public Transform[] bones = new Transform[0];
+		public bool updateWhenOffscreen;
 		readonly Dictionary<int, float> blendShapeWeights = new Dictionary<int, float>();
 		public void SetBlendShapeWeight(int index, float value) { blendShapeWeights[index] = value; }
 	}

@@ -241,6 +241,8 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		// Colliders here always read their transform, so there is nothing to sync.
+		public static void SyncTransforms() { }
 
 		// Not Unity's: the plain physics step the player loop runs after FixedUpdate. A body that is
 		// not kinematic moves by its velocity under gravity. A body's collider that enters a trigger

@@ -67,6 +67,13 @@ public class MatchStartTests
 		Assert.Equal("Bowler2", bowling.currentBowler.playerRole);
 		Assert.Same(bowling.currentBowler, m.firstInnings.overManager.currentOver.bowledBy);
 
+		// The batsman, low poly from afar, is drawn in detail again once the camera counts as near.
+		PlayerRenderer look = batting.currentBatsman.playerRenderer;
+		Assert.True(look.isLowPoly);
+		look.LODdistance = 1000f;
+		Assert.True(Program.RunUntil(() => !look.isLowPoly, 2f));
+		Assert.True(look.face.gameObject.activeSelf);
+
 		batting.rosterPlayers[0].isOut = true;
 		LoadGameScenes.instance.loadbattingTeamSheet();
 		Assert.Equal("Out", BattingSheetDataAssignment.instance.battingSheet[0].palStatus.text);

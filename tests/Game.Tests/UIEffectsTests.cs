@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The text effects on a two-character mesh, called as the engine calls them when the text is drawn.
+// The text effects on a mesh of a character or two, called as the engine calls them when the text is
+// drawn, and the bobbing background.
 public class UIEffectsTests
 {
 	[Fact]
@@ -13,7 +14,7 @@ public class UIEffectsTests
 		text.text = "ab";
 		text.fontSize = 40;
 		text.gameObject.AddComponent<LetterSpacing>().spacing = 10;
-		VertexHelper vh = twoCharacters();
+		VertexHelper vh = characters(2);
 
 		text.GetComponent<LetterSpacing>().ModifyMesh(vh);
 
@@ -29,7 +30,7 @@ public class UIEffectsTests
 	{
 		BestFitOutline outline = new GameObject("text").AddComponent<BestFitOutline>();
 		outline.effectDistance = new Vector2(2, 3);
-		VertexHelper vh = twoCharacters();
+		VertexHelper vh = characters(2);
 
 		outline.ModifyMesh(vh);
 
@@ -43,11 +44,37 @@ public class UIEffectsTests
 		Assert.Equal(Vector3.zero, verts[48].position);
 	}
 
-	// Two 10-wide characters side by side, four corners each, as Text makes them.
-	static VertexHelper twoCharacters()
+	[Fact]
+	public void BestFitOutline1LeavesASingleCharacterAsItIs()
+	{
+		VertexHelper vh = characters(1);
+
+		new GameObject("text").AddComponent<BestFitOutline1>().ModifyMesh(vh);
+
+		Assert.Equal(4, vh.currentVertCount);
+	}
+
+	[Fact]
+	public void TheBackgroundBobsAtItsDepthUnderAParentAwayFromTheOrigin()
+	{
+		World.Reset();
+		Transform parent = new GameObject("parent").transform;
+		parent.position = new Vector3(0, 0, 5);
+		GameObject bg = new GameObject("bg");
+		bg.transform.SetParent(parent, false);
+		bg.AddComponent<BGAnimation1>();
+
+		for (int i = 0; i < 3; i++)
+			Application.RunFrame(Program.FrameTime);
+
+		Assert.Equal(5f, bg.transform.position.z);
+	}
+
+	// 10-wide characters side by side, four corners each, as Text makes them.
+	static VertexHelper characters(int count)
 	{
 		VertexHelper vh = new VertexHelper();
-		for (int c = 0; c < 2; c++)
+		for (int c = 0; c < count; c++)
 		{
 			UIVertex[] quad = new UIVertex[4];
 			for (int i = 0; i < 4; i++)
