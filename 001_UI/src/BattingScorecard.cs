@@ -44,6 +44,12 @@ public class BattingScorecard : MonoBehaviour
 	{
 		this.cs = cs;
         this.pm = pm;
+		// A hide still pending from the last showing is stopped, so it cannot switch this one off.
+		if (deactivating)
+		{
+			StopAllCoroutines();
+			deactivating = false;
+		}
 		Team t = inning.battingTeam;
 		animator.gameObject.SetActive(true);
 		int j = 0;

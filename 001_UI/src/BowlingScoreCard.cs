@@ -42,6 +42,12 @@ public class BowlingScoreCard : MonoBehaviour
 	{
 		this.cs = cs;
 		this.pm = pm;
+		// A hide still pending from the last showing is stopped, so it cannot switch this one off.
+		if (deactivating)
+		{
+			StopAllCoroutines();
+			deactivating = false;
+		}
 		Team t = inning.bowlingTeam;
 		animator.gameObject.SetActive(true);
 		int j = 0;

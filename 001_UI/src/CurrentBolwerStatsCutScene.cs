@@ -111,6 +111,7 @@ public class CurrentBolwerStatsCutScene : CutScene
 		countryImage.sprite = team.flag;
 		playerName.text = bowler.info.name;
 		age.text = bowler.info.age.ToString ();
+		wickets.text = bowler.wicketsTaken.ToString ();
 		avg.text = bowler.info.careerStats.bowlingAverage.ToString ();
 		fiveWickets.text = bowler.info.careerStats.fiveWicketHall.ToString ();
 	}

@@ -22,6 +22,7 @@ public class CurrentPartnerShipStatsCutscene : CutScene
 
 	public override void StartCutScene ()
 	{
+		cutSceneEnded = false;
 		LoadGameScenes.instance.partnershipScreen = true;
 		MyDebug.log ("StartCurrentPartnerShipStatsCutscene", this);
 		LoadGameScenes.instance.loadPartnershipStats ();

@@ -99,8 +99,8 @@ public class GameHUD : MonoBehaviour {
 		}
 		else
 		{
-			// Outside full games the opponent's wickets are always shown as 4.
-			StadiumScoreBoard.setScoreBoard(currInning.battingTeam, currInning.bowlingTeam, score.text,(Match.mmd.target-1)+"/"+ 4 , overs.text,Match.mmd.noOfOvers+"",true);
+			// Outside full games the opponent's wickets are the wickets lost set for the chase.
+			StadiumScoreBoard.setScoreBoard(currInning.battingTeam, currInning.bowlingTeam, score.text,(Match.mmd.target-1)+"/"+ Match.mmd.wicketsLost , overs.text,Match.mmd.noOfOvers+"",true);
 		}
 	}
 	public void showPopUps(string popMsg)
@@ -174,11 +174,13 @@ public class GameHUD : MonoBehaviour {
 		
         OverManagement om=Match.mmd.currentInnings.overManager;
 		int restRuns= Match.mmd.target - om.totalRuns;
-		// Balls left in the innings. This is 0 once all overs are done, so the division then gives
-		// infinity or NaN text.
+		// Balls left in the innings. This is 0 once all overs are done, when no rate is shown.
 		int restBalls= 	(Match.mmd.noOfOvers*6) -(om.totalOvers()*6+om.currentOver.getCountableDeliveries());
 		
-		message="Required Run Rate : "+(((float)restRuns/(float)restBalls)*6f).ToString("F2")+" rpo";
+		if(restBalls==0)
+			message="";
+		else
+			message="Required Run Rate : "+(((float)restRuns/(float)restBalls)*6f).ToString("F2")+" rpo";
 		msgText.text=message;
 	}
 	

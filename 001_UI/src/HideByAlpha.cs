@@ -53,6 +53,9 @@ public class HideByAlpha : MonoBehaviour {
 	public void hide (float time){
 		Debug.Log ("MMJHNN   HHHHIDE");
 		if (!hideCoroutineRunning && IsShown) {
+			// A show still fading in is stopped, as switching the object off would end it unfinished.
+			StopAllCoroutines ();
+			showCoroutineRunning = false;
 			hidingIn = time;
 			t = time;
 
@@ -86,6 +89,9 @@ public class HideByAlpha : MonoBehaviour {
 
 	public void show(float time){
 		if (!showCoroutineRunning && !IsShown) {
+			// A hide still fading out is stopped, so it cannot switch the object off.
+			StopAllCoroutines ();
+			hideCoroutineRunning = false;
 			showingIn = time;
 			t2 = 0;
 			gameObject.SetActive (true);

@@ -17,6 +17,7 @@ public class Innings
 	public bool isAIBatting;
 	public bool isAIBowling;
 	public bool executedStartBowling;
+	public bool endsChanged;
 
 
 
@@ -87,10 +88,7 @@ public class Innings
 				string technique = string.Empty;
 				// Records whether the ball finished on the gameplay camera; Update_bowlerWaiting
 				// uses this to choose which stats cutscene to show.
-				if (CamManager.cm.currentMainCamera.transform == CamManager.cm.gamePlayCam)
-				{
-					ballEndedAtGameplayCam = true;
-				}
+				ballEndedAtGameplayCam = CamManager.cm.currentMainCamera.transform == CamManager.cm.gamePlayCam;
 
 				PlayerGOholder.pp.setAnimatorSpeed1();
 				GameHUD.instance.showPopUps(technique);
@@ -248,9 +246,10 @@ public class Innings
 				else
 				{
 					// An empty current over means a new over has begun, so striker and runner swap
-					// ends and their roles are rewritten.
-					if (overManager.currentOver.balls.Count == 0)
+					// ends and their roles are rewritten, once, though a cutscene returns early.
+					if (overManager.currentOver.balls.Count == 0 && !endsChanged)
 					{
+						endsChanged = true;
 						Player p = battingTeam.currentBatsman;
 						battingTeam.currentBatsman = battingTeam.runner;
 						battingTeam.runner = p;
@@ -360,6 +359,7 @@ public class Innings
 					assignPositions();
 					moveToPositionsInstantly();//to ensure no player is in wrong position
 					changeState_beginState_bowlerWaiting();
+					endsChanged = false;
 					// All cutscene flags are cleared here so they can show again on the next ball.
 					CurrentBatsmanStatsCutScene.instance.hasShownCutScene = false;
 

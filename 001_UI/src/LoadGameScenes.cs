@@ -94,9 +94,8 @@ public class LoadGameScenes : MonoBehaviour {
 		runnerStats.SetActive(false);
 		pitchReportScreen = false;
 		
-		// Random.Range with ints excludes the upper bound, so this yields 0 or 1 and the pitchT3
-		// branch is never taken.
-		pitchCount = Random.Range(0,2);
+		// Random.Range with ints excludes the upper bound, so this yields 0, 1 or 2.
+		pitchCount = Random.Range(0,3);
 		if(pitchCount == 0){
 			pitchType.GetComponent<Image>().sprite = pitchT1;
 
@@ -108,8 +107,8 @@ public class LoadGameScenes : MonoBehaviour {
 
 		}
 
-			// Same int range as the pitch roll: 0 or 1, so weatherT3 is never picked.
-			weatherCounter = Random.Range(0,2);
+			// Same int range as the pitch roll: 0, 1 or 2.
+			weatherCounter = Random.Range(0,3);
 		if(weatherCounter == 0){
 			weatherType.GetComponent<Image>().sprite = weatherT1;
 
@@ -199,9 +198,8 @@ public class LoadGameScenes : MonoBehaviour {
 		oppoContryRunsString  = "" + (Match.mmd.target - 1);
 		oppoContryOversString = "" + Match.mmd.noOfOvers;
 		
-		// Your shown target is target plus one; with a target of 150 this shows 151, two more than
-		// the opponent's shown score.
-		yourTargetString  = "" + (Match.mmd.target + 1);
+		// Your shown target is the target itself, one more than the opponent's shown score.
+		yourTargetString  = "" + Match.mmd.target;
 		yourOversString   = "" + Match.mmd.noOfOvers;
 		
 		

@@ -42,6 +42,9 @@ public class OverManagement : MonoBehaviour
         overs.Add(currentOver);
         lastBall = null;
         totalRuns = 0;
+        Singles = 0;
+        Doubles = 0;
+        SpecialShotsUsed = 0;
     }
     public int totalOvers()
     {

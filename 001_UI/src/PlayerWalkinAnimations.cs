@@ -39,11 +39,11 @@ public class PlayerWalkinAnimations : MonoBehaviour {
 
 	void Update () {
 		if (moveplayers) {
-			MyDebug.log (Mathf.Abs (startupPoint.transform.position.x - strikerEnd.transform.position.x));
-			// Movement stops once startupPoint and strikerEnd are within 1 unit on x. Only the
+			MyDebug.log (Mathf.Abs (striker.transform.position.x - strikerEnd.transform.position.x));
+			// Movement stops once the striker and strikerEnd are within 1 unit on x. Only the
 			// striker is moved, at 3 units per second along its forward.
-			if (Mathf.Abs (startupPoint.transform.position.x - strikerEnd.transform.position.x) > 1f) {
-				striker.transform.Translate (striker.transform.forward * Time.deltaTime * 3);
+			if (Mathf.Abs (striker.transform.position.x - strikerEnd.transform.position.x) > 1f) {
+				striker.transform.Translate (Vector3.forward * Time.deltaTime * 3);
 			} else {
 				reachedDestination ();
 			}

@@ -350,9 +350,8 @@ public class Team
     public Player[] getOrderedBowlerStats()
     {
         Player[] playerStats = new Player[11];
-        // This reuses the bowlers array itself, so sorting reorders bowlers in place and shifts
-        // the indices other methods store.
-        playerStats = bowlers;
+        // A copy of bowlers is sorted, so the bowling order and the indices stored into it stay.
+        playerStats = (Player[])bowlers.Clone();
 
         for (int i = 0; i < playerStats.Length - 1; i++)
         {
@@ -452,7 +451,7 @@ public class Team
             {
                 Player p = getNewSubstituteBowler();
                 substituteBowlerIndex =System.Array.IndexOf(bowlers,currentBowler);
-                exchangeBowlerFielder(currentOver , currentBowler ,p);
+                changeToNextBowler(currentOver , p != null ? p : currentBowler);
             }
             else
             {
@@ -464,7 +463,8 @@ public class Team
         {
             Player p = getNewSubstituteBowler();
             substituteBowlerIndex= System.Array.IndexOf(bowlers,currentBowler);
-            exchangeBowlerFielder(currentOver , currentBowler , p);
+            // With no fielder left under the limit, the bowler on keeps bowling.
+            changeToNextBowler(currentOver , p != null ? p : currentBowler);
         }
     }
 
@@ -485,7 +485,7 @@ public class Team
       
             }
 		}
-        // Null when no fielder can bowl under the limit; exchangeBowlerFielder would then throw.
+        // Null when no fielder can bowl under the limit.
         return null;
     }
     public void changeToNextBowler(Over currentOver, Player p)

@@ -10,7 +10,7 @@ using Xunit;
 public class BallTests
 {
 	// A full match where the user won the toss and bowls: the computer bats first.
-	static Innings FullGame(Action beforePlayers = null)
+	internal static Innings FullGame(Action beforePlayers = null)
 	{
 		World.ToMatch(false);
 		if (beforePlayers != null) beforePlayers();
@@ -31,7 +31,7 @@ public class BallTests
 	}
 
 	// Plays on, as the player taps through the cards and picks a bowler, until the bowling controls show.
-	static void PlayToNextBall(Innings inn)
+	internal static void PlayToNextBall(Innings inn)
 	{
 		for (int i = 0; i < 1000 && !(inn.inningStates == InningStates.bowlerWaiting && inn.executedStartBowling); i++)
 		{
@@ -427,5 +427,58 @@ public class BallTests
 			return inn.inningStates == InningStates.beginState;
 		}, 60f));
 		Assert.Same(yorker, inn.overManager.lastBall);
+	}
+
+	[Fact]
+	public void AWicketShowsOnTheBowlersCardAndTheNextOverChangesEndsOnce()
+	{
+		Innings inn = FullGame();
+		PlayToNextBall(inn);
+		Deliver(inn, b => { });
+		Bowled(inn);
+		PlayToNextBall(inn);
+		Assert.Equal("1", CurrentBolwerStatsCutScene.instance.wickets.text);
+
+		// Five dot balls end the over; the next begins with the pair at the other ends, though the
+		// bowler is picked on a card first.
+		Team batting = inn.battingTeam;
+		Player striker = batting.currentBatsman, partner = batting.runner;
+		for (int i = 0; i < 5; i++)
+		{
+			Deliver(inn, b => { });
+			Umpire(inn);
+		}
+		PlayToNextBall(inn);
+		Assert.Same(partner, batting.currentBatsman);
+		Assert.Same(striker, batting.runner);
+	}
+
+	[Fact]
+	public void TheBowlingCardOrderedByBallsBowledLeavesTheTeamsBowlingOrder()
+	{
+		Innings inn = FullGame();
+		Team fielding = inn.bowlingTeam;
+		Player[] order = (Player[])fielding.bowlers.Clone();
+		// The user picks his last bowler, who bowls a ball; then looks at the card.
+		fielding.changeToNextBowler(inn.overManager.currentOver, order[order.Length - 1]);
+		Deliver(inn, b => { });
+		Umpire(inn);
+		PauseMenu.pm.showBowlingScoreCardBtn();
+		Assert.Equal(order, fielding.bowlers);
+	}
+
+	[Fact]
+	public void LateInTheInningsTheOnlyBowlerLeftUnderTheLimitBowlsOn()
+	{
+		Innings inn = Chase();
+		Team bowling = inn.bowlingTeam;
+		Player bowler = bowling.currentBowler;
+		foreach (Player p in bowling.bowlers) if (p != bowler) p.totalValidBallsBowled = Match.mmd.overLimitPerBowler * 6;
+		for (int i = 1; i < 6; i++) inn.overManager.UpdateBall(inn.overManager.getNewBall());
+		Deliver(inn, b => { });
+		Umpire(inn);
+		Program.ToNextBall();
+		Assert.Same(bowler, inn.overManager.currentOver.bowledBy);
+		Assert.Same(bowler, bowling.currentBowler);
 	}
 }

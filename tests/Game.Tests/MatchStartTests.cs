@@ -87,6 +87,9 @@ public class MatchStartTests
 		Assert.Contains(m.target + " TARGET", card.target.text);
 		Assert.Equal(m.yourTeam.rosterPlayerInfos[2].fullName, card.yourDetails.player3col1.text);
 		Assert.Equal(m.opponentTeam.rosterPlayerInfos[2].fullName, card.oppDetails.player3col1.text);
+		LoadGameScenes.instance.loadTargetScreen();
+		Assert.Equal((m.target - 1).ToString(), LoadGameScenes.instance.oppoContryRuns.GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(m.target.ToString(), LoadGameScenes.instance.yourTarget.GetComponent<UnityEngine.UI.Text>().text);
 
 		card.nextButton();
 		Assert.True(Program.RunUntil(() => GameManager.gm.currentState == GameState.MatchRunning, 30f));
