@@ -407,7 +407,7 @@ public class BallDeliverer : MonoBehaviour {
         }
         Vector3 v = ballChar.bouncePosition - ballChar.balledFrom;
         v.y = 0;
-        v = v * (z-ballChar.balledFrom.z)/(v.z);
+        v = v * (Mathf.Min(z, ballChar.bouncePosition.z)-ballChar.balledFrom.z)/(v.z);
         return v.magnitude/vx2 + t ;
 
 

@@ -154,8 +154,8 @@ public class BatsmanInputProcessor : MonoBehaviour {
 					if (!BattingManager.bm.takingRun) {
 						accum += Time.deltaTime;
 						// Once the first run is done, waits 0.2 s and then sets accum to 4 so a
-						// second run is requested only once; accum is never reset in the code
-						// shown.
+						// second run is requested only once a ball; hideRunAndCancelRunButtons
+						// resets accum for the next ball.
 						if (accum > 0.2f & accum < 2.0f) {
 							accum = 4.0f;
 							runBtn ();
@@ -210,7 +210,7 @@ public class BatsmanInputProcessor : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Clears pressedRunButton so the AI can run again on the next ball.
+	/// Clears pressedRunButton and accum so the AI can run again on the next ball.
 	/// </summary>
 	public void hideRunAndCancelRunButtons(){
 		InGameIAPElements.instance.showRunPanel = false;
@@ -221,6 +221,7 @@ public class BatsmanInputProcessor : MonoBehaviour {
 
 		isRunningAIOn = false;
 		pressedRunButton = false;
+		accum = 0;
 	}
 	
 	public void changeStateToBowlerRunning(){

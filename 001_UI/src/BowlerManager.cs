@@ -186,6 +186,7 @@ public class BowlerManager : MonoBehaviour
                 // This arms the release. The ball is thrown only when the animator then moves into
                 // a left-hand or "Left" state.
                 readyToBowl = true;
+                returnBowlerToOrigin = false;
             }
             else if (bowlerAnimator.GetCurrentAnimatorStateInfo(0).IsName("BallLeftHand") || isAnimLeftHanded)
             {
@@ -212,7 +213,7 @@ public class BowlerManager : MonoBehaviour
                     readyToBowl = false;
                 }
         }
-            else if (bowlerAnimator.GetCurrentAnimatorStateInfo(0).IsName("returnToBowl") && returnBowlerToOrigin)
+            else if (bowlerAnimator.GetCurrentAnimatorStateInfo(0).IsName("returnToBowl") && !returnBowlerToOrigin)
             {
                 returnBowlerToOrigin = true;
                 BounceAt.bt.hidePointer();
@@ -304,9 +305,9 @@ public class BowlerManager : MonoBehaviour
             Quaternion nextBowlerRotation = Quaternion.LookRotation(nextPos - currentBowlerPos);
             float angle = Quaternion.Angle(currentBowlerRot, nextBowlerRotation);
 
-            // When the bowler faces more than 50° away from the target, he turns in place at
-            // 360°/s and plays the turn animation instead of walking.
-            if (angle > 50)
+            // When the bowler, still short of the target, faces more than 50° away from it, he
+            // turns in place at 360°/s and plays the turn animation instead of walking.
+            if (angle > 50 && (currentBowlerPos-nextPos).magnitude > Time.deltaTime*12)
             {
                 currentBowler.transform.rotation = Quaternion.RotateTowards(currentBowlerRot, nextBowlerRotation, Time.deltaTime * 360);
                 currentBowler.animator.SetTrigger("BL_TurnTrigger");

@@ -71,8 +71,8 @@ public class BowlingAI : MonoBehaviour {
 
     public BallChar getNextBall()
     {
-        // Any bowler not marked fast, including medium-fast ones, is sent as BallType.Spin.
-        bc.setBallChar(BowlingAction.currentAction.getReleasePosition(BowlerManager.bm.bowlingSide), bounceAt.position, Match.mmd.currentInnings.bowlingTeam.currentBowler.info.ability.isFastBowler ? BallType.Fast : BallType.Spin, this.spinSwingValue, ballSpeed);
+        // Medium-fast and super-fast bowlers send a pace ball; any other bowler is sent as BallType.Spin.
+        bc.setBallChar(BowlingAction.currentAction.getReleasePosition(BowlerManager.bm.bowlingSide), bounceAt.position, Match.mmd.currentInnings.bowlingTeam.currentBowler.info.ability.isFastBowler || Match.mmd.currentInnings.bowlingTeam.currentBowler.info.ability.isSFastBowler ? BallType.Fast : BallType.Spin, this.spinSwingValue, ballSpeed);
         return bc;
     }
 }

@@ -113,9 +113,9 @@ public class FieldManager : MonoBehaviour {
 				bouncePoint *= -1.0f;
 				bouncePoint += MyMath.setY (BallInformationHolder.ballInfo.transform.position, 0.0f);
 				BallInformationHolder.ballInfo.ballchar.bouncePosAfterHit = bouncePoint;
-				// Flight time 2·vy·sin(angle)/g, taken from the same launch angle as the range
+				// Flight time 2·v·sin(angle)/g, taken from the same launch angle as the range
 				// above.
-				timeToBounce = 2.0f * ballSpeed.y * Mathf.Sin (landAngle) / 9.81f;
+				timeToBounce = 2.0f * ballSpeedMag * Mathf.Sin (landAngle) / 9.81f;
 
 				minTimToReach = 1000000;
 				foreach(Player p in players){
@@ -136,10 +136,6 @@ public class FieldManager : MonoBehaviour {
 							minTimToReach = timeReqToReachIt;
 							canCatchPlayer = p;
 							canBeCatched = true;
-							if(timeReqToReachIt > 0.2f) {
-								SfxPlayer.sp.playSound(SfxClips.sp.FielderSaysCatchIt, 0.7f);	
-							}
-
 						}
 					}
 
@@ -153,6 +149,9 @@ public class FieldManager : MonoBehaviour {
 
 				if(canBeCatched) {
 					closestP = canCatchPlayer;
+					if(minTimToReach > 0.2f) {
+						SfxPlayer.sp.playSound(SfxClips.sp.FielderSaysCatchIt, 0.7f);	
+					}
 
 					if(bouncePoint.magnitude > 38f) {
 						Vector3 pPos = closestP.transform.position;
@@ -257,6 +256,7 @@ public class FieldManager : MonoBehaviour {
 						closestP.RunningPick(fielderRunningSpeed);
 						canBeRunningPicked = true;								
 						MyDebug.logError("<color=red>Return 2 Working Fine</color>");
+						return;
 					}
 					else {
 						// One in four chance of a normal pick; otherwise a rolling pick.
@@ -294,7 +294,7 @@ public class FieldManager : MonoBehaviour {
 							closestP.ReachEarlyNormalPick(fielderRunningSpeed);
 							canBeReachEarlyNormalPicked = true;
 						}
-						if(canPlayerDive(closestP)) {
+						else if(canPlayerDive(closestP)) {
 							picktype = PickType.divePick;
 							Debug.Log("dive");
 							closestP.DiveAndGrab(fielderRunningSpeed);				

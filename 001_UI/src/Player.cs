@@ -397,6 +397,7 @@ public class Player : MonoBehaviour
 	public void goToPosition(Vector3 position, Vector3 onFinishLookAt, float speedMutliplier, PointerToFunction onFinishExecute)
 	{
 		function = onFinishExecute;
+		this.onFinishLookAt = onFinishLookAt;
 		playerStillRunning =true;
 		transform.LookAt(position);
 		// Below 0.4 the direction is too short to be stable, so the LookAt result is kept.
@@ -447,9 +448,8 @@ public class Player : MonoBehaviour
 
 			}
 
-			// Quaternion.Angle already returns degrees, and this expression multiplies it by
-			// Rad2Deg as well.
-			if( Quaternion.Angle(transform.rotation , Quaternion.LookRotation(onFinishLookAt - transform.position)  )  *Mathf.Rad2Deg< 10){
+			// The turn ends once within 10 degrees of the facing point.
+			if( Quaternion.Angle(transform.rotation , Quaternion.LookRotation(onFinishLookAt - transform.position)  ) < 10){
 
 				lookAtTargetRoutineEnded( onFinishLookAt );
 				break;
@@ -751,9 +751,8 @@ public class Player : MonoBehaviour
 					Match.mmd.currentInnings.battingTeam.currentBatsman.isOut = true;
 					Match.mmd.currentInnings.battingTeam.currentBatsman.deliveryWhichGotUOut = BallInformationHolder.ballInfo.ballchar;
 					
+					CommentryAudio.ca.playAudio(CommentrySoundPack.csp.ThatsOuttCaughtInTheField);
 				}
-				
-				CommentryAudio.ca.playAudio(CommentrySoundPack.csp.ThatsOuttCaughtInTheField);
 				
 				// Any run in progress is cancelled for the striker and the runner, and their
 				// animation speed is restored, so neither keeps heading to the crease after the
@@ -903,9 +902,8 @@ public class Player : MonoBehaviour
 		while(true)
 			{
 				lerpTime += Time.deltaTime * 3;
-				// The fielder turns away from the keeper here, using position minus keeper. This
-				// is the opposite of the reach-early pick, which uses keeper minus position.
-				transform.rotation = Quaternion.Lerp( startRotation ,Quaternion.LookRotation(transform.position- WicketKeeperManager.wkm.keperPosition.position),lerpTime);
+				// The fielder turns toward the keeper, as in the reach-early pick.
+				transform.rotation = Quaternion.Lerp( startRotation ,Quaternion.LookRotation(WicketKeeperManager.wkm.keperPosition.position-transform.position),lerpTime);
 					if(lerpTime > 1)
 					{   break;
 					}
@@ -1083,7 +1081,7 @@ public class Player : MonoBehaviour
 		
 		Debug.Log ("HERE 7: reachEarlyNormalPick");
 		isReachEarlyNormalPick = false;
-		GaRef.o.ga.LogEvent("Fielding","SlideToGetBall",transform.position.magnitude < 30 ? "Inner Circle" : "Outer Circle",1);
+		GaRef.o.ga.LogEvent("Fielding","ReachEarlyNormalPick",transform.position.magnitude < 30 ? "Inner Circle" : "Outer Circle",1);
 	}
 	
 	#endregion

@@ -8,6 +8,7 @@ public class WicketCollider : MonoBehaviour
 {
     public static WicketCollider wcl;
     public Animator wickets;
+    bool isBroken;
 
     private void Awake()
     {
@@ -25,8 +26,8 @@ public class WicketCollider : MonoBehaviour
     }
 
     /// <summary>
-    /// Enter, exit and stay all run the same check, so one hit can reach collisionCode several
-    /// times.
+    /// Enter, exit and stay all run the same check; collisionCode acts on the first of them only,
+    /// until resetWickets readies the stumps for the next ball.
     /// </summary>
     private void OnTriggerEnter(Collider c)
     {
@@ -49,15 +50,19 @@ public class WicketCollider : MonoBehaviour
         // state changes to "Umpire_8" about 4 s later.
         if (GameManager.gm.currentState == "MatchRunning1" &&
             Match.mmd.currentInnings.inningStates == ("balldelivered_" + 3)
-            && c.gameObject.tag == "ball")
+            && c.gameObject.tag == "ball" && !isBroken)
         {
+            isBroken = true;
             Debug.Log("SetToBowled");
             // On a no-ball or free hit the stumps still break and players react, but no dismissal
-            // is recorded.
+            // is recorded. A run out already recorded by a stumping keeps its type.
             if (!BallInformationHolder.ballInfo.ballchar.isNoBall &&
                 !BallInformationHolder.ballInfo.ballchar.isFreeHit)
             {
-                BallInformationHolder.ballInfo.ballchar.outType = OUT_TYPE.BOLD;
+                if (!BallInformationHolder.ballInfo.ballchar.isWicket)
+                {
+                    BallInformationHolder.ballInfo.ballchar.outType = OUT_TYPE.BOLD;
+                }
                 Match.mmd.currentInnings.battingTeam.currentBatsman.isOut = true;
                 Match.mmd.currentInnings.battingTeam.currentBatsman.deliveryWhichGotUOut =
                     BallInformationHolder.ballInfo.ballchar;
@@ -94,13 +99,14 @@ public class WicketCollider : MonoBehaviour
     /// </summary>
     public void resetWickets()
     {
+        isBroken = false;
         wickets.ResetTrigger("WicketBreakCenter");
         wickets.SetTrigger("ResetWicket");
     }
 
     /// <summary>
     /// Marks the ball as a run out before calling collisionCode, which adds the shared stump-break
-    /// effects and, when its conditions hold, sets the dismissal as bowled.
+    /// effects and, when its conditions hold, gives the striker out.
     /// </summary>
     public void collisionFromStumping(Collider c)
     {

@@ -127,7 +127,7 @@ public class WicketKeeperManager : MonoBehaviour {
 	public void catchingCode(){
 		if(rotateToWicket){
     	rotateToWicketAccum += Time.deltaTime*10;
-      keeper.transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(Vector3.back), Mathf.Clamp01(rotateToWicketAccum));
+      keeper.transform.rotation = Quaternion.Slerp(keeper.transform.rotation, Quaternion.LookRotation(Vector3.back), Mathf.Clamp01(rotateToWicketAccum));
     }
 		if(i == 0){
       keeper.animator.SetBool("WK_CatchTrigger", true);

@@ -166,6 +166,7 @@ public class BallTests
 			Assert.False(bc.isNoBall);
 			float tBounce = bd.timeToReachBouncePos();
 			Near(bounce, bd.ballPositionAtTime(tBounce - 0.0001f));
+			Near(bd.ballPositionAtZ(10), bd.ballPositionAtTime(bd.timeToReachZfromBalledPosition(10)));
 			Vector3 mid = bd.ballPositionAtTime(tBounce / 2);
 			float straight = Mathf.Lerp(bc.balledFrom.x, bounce.x, Mathf.InverseLerp(bc.balledFrom.z, bounce.z, mid.z));
 			Vector3 before = (bounce - bc.balledFrom).setY(0), after = (bd.ballPositionAtTime(tBounce + 0.2f) - bounce).setY(0);
@@ -341,16 +342,18 @@ public class BallTests
 		Player[] running = { inn.battingTeam.currentBatsman, inn.battingTeam.runner };
 		WicketCollider.wcl.collisionFromStumping(BallInformationHolder.ballInfo.GetComponent<Collider>());
 		Assert.All(running, p => Assert.False(p.playerStillRunning));
+		Assert.Equal(OUT_TYPE.RUNOUT, BallInformationHolder.ballInfo.ballchar.outType);
 		Umpire(inn);
 
-		// A hit that falls two metres from a fielder while the batsmen run.
+		// A hit that goes up and comes down two metres from a fielder while the batsmen run.
 		PlayToNextBall(inn);
 		Player striker = inn.battingTeam.currentBatsman, runner = inn.battingTeam.runner;
 		BallChar caught = Deliver(inn, b => b.isStruckByBat = true);
 		Player[] fielders = Array.FindAll(fielding.rosterPlayers, p => p.playerRole == "fielder3");
 		Transform ball = BallInformationHolder.ballInfo.transform;
 		ball.position = fielders[0].transform.position + new Vector3(2, 1, 0);
-		ball.GetComponent<Rigidbody>().velocity = new Vector3(0, -3, 0);
+		BallInformationHolder.ballInfo.setAsFreeFlowingRigidBody();
+		ball.GetComponent<Rigidbody>().velocity = new Vector3(0, 3, 0);
 		BatsmanInputProcessor.bip.runBtn();
 		inn.changeState_fromTo_ballHittedTravelling();
 		Application.RunFrame(Program.FrameTime);
@@ -427,5 +430,108 @@ public class BallTests
 			return inn.inningStates == InningStates.beginState;
 		}, 60f));
 		Assert.Same(yorker, inn.overManager.lastBall);
+	}
+
+	// A hit as the bat leaves it: the ball at the place and speed given, after the fielding side has
+	// stood still, one fielder at the place given and the others far off.
+	static Player HitWithOneFielder(Innings inn, Vector3 ballAt, Vector3 velocity, Vector3 fielderAt)
+	{
+		PlayToNextBall(inn);
+		Deliver(inn, b => b.isStruckByBat = true);
+		Player[] fielders = Array.FindAll(inn.bowlingTeam.rosterPlayers, p => p.playerRole == "fielder3");
+		foreach (Player p in fielders) p.transform.position = StdPositions.s.resetPositionForPlayers.position;
+		fielders[0].transform.position = fielderAt;
+		Application.RunFrame(Program.FrameTime);
+		Application.RunFrame(Program.FrameTime);
+		Transform ball = BallInformationHolder.ballInfo.transform;
+		ball.position = ballAt;
+		BallInformationHolder.ballInfo.setAsFreeFlowingRigidBody();
+		ball.GetComponent<Rigidbody>().velocity = velocity;
+		inn.changeState_fromTo_ballHittedTravelling();
+		return fielders[0];
+	}
+
+	[Fact]
+	public void AHitIsCaughtWithinItsFlightOrFieldedWithOnePickAtATime()
+	{
+		Innings inn = FullGame();
+		// Up at 45 degrees, it lands about 20 m off 2 s later, 13.5 m from a fielder.
+		Player fielder = HitWithOneFielder(inn, new Vector3(0, 1, 9), new Vector3(0, 10, -10), new Vector3(13.5f, 0, -11.4f));
+		BallChar hit = BallInformationHolder.ballInfo.ballchar;
+		Application.RunFrame(Program.FrameTime);
+		Assert.True(FieldManager.fm.canBeCatched);
+		Assert.Same(fielder, FieldManager.fm.closestP);
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.Umpire, 5f));
+		Assert.Equal(OUT_TYPE.CATCH, hit.outType);
+
+		// While the batsmen run, a fielder 17 m from a ball rolling across him reaches early for it,
+		// and no dive is started along with it.
+		fielder = HitWithOneFielder(inn, new Vector3(0, 0.035f, -10), new Vector3(-12, 0, 0), new Vector3(-12, 0, -22));
+		BatsmanInputProcessor.bip.runBtn();
+		Application.RunFrame(Program.FrameTime);
+		Assert.Same(fielder, FieldManager.fm.closestP);
+		Assert.True(fielder.isReachEarlyNormalPick);
+		Assert.False(FieldManager.fm.canBeDived);
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.beginState, 30f));
+
+		// A fielder 8 m off, running in at a ball driven straight at him, takes it with a running
+		// pick: the manager moves him no further than the pick's own step. The manager rolls, each
+		// frame, between that and a plain pick; the frame is tried again until the running pick comes.
+		fielder = HitWithOneFielder(inn, new Vector3(0, 0.035f, -4.1f), new Vector3(0, 0, -15), new Vector3(0, 0, -12.1f));
+		Vector3 start = fielder.transform.position;
+		for (int i = 0; i < 40 && !fielder.isRunningPick; i++)
+		{
+			fielder.transform.position = start;
+			fielder.transform.rotation = Quaternion.LookRotation(Vector3.forward);
+			fielder.speedV = new Vector3(0, 0, 9);
+			FieldManager.fm.FielderUpdate();
+		}
+		Assert.True(fielder.isRunningPick);
+		Assert.InRange(Vector3.Distance(start, fielder.transform.position), 0f, FieldManager.fm.fielderRunningSpeed * Time.deltaTime * 1.5f);
+	}
+
+	[Fact]
+	public void ABallThatStaysInTheStumpsBowlsTheBatsmanOnce()
+	{
+		Innings inn = FullGame();
+		PlayToNextBall(inn);
+		Deliver(inn, b => { });
+		// The stumps' trigger reports the ball on each frame it stays in them.
+		Collider ball = BallInformationHolder.ballInfo.GetComponent<Collider>();
+		for (int i = 0; i < 250 && inn.inningStates == InningStates.ballDelivered; i++)
+		{
+			WicketCollider.wcl.collisionCode(ball);
+			Application.RunFrame(Program.FrameTime);
+		}
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.beginState, 20f));
+		Assert.Single(inn.overManager.currentOver.balls);
+		Assert.Equal(1, inn.battingTeam.wicketsFallen);
+	}
+
+	[Fact]
+	public void TheComputersSuperFastBowlerBowlsAPaceBall()
+	{
+		Innings inn = Chase();
+		Team bowling = inn.bowlingTeam;
+		Player superFast = Array.Find(bowling.bowlers, p => p.info.ability.isSFastBowler);
+		bowling.currentBowler = superFast;
+		Program.ToNextBall();
+		Assert.True(Program.RunUntil(() => inn.inningStates == InningStates.ballDelivered, 10f));
+		Assert.Same(superFast, bowling.currentBowler);
+		Assert.Equal(BallType.Fast, BallInformationHolder.ballInfo.ballchar.balltype);
+	}
+
+	[Fact]
+	public void TheComputerBattingRunsTwoOnEachBallLeftFarOut()
+	{
+		Innings inn = FullGame();
+		// The ball stops 45 m out with the whole field far off, ball after ball.
+		for (int i = 0; i < 2; i++)
+		{
+			HitWithOneFielder(inn, new Vector3(0, 0.035f, -45), Vector3.zero, StdPositions.s.resetPositionForPlayers.position);
+			BallChar bc = BallInformationHolder.ballInfo.ballchar;
+			Assert.True(Program.RunUntil(() => bc.runScore == 2, 15f));
+			Umpire(inn);
+		}
 	}
 }
