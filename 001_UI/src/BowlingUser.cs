@@ -98,7 +98,7 @@ Stadium.instance.resetWalls();
   // capped even if the mapping changes.
   bc.setBallChar(BowlingAction.currentAction.getReleasePosition(BowlerManager.bm.bowlingSide),
                  bounceAt.position,
-                 (Match.mmd.currentInnings.bowlingTeam.currentBowler.info.ability.isFastBowler)?
+                 (Match.mmd.currentInnings.bowlingTeam.currentBowler.info.ability.isFastBowler || Match.mmd.currentInnings.bowlingTeam.currentBowler.info.ability.isSFastBowler)?
                           BallType.Swinging: BallType.Flicking
                  ,spinMag,
                   (isNoBall) ?  BowlingAI.bAI.fastestBallSpeed : speedMag);

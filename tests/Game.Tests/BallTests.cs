@@ -156,8 +156,8 @@ public class BallTests
 		Vector3 bounce = new Vector3(0.3f, 0, 5);
 		foreach (bool fast in new[] { false, true })
 		{
-			bowling.currentBowler = Array.Find(bowling.bowlers, p => p.info.ability.isFastBowler == fast);
-			BowlingUser.bUI.setBowlingUITo(bounce, 25, 0.8f);
+			bowling.currentBowler = Array.Find(bowling.bowlers, p => p.info.ability.isFastBowler == fast && !p.info.ability.isSFastBowler);
+			BowlingUser.bUI.setBowlingUITo(bounce, 22, 0.8f);
 			bd.beforeDeliverBall();
 			bd.deliverBall();
 			BallChar bc = bd.ballChar;
@@ -180,6 +180,11 @@ public class BallTests
 				Near(bd.ballPositionAtTime(bd.timeInFlightSinceBowled), ball.position);
 			}
 		}
+		// A super-fast bowler swings the ball as a medium-fast one does.
+		bowling.currentBowler = Array.Find(bowling.bowlers, p => p.info.ability.isSFastBowler);
+		BowlingUser.bUI.setBowlingUITo(bounce, 25, 0.8f);
+		bd.deliverBall();
+		Assert.Equal(BallType.Swinging, bd.ballChar.balltype);
 		// The speed meter filled to its end is a no-ball; a yorker from the power-up panel is not.
 		BowlingUser.bUI.setBowlingUITo(bounce, 100, 0);
 		bd.deliverBall();
