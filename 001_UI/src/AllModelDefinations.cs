@@ -58,9 +58,8 @@ public class AllModelDefinations : MonoBehaviour
 	{
 		foreach(ModelDefination defination in cachedModelDefinations)
 		{
-			// Matches by substring of the object name, which the instantiated clone's name
-			// contains; a short name can also match a longer cached name.
-			if(defination.name.Contains(modelName))
+			// Matches the model name itself, or the name of a clone instantiated from it.
+			if(defination.name == modelName || defination.name == modelName + "(Clone)")
 			{
 				return defination;
 			}

@@ -98,14 +98,13 @@ public class MainCameraAnimation : MonoBehaviour
 										camera.fieldOfView = Mathf.Lerp (camera.fieldOfView, 6, Time.deltaTime * 3);
 
 										// The ball's x and z are tested as rect x and y. With rect
-										// x from -2.5 to 2.5, the first test sets the flag up to x
-										// 3.125 and the second clears it beyond about 2.27.
-										// Because the clear runs second, a ball between those
-										// values ends unflagged.
-										if (dontMoveWithinTheRect.Contains (MyMath.setZ (MyMath.setY (pos, pos.z), 0) * 0.8f))
+										// x from -2.5 to 2.5, the first test sets the flag up to
+										// about x 2.27 and the second clears it beyond 3.125; a
+										// ball between those values keeps the flag it had.
+										if (dontMoveWithinTheRect.Contains (MyMath.setZ (MyMath.setY (pos, pos.z), 0) * 1.1f))
 												isInRectBoundary = true;
 
-										if (!dontMoveWithinTheRect.Contains (MyMath.setZ (MyMath.setY (pos, pos.z), 0) * 1.1f))
+										if (!dontMoveWithinTheRect.Contains (MyMath.setZ (MyMath.setY (pos, pos.z), 0) * 0.8f))
 												isInRectBoundary = false;
 
 										if (isInRectBoundary) {

@@ -214,7 +214,8 @@ public sealed class MyFBConsole : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log("Failed");
+            Debug.Log(e.Message);
+            inviteCallBack(null);
         }
     }
 
@@ -312,7 +313,7 @@ public sealed class MyFBConsole : MonoBehaviour
         {
            
 
-                if (result.To.Count() > 0)
+                if (result.To != null && result.To.Count() > 0)
                 {
                     Debug.Log("objectArray.Count(" + result.To.Count());
                     Debug.Log("FB responce sucess for invite");

@@ -162,6 +162,7 @@ public static class MyMath
         for (int i = 0; i < val.Length-1; i++)
         {
             minVal = float.MaxValue;
+            minValDext = i;
             for (int j = i; j < val.Length; j++)
             {
                 if (val[j] < minVal)

@@ -48,13 +48,13 @@ public class PlayerPrefCountry : MonoBehaviour {
 			LoadGameMenu.conPos = AllTeamData.atd.getTeamFromShortName("ENG").indexPos;
 		}else if (str.Equals("India Standard Time")){
 			LoadGameMenu.conPos = AllTeamData.atd.getTeamFromShortName("IND").indexPos;
-		}else if (str.Equals("NewZealand Standard Time")){
+		}else if (str.Equals("New Zealand Standard Time")){
 			LoadGameMenu.conPos = AllTeamData.atd.getTeamFromShortName("NZL").indexPos;
-		}else if (str.Equals("Pakistaan Standard Time")){
+		}else if (str.Equals("Pakistan Standard Time")){
 			LoadGameMenu.conPos = AllTeamData.atd.getTeamFromShortName("PAK").indexPos;
-		}else if (str.Equals("SouthAfrica Standard Time")){
+		}else if (str.Equals("South Africa Standard Time")){
 			LoadGameMenu.conPos = AllTeamData.atd.getTeamFromShortName("SAF").indexPos;
-		}else if (str.Equals("SriLanka Standard Time")){
+		}else if (str.Equals("Sri Lanka Standard Time")){
 			LoadGameMenu.conPos = AllTeamData.atd.getTeamFromShortName("SLK").indexPos;
 		}else if (str.Equals("WestIndies Standard Time")){
 			LoadGameMenu.conPos = AllTeamData.atd.getTeamFromShortName("WIN").indexPos;

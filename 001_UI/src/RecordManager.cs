@@ -100,7 +100,7 @@ public class RecordManager : MonoBehaviour {
             {
                 re.playFrame(playBackTime, clipTime);
             }
-            gameStateRecorder.playbackTime = playBackTime;
+            gameStateRecorder.playbackTime = gameStateRecorder.recorderStartTime + playBackTime;
         }
         else
         {
@@ -124,7 +124,7 @@ public class RecordManager : MonoBehaviour {
         {
             re.playFrame(clipTime-0.3f, clipTime);
         }
-        gameStateRecorder.playbackTime = clipTime;
+        gameStateRecorder.playbackTime = gameStateRecorder.recorderStartTime + clipTime;
         isPlaying = false;
         foreach (var re in recordElements)
         {

@@ -290,7 +290,7 @@ public class ReplayCameraFolow : MonoBehaviour
 		if (target.transform.position.x < 0) {
 			if(target.transform.position.y >= 8f){
 				offRotation = new Vector3 (-25f, -90f, 0f);
-			} if(target.transform.position.x < 8f){
+			} if(target.transform.position.y < 8f){
 				offRotation = new Vector3 (20f, -90f, 0f);
 			}
 		}
@@ -298,7 +298,7 @@ public class ReplayCameraFolow : MonoBehaviour
 		if (target.transform.position.x > 0) {
 			if(target.transform.position.y >= 8f){
 				offRotation = new Vector3 (-25f, 90f, 0f);
-			} if(target.transform.position.x < 8f){
+			} if(target.transform.position.y < 8f){
 				offRotation = new Vector3 (20f, 90f, 0f);
 			}
 		}

@@ -171,6 +171,12 @@ public class ServerDataConfigPlayers : MonoBehaviour {
             Stream streamResponse = response.GetResponseStream();
             StreamReader streamRead = new StreamReader(streamResponse);
             read = streamRead.ReadToEnd();
+            //Close the stream objects  
+            streamResponse.Close();
+            streamRead.Close();
+
+            //Release the HttpWebResponse Resource  
+            response.Close();
             storageBuilder.Append(read);
             MyDebug.log("sting read Players " + read);
             if (read.Length < 50)
@@ -182,33 +188,31 @@ public class ServerDataConfigPlayers : MonoBehaviour {
                 deserializeFromString(read);
             }
 
-            //Close the stream objects  
-            streamResponse.Close();
-            streamRead.Close();
-
-            //Release the HttpWebResponse Resource  
-            response.Close();
-
 
         }
         catch (Exception ex)
         {
             MyDebug.log("Exeption in GetResponseCallback Players" + ex.Message);
+            // The answer that failed is not cached; the data parsed instead is.
+            storageBuilder = playerDataResources;
             deserializeFromString(playerDataResources.ToString());
         }
     }
     //Deserialize 	
     public void deserializeFromString(string str)
     {
-        if (!TransactionComplete)
+        lock (this)
         {
-            robj = JsonReader.Deserialize<RootObject>(str);
-            // The newest version among the players is the one the data now has.
-            foreach (Result result in RootObject.results)
+            if (!TransactionComplete)
             {
-                _curVersion = Mathf.Max(_curVersion, result.version);
+                robj = JsonReader.Deserialize<RootObject>(str);
+                // The newest version among the players is the one the data now has.
+                foreach (Result result in RootObject.results)
+                {
+                    _curVersion = Mathf.Max(_curVersion, result.version);
+                }
+                TransactionComplete = true;
             }
-            TransactionComplete = true;
         }
     }
 }

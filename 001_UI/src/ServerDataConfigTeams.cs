@@ -213,6 +213,12 @@ public class ServerDataConfigTeams : MonoBehaviour {
             MyDebug.log("sting read 1111111111111111");
             read = streamRead.ReadToEnd();
             MyDebug.log("sting read 121211212121121212");
+            //Close the stream objects  
+            streamResponse.Close();
+            streamRead.Close();
+
+            //Release the HttpWebResponse Resource  
+            response.Close();
             storageBuilder.Append(read);
             MyDebug.log("sting read Teams 1313131313131313" + read);
             if (read.Length < 50)
@@ -224,30 +230,28 @@ public class ServerDataConfigTeams : MonoBehaviour {
                 deserializeFromString(read);
             }
 
-            //Close the stream objects  
-            streamResponse.Close();
-            streamRead.Close();
-
-            //Release the HttpWebResponse Resource  
-            response.Close();
-
 
         }
         catch (Exception ex)
         {
             MyDebug.log("<color=red>ggggex</color>");
             MyDebug.log("Exeption in GetResponseCallback Teams" + ex.Message);
+            // The answer that failed is not cached; the data parsed instead is.
+            storageBuilder = teamDataResources;
             deserializeFromString(teamDataResources.ToString());
         }
     }
     //Deserialize 	
     public void deserializeFromString(string str)
     {
-        if (!canInitialise)
+        lock (this)
         {
-            robj = JsonReader.Deserialize<RootObject>(str);
-            MyDebug.log("<color=red>ggggex5</color>");
-            canInitialise = true;
+            if (!canInitialise)
+            {
+                robj = JsonReader.Deserialize<RootObject>(str);
+                MyDebug.log("<color=red>ggggex5</color>");
+                canInitialise = true;
+            }
         }
     }
 }

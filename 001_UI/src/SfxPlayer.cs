@@ -36,7 +36,7 @@ public class SfxPlayer : MonoBehaviour
             sp = this;
             float vol = 1;
 
-            // The pool size comes from the inspector; a size below 2 makes the index check in
+            // The pool size comes from the inspector; a size below 1 makes the index check in
             // playSound never find a valid source.
             aS = new AudioSource[AudioSourceCacheSize];
             size = aS.Length;
@@ -66,10 +66,9 @@ public class SfxPlayer : MonoBehaviour
 		MyDebug.log("sfxPlayer PLAYED >>>>> " + ac.name);
 		if (Prefences.p.IsSoundActive())
 		{
-            // The index wraps when it would pass size - 2, so the last source is never used; with
-            // 5 sources the cycle is 1, 2, 3, 0. The oldest clip in the chosen slot is stopped and
-            // replaced.
-            if (++activeIndex > size - 2)
+            // The index wraps when it would pass size - 1; with 5 sources the cycle is 1, 2, 3, 4,
+            // 0. The oldest clip in the chosen slot is stopped and replaced.
+            if (++activeIndex > size - 1)
             {
                 activeIndex = 0;
             }
@@ -92,7 +91,7 @@ public class SfxPlayer : MonoBehaviour
         MyDebug.log("sfxPlayer PLAYED >>>>> " + ac.name);
         if (Prefences.p.IsSoundActive())
         {
-            if (++activeIndex > size - 2)
+            if (++activeIndex > size - 1)
             {
                 activeIndex = 0;
             }

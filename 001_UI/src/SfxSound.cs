@@ -97,9 +97,9 @@ public class SfxSound : MonoBehaviour {
 
 
 		if (Prefences.p.IsSoundActive ()) {
-			// Round robin that wraps once the index passes size - 2: with size 4 the sources used
-			// are 1, 2, 0, 1, 2, 0. The clip already on the chosen source is cut off.
-			if (++activeIndex > (size - 2))
+			// Round robin that wraps once the index passes size - 1: with size 4 the sources used
+			// are 1, 2, 3, 0, 1, 2. The clip already on the chosen source is cut off.
+			if (++activeIndex > (size - 1))
 				activeIndex = 0;
 				// Only the reset is under the if; Stop, assign and Play run on every call.
 				aS [activeIndex].Stop ();
@@ -120,7 +120,7 @@ public class SfxSound : MonoBehaviour {
 
 
 		if (Prefences.p.IsSoundActive ()) {
-			if (++activeIndex > (size - 2))
+			if (++activeIndex > (size - 1))
 				activeIndex = 0;
 			aS [activeIndex].Stop ();
 			aS [activeIndex].clip = ac;

@@ -94,7 +94,8 @@ public class Swipe : MonoBehaviour {
     public void Start()
     {
         // A quarter inch of screen travel, so the threshold scales with pixel density; on a 400
-        // dpi screen it is 100 pixels.
-        minSwipeLength = Screen.dpi / 4.0f;
+        // dpi screen it is 100 pixels. An unreported density (0) keeps the default length.
+        if (Screen.dpi > 0)
+            minSwipeLength = Screen.dpi / 4.0f;
     }
 }

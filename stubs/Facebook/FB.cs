@@ -1,7 +1,8 @@
 // Stand-in for the Facebook SDK (Facebook.Unity): FB and the result interfaces the game reads.
 // Init succeeds; nobody is logged in, so a login reports cancelled, and AppRequest and ShareLink
-// answer with an error as without a login. As after the SDK's dialog, these three answer on the next
-// frame, not inside the call. Each call logs what it was asked.
+// answer with an error as without a login; after a login, AppRequest's invite dialog is closed
+// without picking anyone, so it reports cancelled. As after the SDK's dialog, these three answer on
+// the next frame, not inside the call. Each call logs what it was asked.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -68,7 +69,7 @@ namespace Facebook.Unity
 		public static void AppRequest(string message, IEnumerable<string> to, IEnumerable<object> filters, IEnumerable<string> excludeIds, int? maxRecipients, string data, string title, Action<IAppRequestResult> callback)
 		{
 			Debug.Log("FB stand-in: AppRequest \"" + title + "\" \"" + message + "\"");
-			later(() => callback(new Result { Error = "not logged in" }));
+			later(() => callback(new Result { Error = IsLoggedIn ? null : "not logged in", Cancelled = IsLoggedIn }));
 		}
 
 		public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, Action<IShareResult> callback)

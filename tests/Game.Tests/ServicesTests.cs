@@ -21,7 +21,7 @@ public class ServicesTests : IDisposable
 	public void Dispose() { Console.SetOut(console); FB.testLoginSucceeds = false; Neocortex.getInstance().isInternetAvailable = false; }
 
 	[Fact]
-	public void FacebookLoginPaysTheFirstLoginBonusOnlyAfterARealLoginAndOnce()
+	public void FacebookLoginPaysTheFirstLoginBonusOnlyAfterARealLoginAndOnceAndACancelledInvitePaysNothing()
 	{
 		World.Boot();
 		add<BlackScreen>("BlackScreen");
@@ -52,6 +52,12 @@ public class ServicesTests : IDisposable
 		Assert.False(BlackScreen.bs.gameObject.activeSelf);
 		Assert.Equal(3, lines("FB stand-in: LogInWithReadPermissions public_profile,email,user_friends").Length);
 		Assert.Single(lines("GoogleAnalytics stand-in: event Achievement / Earned Coins / FbLogin / 100"));
+
+		menu.FBInviteButton();
+		Application.RunFrame(Program.FrameTime);
+		Assert.False(BlackScreen.bs.gameObject.activeSelf);
+		Assert.Equal(coins + 100, PlayerPrefs.GetInt("totalCoins"));
+		Assert.Empty(lines("Exception"));
 	}
 
 	[Fact]
