@@ -879,8 +879,8 @@ public class LoadGameMenu : MonoBehaviour
         {
             btnSound.GetComponent<AudioSource>().Play();
         }
-        MyFBConsole.mFB.Invite(FBInviteCompletedCallback);
         BlackScreen.bs.gameObject.SetActive(true);
+        MyFBConsole.mFB.Invite(FBInviteCompletedCallback);
     }
 
     public void FBInviteCompletedCallback()
