@@ -10,10 +10,7 @@ public class BGAnimation : MonoBehaviour {
 	private float angle2 = -90f;
 	private float angle3 = -90f;
 	
-	/// <summary>
-	/// This factor converts degrees to radians, despite its name.
-	/// </summary>
-	private float toDegrees = 0.017453292f;
+	private float toRadians = Mathf.Deg2Rad;
 	// Use this for initialization
 	private void  Start (){
 		startHeight = transform.localPosition.y;
@@ -33,8 +30,8 @@ public class BGAnimation : MonoBehaviour {
 		
 		// Offset around the start position: up to 1/60 on x and 1/150 on y.
 		gameObject.transform.localPosition = initialPosition + new Vector3(
-			(maxUpandDown/2)*Mathf.Sin(angle1*toDegrees)/30,
-			(maxUpandDown/5)*Mathf.Sin(angle1*toDegrees)/30,
+			(maxUpandDown/2)*Mathf.Sin(angle1*toRadians)/30,
+			(maxUpandDown/5)*Mathf.Sin(angle1*toRadians)/30,
 			0);
 		
 		

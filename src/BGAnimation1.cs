@@ -9,7 +9,7 @@ public class BGAnimation1 : MonoBehaviour {
 	private float angle2 = -90f;
 	private float angle3 = -90f;
 	
-	private float toDegrees = 0.017453292f;
+	private float toRadians = Mathf.Deg2Rad;
 	// Use this for initialization
 	private void  Start (){
 		startHeight = transform.localPosition.y;
@@ -26,8 +26,8 @@ public class BGAnimation1 : MonoBehaviour {
 		// Sets the absolute local position with no base offset: up to 0.2 on x and about 0.11 on
 		// y, while local z is kept.
 		gameObject.transform.localPosition = new Vector3(
-			(maxUpandDown/5)*Mathf.Sin(angle1*toDegrees),
-			(maxUpandDown/9)*Mathf.Sin(angle1*toDegrees),
+			(maxUpandDown/5)*Mathf.Sin(angle1*toRadians),
+			(maxUpandDown/9)*Mathf.Sin(angle1*toRadians),
 			transform.localPosition.z);
 		
 		
