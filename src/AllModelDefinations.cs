@@ -48,7 +48,7 @@ public class AllModelDefinations : MonoBehaviour
 		MyDebug.log("Instantiating :: " + modelName);
 		MyDebug.log("Finding Prefab ::PlayerDefinations/" + modelName);
 		// Instantiate fails if no prefab exists at PlayerDefinations/ plus the name.
-		GameObject go1 = Instantiate(Resources.Load<GameObject>("PlayerDefinations/" + modelName)) as GameObject;
+		GameObject go1 = Instantiate(Resources.Load<GameObject>("PlayerDefinations/" + modelName));
 		go1.transform.parent = transform;
 		cachedModelDefinations.Add(go1.GetComponent<ModelDefination>());
 		return go1.GetComponent<ModelDefination>();

@@ -31,7 +31,7 @@ public class BallInformationHolder : MonoBehaviour {
 
     void Awake(){
         myTransform = transform;
-        t = GetComponent<TrailRenderer>() as TrailRenderer;
+        t = GetComponent<TrailRenderer>();
         lastPositionFixedUpdate = transform.position;
         lastPostionUpdate = transform.position;
         ballInfo = this;
