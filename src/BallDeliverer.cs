@@ -255,19 +255,18 @@ public class BallDeliverer : MonoBehaviour {
     /// Works out the launch angle that makes the ball land exactly on bouncePosition at
     /// ballChar.speed, then starts the frame-by-frame movement.
     /// </summary>
-    private void deliverBall2(BallChar charchar){
+    private void deliverBall2(BallChar ballCharToDeliver){
 
-        ballChar = charchar;
+        ballChar = ballCharToDeliver;
         ball.position = ballChar.balledFrom;
-        BallInformationHolder bdd =  ball.GetComponent<BallInformationHolder>();
-        bdd.ballchar = ballChar;
+        ball.GetComponent<BallInformationHolder>().ballchar = ballChar;
 
-        Vector3 dummy = ballChar.balledFrom;
-        Vector3 dummy2 = ballChar.bouncePosition;
-        dummy.y = 0;
-        dummy2.y = 0;
+        Vector3 originOnGround = ballChar.balledFrom;
+        Vector3 bounceOnGround = ballChar.bouncePosition;
+        originOnGround.y = 0;
+        bounceOnGround.y = 0;
 
-        float distanceBwOriginAndBounce = (Vector3.Distance(dummy,dummy2));
+        float distanceBwOriginAndBounce = (Vector3.Distance(originOnGround,bounceOnGround));
         float heightDifferenceBwOriginAndBounce = (ballChar.bouncePosition.y - ballChar.balledFrom.y);
 
         // With g = 10 the flat-arc formulas below use 5*t*t for half of g.
@@ -381,11 +380,9 @@ public class BallDeliverer : MonoBehaviour {
     }
 
     public Vector3 ballPositionAtZ(float z){
-        Vector3 p;
         if(z>ballChar.bouncePosition.z){
             float t = timeToReachZfromBouncePosition(z);
-            p = ballPositionAtTime(t + timeToReachBouncePos ());
-            return p;
+            return ballPositionAtTime(t + timeToReachBouncePos ());
         }else return Vector3.zero;
     }
 
