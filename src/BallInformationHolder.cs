@@ -25,13 +25,13 @@ public class BallInformationHolder : MonoBehaviour {
     }
 
 
-    TrailRenderer t;
+    TrailRenderer trailRenderer;
     public BallChar ballchar;
 
 
     void Awake(){
         myTransform = transform;
-        t = GetComponent<TrailRenderer>();
+        trailRenderer = GetComponent<TrailRenderer>();
         lastPositionFixedUpdate = transform.position;
         lastPostionUpdate = transform.position;
         ballInfo = this;
@@ -166,10 +166,9 @@ public class BallInformationHolder : MonoBehaviour {
                         pointOnCenterLine= ray2.origin + (ray2.direction * distanceFromLine);
                         MyDebug.log("Distance From Line");
                         Debug.DrawLine(pointOnCenterLine,point);
-                        Vector3 d = extraDir;
-                        Vector3 reflectedRay = Vector3.Reflect(d,extraNormal);
-                        T1 = extraPoint;
-                        T2 = reflectedRay;
+                        Vector3 reflectedRay = Vector3.Reflect(extraDir,extraNormal);
+                        batHitPoint = extraPoint;
+                        batReflectedRay = reflectedRay;
                         Debug.DrawRay(extraPoint,reflectedRay,Color.green );
                         if(reflectedRay.magnitude < (0.05f))  reflectedRay = -Vector3.forward;
                         MyDebug.log(" InterpolateHit Bat");
@@ -258,12 +257,12 @@ public class BallInformationHolder : MonoBehaviour {
                             if(BowlingUser.bUI.hasPressedSpecialShot) s= " - ( "+BowlingUser.bUI.sbp.name +" )";
                             else s = string.Empty;
 
-                            PlayerAbility y = Match.mmd.currentInnings.bowlingTeam.currentBowler.info.ability;
+                            PlayerAbility bowlerAbility = Match.mmd.currentInnings.bowlingTeam.currentBowler.info.ability;
 
-                            string bbbbbb = string.Empty;
-                            if(y.isSpinBowler) bbbbbb = "Spin" + s;
-                            else if(y.isFastBowler) bbbbbb = "Mid Fast" +s;
-                            else if(y.isSFastBowler) bbbbbb = "Fast" +s;
+                            string bowlerType = string.Empty;
+                            if(bowlerAbility.isSpinBowler) bowlerType = "Spin" + s;
+                            else if(bowlerAbility.isFastBowler) bowlerType = "Mid Fast" +s;
+                            else if(bowlerAbility.isSFastBowler) bowlerType = "Fast" +s;
 
                             string k = "NotSet";
                             float w = ballchar.bouncePosition.z;
@@ -274,9 +273,9 @@ public class BallInformationHolder : MonoBehaviour {
                             else if(w < 7.54f) k = "Good";
                             else if(w < 10.2f) k = "Full";
 
-                            string punj = ballchar.balledFrom.x > 0 ? "Right Side" : "Left Side";
+                            string releaseSide = ballchar.balledFrom.x > 0 ? "Right Side" : "Left Side";
 
-                            GaRef.o.ga.LogEvent(new EventHitBuilder().SetEventCategory((Match.mmd.gameMode.mode == Mode.FULLGAME)? "Full Match" : "Batting Only").SetEventAction(("Bowling Innings")).SetEventValue(1).SetCustomDimension(4 , bbbbbb).SetCustomDimension(5 ,(Match.mmd.currentInnings.isAIBatting)? "User Bowling" : "AI Bowling" ).SetCustomDimension(6 , (Match.mmd.currentInnings.bowlingTeam.currentBowler.info.isRightHandedBowler) ? "RHB" : "LHB" ).SetCustomDimension(7 ,(Match.mmd.gameMode.mode == Mode.FULLGAME)? "Full Match" : "Batting Only" ).SetCustomDimension(9 , k).SetCustomDimension(10 , punj));
+                            GaRef.o.ga.LogEvent(new EventHitBuilder().SetEventCategory((Match.mmd.gameMode.mode == Mode.FULLGAME)? "Full Match" : "Batting Only").SetEventAction(("Bowling Innings")).SetEventValue(1).SetCustomDimension(4 , bowlerType).SetCustomDimension(5 ,(Match.mmd.currentInnings.isAIBatting)? "User Bowling" : "AI Bowling" ).SetCustomDimension(6 , (Match.mmd.currentInnings.bowlingTeam.currentBowler.info.isRightHandedBowler) ? "RHB" : "LHB" ).SetCustomDimension(7 ,(Match.mmd.gameMode.mode == Mode.FULLGAME)? "Full Match" : "Batting Only" ).SetCustomDimension(9 , k).SetCustomDimension(10 , releaseSide));
                         }
                     }
                 }
@@ -309,7 +308,7 @@ public class BallInformationHolder : MonoBehaviour {
                 if(BatFace.bf != null){
                     Debug.DrawLine(BatFace.bf.topEdge.position, BatFace.bf.botEdge.position,Color.blue);
                     Debug.DrawLine(pointOnCenterLine,point);
-                    Debug.DrawRay(T1,T2,Color.green );
+                    Debug.DrawRay(batHitPoint,batReflectedRay,Color.green );
                 }
 
                 if(Match.mmd.currentInnings.inningStates=="ballHitTravelling_5"){
@@ -369,7 +368,7 @@ public class BallInformationHolder : MonoBehaviour {
         transform.parent = null;
     }
 
-    private Vector3 T1,T2;
+    private Vector3 batHitPoint,batReflectedRay;
 
     public Vector3 posOnGround{
         get {
