@@ -8,8 +8,8 @@ public class ActualBattingAdjustmant : MonoBehaviour {
 
 	public static ActualBattingAdjustmant aba;
 
-	Vector3 t;
-	bool b;
+	Vector3 mirroredPosition;
+	bool isRightHanded;
 
 	// Use this for initialization
 	public void Awake(){
@@ -19,16 +19,16 @@ public class ActualBattingAdjustmant : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 		try{
-			b = Match.mmd.currentInnings.battingTeam.currentBatsman.info.isRightHanded;
+			isRightHanded = Match.mmd.currentInnings.battingTeam.currentBatsman.info.isRightHanded;
 		}catch{
-			b = true;
+			isRightHanded = true;
 		}
-		if(b){
+		if(isRightHanded){
 			transform.position = transform.parent.position;
 		}else{
-			t = transform.parent.position;
-			t.x = -t.x;
-			transform.position = t;
+			mirroredPosition = transform.parent.position;
+			mirroredPosition.x = -mirroredPosition.x;
+			transform.position = mirroredPosition;
 		}
 	}
 
