@@ -403,26 +403,26 @@ public void setBowlingUITo(Vector3 bounceAt,float speed,float spinSwingValue){
   BounceAt.bt.transform.position = bounceAt;
   speedometerProgessBar.fillAmount = convertSpeedToFill(speed);
   fillSpeedTextBar.text = " " + ((int)(speed* 3.6f) ).ToString() + "Kmph";
-  float a= convertN101ToAngle(spinSwingValue);
+  float dialAngle= convertN101ToAngle(spinSwingValue);
   Vector3 vect = ballRectTransform.rotation.eulerAngles;
-  ballRectTransform.rotation = Quaternion.Euler(vect.x,vect.y,a);
+  ballRectTransform.rotation = Quaternion.Euler(vect.x,vect.y,dialAngle);
   setSpinSwingTextInUI(spinSwingValue);
 }
-public void setSpinSwingTextInUI(float a){
+public void setSpinSwingTextInUI(float spinSwingValue){
 bool isRightHandedBowler = Match.mmd.currentInnings.bowlingTeam.currentBowler.info.isRightHandedBowler;
    if(Match.mmd.currentInnings.bowlingTeam.currentBowler.info.ability.isFastBowler){
      // Values within ±0.2 count as straight. The swing direction label flips for left-handed
      // bowlers.
-     spinSwingTextBar.text =  (a > 0.2)? (isRightHandedBowler)? "OUT SWING": "IN SWING":
-                                        (a < -0.2)? (isRightHandedBowler)? "IN SWING": "OUT SWING": "STRAIGHT";
+     spinSwingTextBar.text =  (spinSwingValue > 0.2)? (isRightHandedBowler)? "OUT SWING": "IN SWING":
+                                        (spinSwingValue < -0.2)? (isRightHandedBowler)? "IN SWING": "OUT SWING": "STRAIGHT";
    }
    else if(Match.mmd.currentInnings.bowlingTeam.currentBowler.info.ability.isSpinBowler){
-     spinSwingTextBar.text = (a > 0.2)? "OFF SPIN" : (a < -0.2)? "LEG SPIN" : "NO SPIN";
+     spinSwingTextBar.text = (spinSwingValue > 0.2)? "OFF SPIN" : (spinSwingValue < -0.2)? "LEG SPIN" : "NO SPIN";
    }
    else{
      Debug.Log("BOWLER IS NEITHER OFF SPINNER NOR LEG SPINNER NOT ENEV FAST BOWLER...");
-     spinSwingTextBar.text =  (a > 0.2)? (isRightHandedBowler)? "OUT SWING": "IN SWING":
-                                        (a < -0.2)? (isRightHandedBowler)? "IN SWING": "OUT SWING": "STRAIGHT";
+     spinSwingTextBar.text =  (spinSwingValue > 0.2)? (isRightHandedBowler)? "OUT SWING": "IN SWING":
+                                        (spinSwingValue < -0.2)? (isRightHandedBowler)? "IN SWING": "OUT SWING": "STRAIGHT";
    }
 }
 }
