@@ -146,23 +146,23 @@ public class BowlerManager : MonoBehaviour
             bowlerAnimator = currentBowler.animator;
 
             AnimatorStateInfo currentAnimStateInfo = bowlerAnimator.GetCurrentAnimatorStateInfo(0);
-            // Despite the name, this is true for any bowling-action state without the "Left"
+            // True for any bowling-action state without the "Left"
             // suffix. The suffix variants are checked next.
-            bool isAnimRightHanded = currentAnimStateInfo.IsName(BowlingAction.fastLeft.animationStateName) ||
+            bool isRunUpAnim = currentAnimStateInfo.IsName(BowlingAction.fastLeft.animationStateName) ||
                                         currentAnimStateInfo.IsName(BowlingAction.fastRight.animationStateName) ||
                                         currentAnimStateInfo.IsName(BowlingAction.sfastLeft.animationStateName) ||
                                         currentAnimStateInfo.IsName(BowlingAction.sfastRight.animationStateName) ||
                                         currentAnimStateInfo.IsName(BowlingAction.spinLeft.animationStateName) ||
                                         currentAnimStateInfo.IsName(BowlingAction.spinRight.animationStateName);
 
-            bool isAnimLeftHanded = currentAnimStateInfo.IsName(BowlingAction.fastLeft.animationStateName + "Left") ||
+            bool isReleaseAnim = currentAnimStateInfo.IsName(BowlingAction.fastLeft.animationStateName + "Left") ||
                                         currentAnimStateInfo.IsName(BowlingAction.fastRight.animationStateName + "Left") ||
                                         currentAnimStateInfo.IsName(BowlingAction.sfastLeft.animationStateName + "Left") ||
                                         currentAnimStateInfo.IsName(BowlingAction.sfastRight.animationStateName + "Left") ||
                                         currentAnimStateInfo.IsName(BowlingAction.spinLeft.animationStateName + "Left") ||
                                         currentAnimStateInfo.IsName(BowlingAction.spinRight.animationStateName + "Left");
 
-            if (bowlerAnimator.GetCurrentAnimatorStateInfo(0).IsName("BowlerBalling") || isAnimRightHanded)
+            if (bowlerAnimator.GetCurrentAnimatorStateInfo(0).IsName("BowlerBalling") || isRunUpAnim)
             {
 
                 BallDeliverer.bd.beforeDeliverBall();
@@ -188,7 +188,7 @@ public class BowlerManager : MonoBehaviour
                 readyToBowl = true;
                 returnBowlerToOrigin = false;
             }
-            else if (bowlerAnimator.GetCurrentAnimatorStateInfo(0).IsName("BallLeftHand") || isAnimLeftHanded)
+            else if (bowlerAnimator.GetCurrentAnimatorStateInfo(0).IsName("BallLeftHand") || isReleaseAnim)
             {
                 // Release happens on the first frame of the release state only. The flag is
                 // cleared so later frames in that state do not deliver again.
