@@ -226,7 +226,7 @@ public class GameHUD : MonoBehaviour {
 		else
 		{
 			OverManagement om=Match.mmd.currentInnings.overManager;
-			int overBalls=(int) om.totalOvers()*6+om.currentOver.getCountableDeliveries();
+			int overBalls=om.totalOvers()*6+om.currentOver.getCountableDeliveries();
 			if(overBalls==0)
 				message="";
 			else
