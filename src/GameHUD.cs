@@ -114,10 +114,9 @@ public class GameHUD : MonoBehaviour {
 		if(Match.mmd.currentInnings.isFirstInnings&&Match.mmd.gameMode.mode!=Mode.TARGETSCORE)
 		{
 			
-			int countF=Match.mmd.currentInnings.overManager.overs.Count;
 			// Until more than one ball of the first over has been bowled, the default message is
 			// shown. This reads overs[0], so the list must not be empty.
-			if(countF<=1 && Match.mmd.currentInnings.overManager.overs[0].balls.Count<=1  )
+			if(Match.mmd.currentInnings.overManager.overs.Count<=1 && Match.mmd.currentInnings.overManager.overs[0].balls.Count<=1  )
 			{
 				defaultHUDMsg();
 				return;
@@ -132,8 +131,7 @@ public class GameHUD : MonoBehaviour {
 		else
 		{
 			
-			int countF=Match.mmd.currentInnings.overManager.overs.Count;
-			if(countF<=1 && Match.mmd.currentInnings.overManager.overs[0].balls.Count<=1  )
+			if(Match.mmd.currentInnings.overManager.overs.Count<=1 && Match.mmd.currentInnings.overManager.overs[0].balls.Count<=1  )
 			{
 				
 				defaultHUDMsg();
