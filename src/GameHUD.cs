@@ -282,16 +282,16 @@ public class GameHUD : MonoBehaviour {
 		Over currOver=Match.mmd.currentInnings.overManager.currentOver;
 		if(Match.mmd.currentInnings.overManager.currentOver.balls.Count>0)
 		{
-			string temp="";
+			string ballsText="";
 
 			for(int i=0;i<currOver.balls.Count;i++)
 			{
-				temp=temp+""+currOver.balls[i].ballStatus()+"  ";
+				ballsText=ballsText+""+currOver.balls[i].ballStatus()+"  ";
 			}
 
 			// The background copy drops the trailing two-space separator and appends "!!".
-			overBallsBg.text=""+temp.Substring(0,temp.Length-2)+"!!";
-			overBalls.text="This Over:   "+temp;
+			overBallsBg.text=""+ballsText.Substring(0,ballsText.Length-2)+"!!";
+			overBalls.text="This Over:   "+ballsText;
 
 		}
 		else
