@@ -174,9 +174,9 @@ public class FieldView : MonoBehaviour {
 			}
 			fieldName.SetActive(true);
 
-			Color a = fieldRadar.GetComponent<Image>().color;
-			a.a = 1;
-			fieldRadar.GetComponent<Image>().color = a;
+			Color radarColor = fieldRadar.GetComponent<Image>().color;
+			radarColor.a = 1;
+			fieldRadar.GetComponent<Image>().color = radarColor;
 
 			dropShadow.SetActive(true);
 
@@ -205,9 +205,9 @@ public class FieldView : MonoBehaviour {
 			nxtField.SetActive(false);
 			fieldName.SetActive(false);
 
-			Color a = fieldRadar.GetComponent<Image>().color;
-			a.a = 0.5f;
-			fieldRadar.GetComponent<Image>().color = a;
+			Color radarColor = fieldRadar.GetComponent<Image>().color;
+			radarColor.a = 0.5f;
+			fieldRadar.GetComponent<Image>().color = radarColor;
 
 			dropShadow.SetActive(false);
 
