@@ -177,14 +177,14 @@ public class CommentryAudio : MonoBehaviour {
 	}
 
 	public void goodHit(Vector3 velocity){
-		float d = Mathf.Sqrt(velocity.x * velocity.x + velocity.z * velocity.z);
+		float groundSpeed = Mathf.Sqrt(velocity.x * velocity.x + velocity.z * velocity.z);
 		
 		if(velocity.magnitude<7)
 		{
 			CrowdSoundModulator.csm.SetEnthusiasmTo(0.2f,0.5f);
 		}
 		// Steep shot: rising speed above 0.7 of ground speed, e.g. y 8 against ground 10.
-		if(velocity.y>d*0.7f)
+		if(velocity.y>groundSpeed*0.7f)
 		{
 			if(velocity.magnitude>10)
 			{
