@@ -57,9 +57,10 @@ public class CommentryAudio : MonoBehaviour {
 
 	/// <summary>
 	/// Per-category counters are added to the random pick so the same clip is less likely to
-	/// repeat. k15 is shared by all three match results, and k9 by run out, welcome and walk-in.
+	/// repeat. matchOverCounter is shared by all three match results, and runOutAndWelcomeCounter
+	/// by run out, welcome and walk-in.
 	/// </summary>
-	int k1,k0=1,k100=3,k2=3,k3=1,k4=1,k5=1,k6=1,k7=1,k8=1,k9=1,k10=4,k11=4,k12=4,k13=5,k14=3,k15;
+	int niceFieldingCounter,dotBallCounter=1,oneBounceFourCounter=3,niceCatchCounter=3,longSentenceEarlyCounter=1,longSentenceMidCounter=1,goodHitNoRunsCounter=1,looseHitNoRunsCounter=1,fourCounter=1,sixCounter=1,runOutAndWelcomeCounter=1,notPlayedCounter=4,singleCounter=4,doubleCounter=4,allOutCounter=5,oversFinishedCounter=3,matchOverCounter;
 	public bool hasBattingLongSentenceEarlyPlayed, hasBBattingLongSentenceMid2ndInningPlayed;
 	// Update is called once per frame
 	public void Update () {
@@ -100,7 +101,7 @@ public class CommentryAudio : MonoBehaviour {
 			{
 				// Nine outcomes with four to five silent, so roughly half of dot balls get no
 				// line.
-				switch(((k0+=1)+Random.Range(0,9))%9)
+				switch(((dotBallCounter+=1)+Random.Range(0,9))%9)
 				{
 				case 0:
 				case 1:
@@ -128,7 +129,7 @@ public class CommentryAudio : MonoBehaviour {
 			else
 			{
 
-				switch(((k0+=1)+Random.Range(0,9))%9)
+				switch(((dotBallCounter+=1)+Random.Range(0,9))%9)
 				{
 				case 0:
 				case 1:
@@ -156,7 +157,7 @@ public class CommentryAudio : MonoBehaviour {
 		else
 		{
 			// Dot after a bat contact: two of six outcomes speak.
-			switch(((k0+=1)+Random.Range(0,6))%6)
+			switch(((dotBallCounter+=1)+Random.Range(0,6))%6)
 			{
 			case 0:
 				playAudio(CommentrySoundPack.csp.ThatsADotBallAgain); 
@@ -226,7 +227,7 @@ public class CommentryAudio : MonoBehaviour {
 		{
 			// On one-bounce fours, one call in four gets the special line; the counter starts at
 			// 3, so the first such four already gets it.
-			if((++k100)%4 == 2)
+			if((++oneBounceFourCounter)%4 == 2)
 			{
 				switch(Random.Range(0,2))
 				{
@@ -246,71 +247,71 @@ public class CommentryAudio : MonoBehaviour {
 	public void NiceFielding2Words(){
 		// Says a line three times out of four.
 		if(Random.Range(0,4)>0)
-			playAudio(CommentrySoundPack.csp.NiceFieldingStop2Words[(Random.Range(0,CommentrySoundPack.csp.NiceFieldingStop2Words.Length)+(++k1))%CommentrySoundPack.csp.NiceFieldingStop2Words.Length]);
+			playAudio(CommentrySoundPack.csp.NiceFieldingStop2Words[(Random.Range(0,CommentrySoundPack.csp.NiceFieldingStop2Words.Length)+(++niceFieldingCounter))%CommentrySoundPack.csp.NiceFieldingStop2Words.Length]);
 	}
 	public void NiceCatchSentence(){
 		if(Random.Range(0,4)>0)
-			playAudio(CommentrySoundPack.csp.NiceCatchSentence[(Random.Range(0,CommentrySoundPack.csp.NiceCatchSentence.Length)+(++k2))%CommentrySoundPack.csp.NiceCatchSentence.Length]);
+			playAudio(CommentrySoundPack.csp.NiceCatchSentence[(Random.Range(0,CommentrySoundPack.csp.NiceCatchSentence.Length)+(++niceCatchCounter))%CommentrySoundPack.csp.NiceCatchSentence.Length]);
 	}
 	
 	public void BattingLongSentenceEarly(){
-		playAudio(CommentrySoundPack.csp.BattingLongSentenceEarly[(Random.Range(0,CommentrySoundPack.csp.BattingLongSentenceEarly.Length)+(++k3))%CommentrySoundPack.csp.BattingLongSentenceEarly.Length]);
+		playAudio(CommentrySoundPack.csp.BattingLongSentenceEarly[(Random.Range(0,CommentrySoundPack.csp.BattingLongSentenceEarly.Length)+(++longSentenceEarlyCounter))%CommentrySoundPack.csp.BattingLongSentenceEarly.Length]);
 	}
 	public void BattingLongSentenceMid2ndInning(){
-		playAudio(CommentrySoundPack.csp.BattingLongSentenceMid2ndInning[(Random.Range(0,CommentrySoundPack.csp.BattingLongSentenceMid2ndInning.Length)+(++k4))%CommentrySoundPack.csp.BattingLongSentenceMid2ndInning.Length]);
+		playAudio(CommentrySoundPack.csp.BattingLongSentenceMid2ndInning[(Random.Range(0,CommentrySoundPack.csp.BattingLongSentenceMid2ndInning.Length)+(++longSentenceMidCounter))%CommentrySoundPack.csp.BattingLongSentenceMid2ndInning.Length]);
 	}
 	public void BattingGoodHitNoRuns(){
-		playAudio(CommentrySoundPack.csp.BattingGoodHitNoRuns[(Random.Range(0,CommentrySoundPack.csp.BattingGoodHitNoRuns.Length)+(++k5))%CommentrySoundPack.csp.BattingGoodHitNoRuns.Length]);
+		playAudio(CommentrySoundPack.csp.BattingGoodHitNoRuns[(Random.Range(0,CommentrySoundPack.csp.BattingGoodHitNoRuns.Length)+(++goodHitNoRunsCounter))%CommentrySoundPack.csp.BattingGoodHitNoRuns.Length]);
 	}
 	public void BattingLooseHitNoRuns(){
-		playAudio(CommentrySoundPack.csp.BattingLooseHitNoRuns[(Random.Range(0,CommentrySoundPack.csp.BattingLooseHitNoRuns.Length)+(++k6))%CommentrySoundPack.csp.BattingLooseHitNoRuns.Length]);
+		playAudio(CommentrySoundPack.csp.BattingLooseHitNoRuns[(Random.Range(0,CommentrySoundPack.csp.BattingLooseHitNoRuns.Length)+(++looseHitNoRunsCounter))%CommentrySoundPack.csp.BattingLooseHitNoRuns.Length]);
 	}
 	public void BattingFour(){
-		playAudio(CommentrySoundPack.csp.BattingFour[(Random.Range(0,CommentrySoundPack.csp.BattingFour.Length)+(++k7))%CommentrySoundPack.csp.BattingFour.Length]);
+		playAudio(CommentrySoundPack.csp.BattingFour[(Random.Range(0,CommentrySoundPack.csp.BattingFour.Length)+(++fourCounter))%CommentrySoundPack.csp.BattingFour.Length]);
 	}
 	public void BattingSix(){
 		CrowdSoundModulator.csm.SetEnthusiasmTo(0.45f,0.4f);
 		SfxPlayer.sp.playSound(SfxClips.sp.Drums[0],0.7f);
-		playAudio(CommentrySoundPack.csp.BattingSix[(Random.Range(0,CommentrySoundPack.csp.BattingSix.Length)+(++k8))%CommentrySoundPack.csp.BattingSix.Length]);
+		playAudio(CommentrySoundPack.csp.BattingSix[(Random.Range(0,CommentrySoundPack.csp.BattingSix.Length)+(++sixCounter))%CommentrySoundPack.csp.BattingSix.Length]);
 	}
 	public void BattingRunOut(){
-		playAudio(CommentrySoundPack.csp.BattingRunOut[(Random.Range(0,CommentrySoundPack.csp.BattingRunOut.Length)+(++k9))%CommentrySoundPack.csp.BattingRunOut.Length]);
+		playAudio(CommentrySoundPack.csp.BattingRunOut[(Random.Range(0,CommentrySoundPack.csp.BattingRunOut.Length)+(++runOutAndWelcomeCounter))%CommentrySoundPack.csp.BattingRunOut.Length]);
 	}
 	public void BattingNotPlayed(){
-		playAudio(CommentrySoundPack.csp.BattingNotPlayed[(Random.Range(0,CommentrySoundPack.csp.BattingNotPlayed.Length)+(++k10))%CommentrySoundPack.csp.BattingNotPlayed.Length]);
+		playAudio(CommentrySoundPack.csp.BattingNotPlayed[(Random.Range(0,CommentrySoundPack.csp.BattingNotPlayed.Length)+(++notPlayedCounter))%CommentrySoundPack.csp.BattingNotPlayed.Length]);
 	}
 	public void BattingSingle(){
-		playAudio(CommentrySoundPack.csp.BattingSingle[(Random.Range(0,CommentrySoundPack.csp.BattingSingle.Length)+(++k11))%CommentrySoundPack.csp.BattingSingle.Length]);
+		playAudio(CommentrySoundPack.csp.BattingSingle[(Random.Range(0,CommentrySoundPack.csp.BattingSingle.Length)+(++singleCounter))%CommentrySoundPack.csp.BattingSingle.Length]);
 	}
 	public void BattingDouble(){
-		playAudio(CommentrySoundPack.csp.BattingDouble[(Random.Range(0,CommentrySoundPack.csp.BattingDouble.Length)+(++k12))%CommentrySoundPack.csp.BattingDouble.Length]);
+		playAudio(CommentrySoundPack.csp.BattingDouble[(Random.Range(0,CommentrySoundPack.csp.BattingDouble.Length)+(++doubleCounter))%CommentrySoundPack.csp.BattingDouble.Length]);
 	}
 	public void InningOverAllOut(){
-		playAudio(CommentrySoundPack.csp.InningOverAllOut[(Random.Range(0,CommentrySoundPack.csp.InningOverAllOut.Length)+(++k13))%CommentrySoundPack.csp.InningOverAllOut.Length]);
+		playAudio(CommentrySoundPack.csp.InningOverAllOut[(Random.Range(0,CommentrySoundPack.csp.InningOverAllOut.Length)+(++allOutCounter))%CommentrySoundPack.csp.InningOverAllOut.Length]);
 	}
 	public void InningOverOversFinished(){
-		playAudio(CommentrySoundPack.csp.InningOverOversFinished[(Random.Range(0,CommentrySoundPack.csp.InningOverOversFinished.Length)+(++k14))%CommentrySoundPack.csp.InningOverOversFinished.Length]);
+		playAudio(CommentrySoundPack.csp.InningOverOversFinished[(Random.Range(0,CommentrySoundPack.csp.InningOverOversFinished.Length)+(++oversFinishedCounter))%CommentrySoundPack.csp.InningOverOversFinished.Length]);
 	}
 	public void MatchOverWon(){
 		
-		playAudio(CommentrySoundPack.csp.MatchOverWin1stBatting[(Random.Range(0,CommentrySoundPack.csp.MatchOverWin1stBatting.Length)+(++k15))%CommentrySoundPack.csp.MatchOverWin1stBatting.Length]);
+		playAudio(CommentrySoundPack.csp.MatchOverWin1stBatting[(Random.Range(0,CommentrySoundPack.csp.MatchOverWin1stBatting.Length)+(++matchOverCounter))%CommentrySoundPack.csp.MatchOverWin1stBatting.Length]);
 	}
 	public void MatchOverLoss(){
-		playAudio(CommentrySoundPack.csp.MatchOverLoss1stBatting[(Random.Range(0,CommentrySoundPack.csp.MatchOverLoss1stBatting.Length)+(++k15))%CommentrySoundPack.csp.MatchOverLoss1stBatting.Length]);
+		playAudio(CommentrySoundPack.csp.MatchOverLoss1stBatting[(Random.Range(0,CommentrySoundPack.csp.MatchOverLoss1stBatting.Length)+(++matchOverCounter))%CommentrySoundPack.csp.MatchOverLoss1stBatting.Length]);
 	}
 	public void MatchOverTie(){
-		playAudio(CommentrySoundPack.csp.MatchOverTie[(Random.Range(0,CommentrySoundPack.csp.MatchOverTie.Length)+(++k15))%CommentrySoundPack.csp.MatchOverTie.Length]);
+		playAudio(CommentrySoundPack.csp.MatchOverTie[(Random.Range(0,CommentrySoundPack.csp.MatchOverTie.Length)+(++matchOverCounter))%CommentrySoundPack.csp.MatchOverTie.Length]);
 	}
 	public void StadiumRoamWelcome(){
 		int ctr = CommentrySoundPack.csp.StadiumRoamWelcome.Length;
-		int rVoice = ((Random.Range(0,ctr)+(++k9)+ Time.renderedFrameCount)%ctr);
+		int rVoice = ((Random.Range(0,ctr)+(++runOutAndWelcomeCounter)+ Time.renderedFrameCount)%ctr);
 		// Each welcome entry must hold at least three clips, queued back to back.
 		playAudio(CommentrySoundPack.csp.StadiumRoamWelcome[rVoice].audioClip[0]);
 		playAudio(CommentrySoundPack.csp.StadiumRoamWelcome[rVoice].audioClip[1]);
 		playAudio(CommentrySoundPack.csp.StadiumRoamWelcome[rVoice].audioClip[2]);	
 	}
 	public void TeamWalkin(){
-		playAudio(CommentrySoundPack.csp.TeamWalkin[(Random.Range(0,CommentrySoundPack.csp.TeamWalkin.Length)+(++k9) + Time.renderedFrameCount)%CommentrySoundPack.csp.TeamWalkin.Length]);	
+		playAudio(CommentrySoundPack.csp.TeamWalkin[(Random.Range(0,CommentrySoundPack.csp.TeamWalkin.Length)+(++runOutAndWelcomeCounter) + Time.renderedFrameCount)%CommentrySoundPack.csp.TeamWalkin.Length]);	
 	}
 
 
