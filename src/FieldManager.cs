@@ -123,7 +123,7 @@ public class FieldManager : MonoBehaviour {
 
 						Vector3 pPos = p.transform.position;
 						// For long hits the fielder is treated as already 60% of the way to the
-						// landing spot, so deep catches stay reachable. Line 138 applies the same
+						// landing spot, so deep catches stay reachable. The catch branch below applies the same
 						// jump to the chosen catcher.
 						if(bouncePoint.magnitude > 38f) {
 							pPos = (bouncePoint - pPos) * 0.6f + pPos;
