@@ -114,10 +114,9 @@ public class GameHUD : MonoBehaviour {
 		if(Match.mmd.currentInnings.isFirstInnings&&Match.mmd.gameMode.mode!=Mode.TARGETSCORE)
 		{
 			
-			int countF=Match.mmd.currentInnings.overManager.overs.Count;
 			// Until more than one ball of the first over has been bowled, the default message is
 			// shown. This reads overs[0], so the list must not be empty.
-			if(countF<=1 && Match.mmd.currentInnings.overManager.overs[0].balls.Count<=1  )
+			if(Match.mmd.currentInnings.overManager.overs.Count<=1 && Match.mmd.currentInnings.overManager.overs[0].balls.Count<=1  )
 			{
 				defaultHUDMsg();
 				return;
@@ -132,8 +131,7 @@ public class GameHUD : MonoBehaviour {
 		else
 		{
 			
-			int countF=Match.mmd.currentInnings.overManager.overs.Count;
-			if(countF<=1 && Match.mmd.currentInnings.overManager.overs[0].balls.Count<=1  )
+			if(Match.mmd.currentInnings.overManager.overs.Count<=1 && Match.mmd.currentInnings.overManager.overs[0].balls.Count<=1  )
 			{
 				
 				defaultHUDMsg();
@@ -226,7 +224,7 @@ public class GameHUD : MonoBehaviour {
 		else
 		{
 			OverManagement om=Match.mmd.currentInnings.overManager;
-			int overBalls=(int) om.totalOvers()*6+om.currentOver.getCountableDeliveries();
+			int overBalls=om.totalOvers()*6+om.currentOver.getCountableDeliveries();
 			if(overBalls==0)
 				message="";
 			else
@@ -284,16 +282,16 @@ public class GameHUD : MonoBehaviour {
 		Over currOver=Match.mmd.currentInnings.overManager.currentOver;
 		if(Match.mmd.currentInnings.overManager.currentOver.balls.Count>0)
 		{
-			string temp="";
+			string ballsText="";
 
 			for(int i=0;i<currOver.balls.Count;i++)
 			{
-				temp=temp+""+currOver.balls[i].ballStatus()+"  ";
+				ballsText=ballsText+""+currOver.balls[i].ballStatus()+"  ";
 			}
 
 			// The background copy drops the trailing two-space separator and appends "!!".
-			overBallsBg.text=""+temp.Substring(0,temp.Length-2)+"!!";
-			overBalls.text="This Over:   "+temp;
+			overBallsBg.text=""+ballsText.Substring(0,ballsText.Length-2)+"!!";
+			overBalls.text="This Over:   "+ballsText;
 
 		}
 		else
