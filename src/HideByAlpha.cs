@@ -13,8 +13,8 @@ public class HideByAlpha : MonoBehaviour {
 
 	public GameObject instantHideThis;
 
-	float t2 = 1.1f;
-	float t = -0.1f;
+	float showTimeElapsed = 1.1f;
+	float hideTimeLeft = -0.1f;
 
 	/// <summary>
 	/// While a hide runs the object stays active, so a running fade decides the answer before
@@ -47,7 +47,7 @@ public class HideByAlpha : MonoBehaviour {
 	public bool showCoroutineRunning = false;
 
 	/// <summary>
-	/// Each 0.05 s step lowers t from time toward zero, and alpha is t / time. With time 1 this is
+	/// Each 0.05 s step lowers hideTimeLeft from time toward zero, and alpha is hideTimeLeft / time. With time 1 this is
 	/// about 20 steps before the object is deactivated.
 	/// </summary>
 	public void hide (float time){
@@ -57,7 +57,7 @@ public class HideByAlpha : MonoBehaviour {
 			StopAllCoroutines ();
 			showCoroutineRunning = false;
 			hidingIn = time;
-			t = time;
+			hideTimeLeft = time;
 
 			instantHideThis.SetActive (false);
 
@@ -72,11 +72,11 @@ public class HideByAlpha : MonoBehaviour {
 		hideCoroutineRunning = true;
 
 		while (true) {
-			t -= 0.05f;
+			hideTimeLeft -= 0.05f;
 
-			cg.alpha = Mathf.Clamp01 (t / hidingIn);
+			cg.alpha = Mathf.Clamp01 (hideTimeLeft / hidingIn);
 
-			if (t < 0) {
+			if (hideTimeLeft < 0) {
 				gameObject.SetActive (false);
 				break;
 			}
@@ -93,7 +93,7 @@ public class HideByAlpha : MonoBehaviour {
 			StopAllCoroutines ();
 			hideCoroutineRunning = false;
 			showingIn = time;
-			t2 = 0;
+			showTimeElapsed = 0;
 			gameObject.SetActive (true);
 
 			cg = GetComponent<CanvasGroup> ();
@@ -107,11 +107,11 @@ public class HideByAlpha : MonoBehaviour {
 		showCoroutineRunning = true;
 
 		while (true) {
-			t2 += 0.05f;
+			showTimeElapsed += 0.05f;
 
-			cg.alpha = Mathf.Clamp01 (t2 / showingIn);
+			cg.alpha = Mathf.Clamp01 (showTimeElapsed / showingIn);
 
-			if (t2 > showingIn) {
+			if (showTimeElapsed > showingIn) {
 				instantHideThis.SetActive (true);
 				break;
 			}
