@@ -57,10 +57,10 @@ public class InningStates {
 
 	public static int getHashFromState(string state)
 	{
-		char[] dem = {'_'};
+		char[] separators = {'_'};
 		// Reads the text after the first '_', so "ballCaught_7" gives 7. A name with no '_', or a
 		// non-number after it, throws. A second '_' would make it read the wrong part.
-		return int.Parse(state.Split (dem)[1]);
+		return int.Parse(state.Split (separators)[1]);
 	}
 
 
