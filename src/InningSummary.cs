@@ -38,10 +38,9 @@ public class InningSummary : MonoBehaviour {
 	}
 	public void showInningSummary () {
 		int score			= Match.mmd.firstInnings.overManager.totalRuns;
-		bool userBatsFirst	= (Match.mmd.userBatsFirst);
 		// A chasing side needs one more than the first-innings total; a defending side only has to
 		// hold that total.
-		string displayMessage = (userBatsFirst) ? 
+		string displayMessage = (Match.mmd.userBatsFirst) ? 
 			("YOU NEED TO DEFEND A TOTAL OF " + (Match.mmd.firstInnings.overManager.totalRuns)  + " RUNS TO WIN ")
 			:
 				(" YOU NEED " + (Match.mmd.firstInnings.overManager.totalRuns + 1) + " RUNS TO WIN ");
