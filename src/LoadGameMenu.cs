@@ -302,12 +302,11 @@ public class LoadGameMenu : MonoBehaviour
             {
             }
         }
-        TimeSpan timeSpan = DateTime.Now.TimeOfDay;
         // The angle is derived from the time of day instead of accumulated frame time, so the spin
         // stays steady at any frame rate. For example, at 10.5 seconds past midnight the angle is
         // -1134 degrees, which is one full turn less than a tenth of a turn. The negative factor
         // reverses the direction of rotation.
-        vsText.localRotation = Quaternion.Euler(0f, (float)timeSpan.TotalSeconds * (0f - secondsToDegrees), 0f);
+        vsText.localRotation = Quaternion.Euler(0f, (float)DateTime.Now.TimeOfDay.TotalSeconds * (0f - secondsToDegrees), 0f);
         ma.UpdateMenuAnimation();
     }
 
