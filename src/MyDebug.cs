@@ -8,9 +8,7 @@ public partial class MyDebug {
 
 
 	public static void log(object message){
-		string log = message.ToString ();
-
-		Debug.Log (log);
+		Debug.Log (message.ToString ());
 	}
 
 
@@ -19,8 +17,7 @@ public partial class MyDebug {
 		// green.
 		log (message);
 
-		string coloredLog =  "<color=green>(" + sender.name + "):</color>" + message;
-		Debug.Log (coloredLog);
+		Debug.Log ("<color=green>(" + sender.name + "):</color>" + message);
 	}
 		
 	public static void logError(object message){
