@@ -58,7 +58,7 @@ public class PauseMenu : MonoBehaviour
             RunnerCamVisibility.rcam.gameObject.SetActive(true);
         }
         Neocortex.onPlayingG(Neocortex.AdPlacement.PAUSE_SCREEN);
-        GaRef.o.ga.LogEvent("Pause Screen", "Pressed", "Resume", (long)1);
+        GaRef.o.ga.LogEvent("Pause Screen", "Pressed", "Resume", 1);
         GaRef.o.PlayingScreen();
     }
 
@@ -114,7 +114,7 @@ public class PauseMenu : MonoBehaviour
         RecordManager.Instance.isRecording = false;
         RecordManager.Instance.isPlaying = false;
 
-        GaRef.o.ga.LogEvent("Pause Screen", "Pressed", "MainMenu", (long)1);
+        GaRef.o.ga.LogEvent("Pause Screen", "Pressed", "MainMenu", 1);
         // Reads the current match state, so it must run while Match.mmd is still alive, before the
         // scene load.
         GaRef.o.ga.LogEvent("Pause Exits", Match.mmd.gameMode.mode == Mode.FULLGAME ? (Match.mmd.currentInnings.isFirstInnings ? "First Inning" : "Second Inning") : "Batting Only", Match.mmd.currentInnings.isAIBatting ? "User Bowling" : "User Batting", 1);
@@ -140,7 +140,7 @@ public class PauseMenu : MonoBehaviour
             canvasGroup.interactable = false;
             
             BowlingScoreCard.bosc.show(Match.mmd.currentInnings, null, this);
-            GaRef.o.ga.LogEvent("Pause Screen", "Pressed", "Bowling Scorecard", (long)1);
+            GaRef.o.ga.LogEvent("Pause Screen", "Pressed", "Bowling Scorecard", 1);
         }
     }
 
@@ -153,7 +153,7 @@ public class PauseMenu : MonoBehaviour
             canvasGroup.blocksRaycasts = false;
             canvasGroup.interactable = false;
             BattingScorecard.basc.show(Match.mmd.currentInnings, null, this);
-            GaRef.o.ga.LogEvent("Pause Screen", "Pressed", "Batting Scorecard", (long)1);
+            GaRef.o.ga.LogEvent("Pause Screen", "Pressed", "Batting Scorecard", 1);
         }
     }
 
