@@ -218,7 +218,7 @@ public class MatchSummary : MonoBehaviour
                 batsmanOpp[i].text = toTraverseBat[i].info.name;
                 // The opponent batting line in CHASE is also made up, as (4 - i)/10 of target - 1.
                 // For target 151 this gives 60, 45 and 30.
-                batsmanOppScore[i].text = ((int)(((float)Match.mmd.target - 1.0f) * (4 - i) / 10.0f)).ToString();
+                batsmanOppScore[i].text = ((int)((Match.mmd.target - 1.0f) * (4 - i) / 10.0f)).ToString();
             }
 
             bowlerOpp[i].text = toTraverseBowl[i].info.name;
