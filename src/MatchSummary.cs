@@ -275,7 +275,7 @@ public class MatchSummary : MonoBehaviour
     /// started the coroutine.
     /// </summary>
     public IEnumerator sendDelayedCalls() {
-        bool condition = isWin;
+        bool won = isWin;
         UniRatePlugin.didShowPrompt = false;
         yield return new WaitForSeconds(0.3f);
         Debug.Log("Comming: MatchSummary0.8");
@@ -286,7 +286,7 @@ public class MatchSummary : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
 
         Debug.Log("Comming: MatchSummary0.5");
-        if (condition) {
+        if (won) {
             // After a win, the rating prompt gets 0.4 s to report itself through didShowPrompt,
             // which is cleared at the start. If it did not show, the interstitial is shown
             // instead, so at most one appears.
