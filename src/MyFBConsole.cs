@@ -238,7 +238,7 @@ public sealed class MyFBConsole : MonoBehaviour
 
         // FriendSelectorExcludeIds is a comma-separated id list and is passed as excludeIds; the
         // recipients list itself is left null.
-        string[] to = FriendSelectorExcludeIds == string.Empty ? null : FriendSelectorExcludeIds.Split(',');
+        string[] excludeIds = FriendSelectorExcludeIds == string.Empty ? null : FriendSelectorExcludeIds.Split(',');
 
         List<object> filters = null;
         if (!string.IsNullOrEmpty(FriendSelectorFilters))
@@ -257,7 +257,7 @@ public sealed class MyFBConsole : MonoBehaviour
             message: FriendSelectorMessage,
             to: null,
             filters: filters,
-            excludeIds: to,
+            excludeIds: excludeIds,
             maxRecipients: maxRecipients,
             data: FriendSelectorData,
             title: FriendSelectorTitle,
