@@ -377,10 +377,10 @@ public sealed class MyFBConsole : MonoBehaviour
         }
     }
 
-    public void postOnWall(string str1, string str2)
+    public void postOnWall(string contentTitle, string contentDescription)
     {
         FB.ShareLink(
-            new Uri("https://store.example/apps/details?id=com.example.circleofcricket"), str1,str2,
+            new Uri("https://store.example/apps/details?id=com.example.circleofcricket"), contentTitle,contentDescription,
             new Uri("https://images.example/CircleOfCricket_FBShare.jpg"),
             callback: shareCallBack);
     }
