@@ -158,22 +158,22 @@ public static class MyMath
         Object tempO;
         float temp;
         float minVal=float.MaxValue;
-        int minValDext=0;
+        int minValIndex=0;
         for (int i = 0; i < val.Length-1; i++)
         {
             minVal = float.MaxValue;
-            minValDext = i;
+            minValIndex = i;
             for (int j = i; j < val.Length; j++)
             {
                 if (val[j] < minVal)
                 {
                     minVal = val[j];
-                    minValDext = j;
+                    minValIndex = j;
                 }
             }
             
-            temp = val[minValDext]; val[minValDext] = val[i]; val[i] = temp;
-            tempO = o[minValDext]; o[minValDext] = o[i]; o[i] = tempO;
+            temp = val[minValIndex]; val[minValIndex] = val[i]; val[i] = temp;
+            tempO = o[minValIndex]; o[minValIndex] = o[i]; o[i] = tempO;
 
         }
     }
