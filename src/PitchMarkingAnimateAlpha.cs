@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class PitchMarkingAnimateAlpha : MonoBehaviour
 {
-		Image i;
+		Image image;
 		public float highLightAlpha;
 		public float normalAlpha;
 		Transform bounceat;
@@ -17,19 +17,19 @@ public class PitchMarkingAnimateAlpha : MonoBehaviour
         // highlighted.
         normalAlpha = 55f / 256f;
         highLightAlpha = 100f / 256f;
-				i = GetComponent<Image> ();
-				Color c = i.color;
+				image = GetComponent<Image> ();
+				Color c = image.color;
 				c.a = normalAlpha;
-				i.color = c;
+				image.color = c;
 				bounceat = BounceAt.bt.transform;
 				positionInfo = GetComponentInChildren<Text> ();
 		}
 
 		public void changeAlpha (float a)
 		{
-				Color c = i.color;
+				Color c = image.color;
 				c.a = a;
-				i.color = c;
+				image.color = c;
 		}
 	
 		// Update is called once per frame
