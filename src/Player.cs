@@ -1875,18 +1875,18 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public float projectileWillReachTargetYIn ( float u , float g , float y0, float y1)
 	{
-		float time = u * u  - 2*g*(y0-y1);
+		float discriminant = u * u  - 2*g*(y0-y1);
 		
 		
-		if(time < 0)
+		if(discriminant < 0)
 		{
 			return 0;
 		}
 		else 
 		{
-			time = Mathf.Sqrt(time);
-			float sol1 = (-u + time) / g;
-			float sol2 = (-u - time) / g;
+			discriminant = Mathf.Sqrt(discriminant);
+			float sol1 = (-u + discriminant) / g;
+			float sol2 = (-u - discriminant) / g;
 			Debug.Log("Reach in : :"+(sol1 > 0 ?sol1:sol2));
 			// With g < 0, sol1 is the rising crossing and sol2 the falling crossing. When the ball
 			// is already above y1 and falling, sol1 is negative and sol2 is returned.
