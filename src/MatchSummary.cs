@@ -218,7 +218,7 @@ public class MatchSummary : MonoBehaviour
                 batsmanOpp[i].text = toTraverseBat[i].info.name;
                 // The opponent batting line in CHASE is also made up, as (4 - i)/10 of target - 1.
                 // For target 151 this gives 60, 45 and 30.
-                batsmanOppScore[i].text = ((int)(((float)Match.mmd.target - 1.0f) * (4 - i) / 10.0f)).ToString();
+                batsmanOppScore[i].text = ((int)((Match.mmd.target - 1.0f) * (4 - i) / 10.0f)).ToString();
             }
 
             bowlerOpp[i].text = toTraverseBowl[i].info.name;
@@ -275,7 +275,7 @@ public class MatchSummary : MonoBehaviour
     /// started the coroutine.
     /// </summary>
     public IEnumerator sendDelayedCalls() {
-        bool condition = isWin;
+        bool won = isWin;
         UniRatePlugin.didShowPrompt = false;
         yield return new WaitForSeconds(0.3f);
         Debug.Log("Comming: MatchSummary0.8");
@@ -286,7 +286,7 @@ public class MatchSummary : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
 
         Debug.Log("Comming: MatchSummary0.5");
-        if (condition) {
+        if (won) {
             // After a win, the rating prompt gets 0.4 s to report itself through didShowPrompt,
             // which is cleared at the start. If it did not show, the interstitial is shown
             // instead, so at most one appears.

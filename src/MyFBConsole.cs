@@ -238,7 +238,7 @@ public sealed class MyFBConsole : MonoBehaviour
 
         // FriendSelectorExcludeIds is a comma-separated id list and is passed as excludeIds; the
         // recipients list itself is left null.
-        string[] to = FriendSelectorExcludeIds == string.Empty ? null : FriendSelectorExcludeIds.Split(',');
+        string[] excludeIds = FriendSelectorExcludeIds == string.Empty ? null : FriendSelectorExcludeIds.Split(',');
 
         List<object> filters = null;
         if (!string.IsNullOrEmpty(FriendSelectorFilters))
@@ -257,7 +257,7 @@ public sealed class MyFBConsole : MonoBehaviour
             message: FriendSelectorMessage,
             to: null,
             filters: filters,
-            excludeIds: to,
+            excludeIds: excludeIds,
             maxRecipients: maxRecipients,
             data: FriendSelectorData,
             title: FriendSelectorTitle,
@@ -377,10 +377,10 @@ public sealed class MyFBConsole : MonoBehaviour
         }
     }
 
-    public void postOnWall(string str1, string str2)
+    public void postOnWall(string contentTitle, string contentDescription)
     {
         FB.ShareLink(
-            new Uri("https://store.example/apps/details?id=com.example.circleofcricket"), str1,str2,
+            new Uri("https://store.example/apps/details?id=com.example.circleofcricket"), contentTitle,contentDescription,
             new Uri("https://images.example/CircleOfCricket_FBShare.jpg"),
             callback: shareCallBack);
     }
