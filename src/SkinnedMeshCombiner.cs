@@ -100,7 +100,7 @@ public class SkinnedMeshCombiner : MonoBehaviour
         }
 
         //AddComponent
-        SkinnedMeshRenderer r = gameObject.AddComponent<SkinnedMeshRenderer>() as SkinnedMeshRenderer;
+        SkinnedMeshRenderer r = gameObject.AddComponent<SkinnedMeshRenderer>();
         r.sharedMesh = new Mesh();
         // Merging sub-meshes leaves one sub-mesh for the single material. Using matrices bakes
         // each renderer's transform relative to this object into the vertices.
