@@ -42,7 +42,7 @@ public class PlayerGOholder : MonoBehaviour {
             int counter = 1;
             for(int i = 0;i<11;i++)
 			{
-				yourPlayers[i]=Instantiate(Fld_UsePlayer,instantiatingPos,Quaternion.identity) as Player;
+				yourPlayers[i]=Instantiate(Fld_UsePlayer,instantiatingPos,Quaternion.identity);
 				yourPlayers [i].transform.SetParent (parentYour);
                 // Game object UIDs are 1 to 11 for your side and 12 to 22 for the opponents.
                 yourPlayers[i].GetComponent<UIDSystem>().SetGameObjectUID((i + 1).ToString());
@@ -58,7 +58,7 @@ public class PlayerGOholder : MonoBehaviour {
                         counter++;
                     }
                 }
-				oppPlayers[i]=Instantiate(Fld_UsePlayer,instantiatingPos,Quaternion.identity) as Player;
+				oppPlayers[i]=Instantiate(Fld_UsePlayer,instantiatingPos,Quaternion.identity);
 				oppPlayers [i].transform.SetParent (parentOppo);
                 oppPlayers[i].GetComponent<UIDSystem>().SetGameObjectUID((i + 12).ToString());
                 counter = 1;
@@ -153,7 +153,6 @@ public class PlayerGOholder : MonoBehaviour {
 		team.captain.isCaptain = true;
 		MyDebug.log("Is Captain : "+ team.captain.info.fullName,this);
 
-		//##Part 2
 		MyDebug.log ("<color=green> Creating OPPONENT TEAM players </color>",this);
 		Team team2 = Match.mmd.opponentTeam;
 		playerInfos=team2.rosterPlayerInfos;
