@@ -11,7 +11,7 @@ public class PlayerGOholder : MonoBehaviour {
     public Player player_LowEndDevices;
     public Player player_HighEndDevices;
     private int getPlayerActiveIndex = 0;
-    private int i;
+    private int refreshIndex;
 
     /// <summary>
     /// Parking spot at (-1030, 0, -1430) where models are created and returned on reset.
@@ -24,16 +24,16 @@ public class PlayerGOholder : MonoBehaviour {
         if (oppPlayers.Length == 0)//not generated yet
         {
             MyDebug.log("ModelsAlready Generated ", this);
-            Player Fld_UsePlayer = null;
+            Player playerPrefab = null;
             // Only the prefab for this device class is kept; the other reference is cleared.
             if (CustomBuildSettings.isForHighEndDevices)
             {
-                Fld_UsePlayer = player_HighEndDevices;
+                playerPrefab = player_HighEndDevices;
                 player_LowEndDevices = null;
             }
             else
             {
-                Fld_UsePlayer = player_LowEndDevices;
+                playerPrefab = player_LowEndDevices;
                 player_HighEndDevices = null;
             }
 
@@ -42,7 +42,7 @@ public class PlayerGOholder : MonoBehaviour {
             int counter = 1;
             for(int i = 0;i<11;i++)
 			{
-				yourPlayers[i]=Instantiate(Fld_UsePlayer,instantiatingPos,Quaternion.identity);
+				yourPlayers[i]=Instantiate(playerPrefab,instantiatingPos,Quaternion.identity);
 				yourPlayers [i].transform.SetParent (parentYour);
                 // Game object UIDs are 1 to 11 for your side and 12 to 22 for the opponents.
                 yourPlayers[i].GetComponent<UIDSystem>().SetGameObjectUID((i + 1).ToString());
@@ -58,7 +58,7 @@ public class PlayerGOholder : MonoBehaviour {
                         counter++;
                     }
                 }
-				oppPlayers[i]=Instantiate(Fld_UsePlayer,instantiatingPos,Quaternion.identity);
+				oppPlayers[i]=Instantiate(playerPrefab,instantiatingPos,Quaternion.identity);
 				oppPlayers [i].transform.SetParent (parentOppo);
                 oppPlayers[i].GetComponent<UIDSystem>().SetGameObjectUID((i + 12).ToString());
                 counter = 1;
@@ -263,13 +263,13 @@ public class PlayerGOholder : MonoBehaviour {
     {
         if (GameManager.gm && GameManager.gm.currentState == "MatchRunning1" && isRefreshingModels)
         {
-            i++;
-            if (i < yourPlayers.Length)
-                yourPlayers[i].playerRenderer.refreshModel();
-            else if (i < yourPlayers.Length + oppPlayers.Length)
-                oppPlayers[i - yourPlayers.Length].playerRenderer.refreshModel();
+            refreshIndex++;
+            if (refreshIndex < yourPlayers.Length)
+                yourPlayers[refreshIndex].playerRenderer.refreshModel();
+            else if (refreshIndex < yourPlayers.Length + oppPlayers.Length)
+                oppPlayers[refreshIndex - yourPlayers.Length].playerRenderer.refreshModel();
             else
-                i = -1;
+                refreshIndex = -1;
         }
     }
 }
