@@ -46,11 +46,11 @@ public class RadialScaler : MonoBehaviour {
 				 
 				if(magnitudeXZ(worldVertex)>deformationBeginRadius){
 
-					float templ=worldVertex.y;
+					float worldY=worldVertex.y;
 					worldVertex.y=0;
 					
 					worldVertex= scale*(worldVertex-worldVertex.normalized*deformationBeginRadius)+worldVertex.normalized*deformationBeginRadius;
-					worldVertex.y=templ;
+					worldVertex.y=worldY;
 
 					worldVertex=verticesParentTransform.InverseTransformPoint(worldVertex);
 
