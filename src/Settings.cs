@@ -27,9 +27,9 @@ public class Settings : MonoBehaviour {
         // force OFF and 0 to start it again.
         tutorialText.text = (Prefences.p.timesTutorialShown() < 3)?"ON":"OFF";
 
-        int k = Prefences.p.getVisualQuality();
+        int quality = Prefences.p.getVisualQuality();
         // 0 shows LOW, 1 shows MID, and any other value shows HIGH.
-        visualText.text = (k==0)?"LOW" : (k == 1) ? "MID" : "HIGH";
+        visualText.text = (quality==0)?"LOW" : (quality == 1) ? "MID" : "HIGH";
     }
 
 	public void SoundBtnToggle(Object sender){
@@ -89,15 +89,15 @@ public class Settings : MonoBehaviour {
 
     public void VisualBtnToggle(Object sender)
     {
-        int k = Prefences.p.getVisualQuality();
-        ++k;
+        int quality = Prefences.p.getVisualQuality();
+        ++quality;
         // Cycles 0 → 1 → 2 → 0. The value is only stored here; nothing takes effect until
         // ApplySettings.
-        k = (k > 2) ? 0 : k;
+        quality = (quality > 2) ? 0 : quality;
 
-        Prefences.p.setVisualQuality(k);
+        Prefences.p.setVisualQuality(quality);
 
-        visualText.text = (k == 0) ? "LOW" : ((k == 1)?"MID":"HIGH");
+        visualText.text = (quality == 0) ? "LOW" : ((quality == 1)?"MID":"HIGH");
 
         SfxPlayer.sp.playSound(SfxClips.sp.btnPress);
     }
