@@ -89,9 +89,9 @@ public class TargetCutScene : CutScene
 			pInfo [2].fullName
 		},
 		new string[] {
-			Random.Range (((int)Match.mmd.target - 1) / 5, ((int)Match.mmd.target - 1) / 3) + "-" + Random.Range (((int)Match.mmd.target - 1) / 5, ((int)Match.mmd.target - 1) / 4) + "  ",
-			Random.Range (((int)Match.mmd.target - 1) / 5, ((int)Match.mmd.target - 1) / 3)+ "-" + Random.Range (((int)Match.mmd.target - 1) / 5, ((int)Match.mmd.target - 1) / 4) + "  ",
-			Random.Range (((int)Match.mmd.target - 1) / 6, ((int)Match.mmd.target - 1) / 4)+ "-" + Random.Range (((int)Match.mmd.target - 1) / 7, ((int)Match.mmd.target - 1) / 6) + "  "
+			Random.Range ((Match.mmd.target - 1) / 5, (Match.mmd.target - 1) / 3) + "-" + Random.Range ((Match.mmd.target - 1) / 5, (Match.mmd.target - 1) / 4) + "  ",
+			Random.Range ((Match.mmd.target - 1) / 5, (Match.mmd.target - 1) / 3)+ "-" + Random.Range ((Match.mmd.target - 1) / 5, (Match.mmd.target - 1) / 4) + "  ",
+			Random.Range ((Match.mmd.target - 1) / 6, (Match.mmd.target - 1) / 4)+ "-" + Random.Range ((Match.mmd.target - 1) / 7, (Match.mmd.target - 1) / 6) + "  "
 		});
 
 		target.text = Match.mmd.target + " TARGET";
@@ -99,8 +99,8 @@ public class TargetCutScene : CutScene
 		bowler1.text = Match.mmd.yourTeam.getPlayerInfoFromKey (Match.mmd.yourTeam.bowlingOrder [0]).fullName;
 		bowler2.text = Match.mmd.yourTeam.getPlayerInfoFromKey (Match.mmd.yourTeam.bowlingOrder [1]).fullName;
 		// For target 151, runs fall between 30 and 49 and wickets are 1 or 2.
-		bowler1Info.text = Random.Range (((int)Match.mmd.target - 1) / 5, Match.mmd.target / 3) + " " + Random.Range (1, 3);
-		bowler2Info.text = Random.Range (((int)Match.mmd.target - 1) / 5, Match.mmd.target / 3) + " " + Random.Range (1, 4);
+		bowler1Info.text = Random.Range ((Match.mmd.target - 1) / 5, Match.mmd.target / 3) + " " + Random.Range (1, 3);
+		bowler2Info.text = Random.Range ((Match.mmd.target - 1) / 5, Match.mmd.target / 3) + " " + Random.Range (1, 4);
 	}
 	
 	[System.Serializable] public class TeamTargetView
