@@ -10,7 +10,7 @@ public class WicketKeeperManager : MonoBehaviour {
 	bool playerMissedBall;
 
 	float holdTime = -1;
-	int i;
+	int catchStep;
 	bool madeChild;
 	bool tryStumping;
 	bool testedStumpingNeed;
@@ -88,7 +88,7 @@ public class WicketKeeperManager : MonoBehaviour {
 			rotateToWicketAccum = 0;
 			checkedIfStumpSuccessful = false;
 			// Reset so that catchingCode starts from its first step on the return throw.
-			i = 0;
+			catchStep = 0;
 
 
 		}else if(currentState == "ballReturningBack_6"){
@@ -120,7 +120,7 @@ public class WicketKeeperManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Staged by i and flags. The first call triggers the catch. A later call snaps the ball into
+	/// Staged by catchStep and flags. The first call triggers the catch. A later call snaps the ball into
 	/// the keeper's hand. Following calls either stump, if both batsmen are beyond the batting
 	/// crease, or release the ball and finish.
 	/// </summary>
@@ -129,12 +129,12 @@ public class WicketKeeperManager : MonoBehaviour {
     	rotateToWicketAccum += Time.deltaTime*10;
       keeper.transform.rotation = Quaternion.Slerp(keeper.transform.rotation, Quaternion.LookRotation(Vector3.back), Mathf.Clamp01(rotateToWicketAccum));
     }
-		if(i == 0){
+		if(catchStep == 0){
       keeper.animator.SetBool("WK_CatchTrigger", true);
       tryStumping = false;
       madeChild = false;
       testedStumpingNeed = false;
-			i++;
+			catchStep++;
 			Debug.Log("i0");
 		}
 
@@ -168,7 +168,7 @@ public class WicketKeeperManager : MonoBehaviour {
 							// With no stumping attempt, the catch finishes at 70% of the
 							// WKCatchToStump clip.
 							if (keeper.animator.GetCurrentAnimatorStateInfo(0).normalizedTime > 0.7f && !tryStumping) {
-									i = 0; tryStumping = false; madeChild = false; testedStumpingNeed = false;
+									catchStep = 0; tryStumping = false; madeChild = false; testedStumpingNeed = false;
 									MyDebug.log("AnimationEnded Finishing. DintStump");
 									BallInformationHolder.ballInfo.transform.parent = null;
 									keeper.animator.SetBool("WK_idle", true);
@@ -259,7 +259,7 @@ public class WicketKeeperManager : MonoBehaviour {
 		}
 	}
 	public void resetVariables(){
-			i = 0; caughtBall.b = true; madeChild = false; tryStumping = false; testedStumpingNeed = false;
+			catchStep = 0; caughtBall.b = true; madeChild = false; tryStumping = false; testedStumpingNeed = false;
 	}
 	/// <summary>
 	/// Hides the ball after a miss and starts the next ball after 1.5 seconds, or after 3 seconds
