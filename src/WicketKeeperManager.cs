@@ -269,10 +269,9 @@ public class WicketKeeperManager : MonoBehaviour {
 		if (holdTime < 0){holdTime = 0;} // track "holdTime"
 		holdTime+=Time.deltaTime;
 
-		Vector3 toBall = (keeper.ballingHandPosition.position - BallInformationHolder.ballInfo.transform.position);
-		Vector3 toBallNormalized = toBall.normalized;
-		Vector3 progress = toBallNormalized * 5 * Time.deltaTime;
-    if(progress.magnitude > (toBall).magnitude){
+		Vector3 toHand = (keeper.ballingHandPosition.position - BallInformationHolder.ballInfo.transform.position);
+		Vector3 progress = toHand.normalized * 5 * Time.deltaTime;
+    if(progress.magnitude > (toHand).magnitude){
   			BallInformationHolder.ballInfo.transform.position = BallInformationHolder.ballInfo.transform.position;
       }else{
       BallInformationHolder.ballInfo.transform.position += progress;
