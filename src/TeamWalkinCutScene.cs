@@ -108,10 +108,9 @@ Debug.Log ("hereEnded");
 
 		//TWEEN the players moving towards their destinations..
 		for (int i = 0; i < cutscenePlayers.Length; i++) {
-			Player p = cutscenePlayers [i];
 			// Movement is open-ended: a player walks at speed[i] units per second along its line
 			// and is never clamped at endPos, so it can walk past it if the scene runs long.
-			p.transform.position += ((endPos [i].transform.position - startPos [i].transform.position).normalized) * (Time.deltaTime) * speed [i];
+			cutscenePlayers [i].transform.position += ((endPos [i].transform.position - startPos [i].transform.position).normalized) * (Time.deltaTime) * speed [i];
 		}
 		updateCam (cameraStyle);
 		// The 0.3 second guard stops the tap that began the scene from skipping it at once.
@@ -136,8 +135,7 @@ Debug.Log ("hereEnded");
 		// Players are parked well away from the field rather than disabled, because the same
 		// Player objects go on to be used in the match.
 		for (int i = 0; i < cutscenePlayers.Length; i++) {
-			Player p = cutscenePlayers [i];
-			p.transform.position = new Vector3 (100, 0, 100);
+			cutscenePlayers [i].transform.position = new Vector3 (100, 0, 100);
 
 		}
 	}
