@@ -345,8 +345,7 @@ public class Umpire : MonoBehaviour
 
         // Waits one frame so the updates above settle before the innings and game-over checks.
         yield return 0;
-        var lastBall = Match.mmd.currentInnings.overManager.lastBall;
-        if (lastBall.isWicket)
+        if (Match.mmd.currentInnings.overManager.lastBall.isWicket)
         {
         }
 
